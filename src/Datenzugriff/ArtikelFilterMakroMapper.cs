@@ -1,0 +1,16 @@
+using ElvoNex.Tools;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class ArtikelFilterMakroMapper : FilterMakroMapperBasis<ArtikelFilterMakro>, IArtikelFilterMakroMapper
+    {
+        protected override string _Formular
+        {
+            get
+            {
+                return "ArtikelFilter";
+            }
+        }
+    }
+}

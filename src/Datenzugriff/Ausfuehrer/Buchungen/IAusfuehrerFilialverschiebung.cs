@@ -1,0 +1,11 @@
+namespace ElvoNex.Datenzugriff
+{
+    public interface IAusfuehrerFilialverschiebung : ISpAusfuehrer<IBuchungsparameterFilialverschiebung, BuchungsergebnisFilialverschiebung>
+    {
+        #region Methoden
+
+        void FuehreAbschlussarbeitenAus();
+
+        #endregion Methoden
+    }
+}

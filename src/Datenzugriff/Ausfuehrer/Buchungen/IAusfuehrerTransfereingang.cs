@@ -1,0 +1,11 @@
+namespace ElvoNex.Datenzugriff
+{
+    public interface IAusfuehrerTransfereingang : ISpAusfuehrer<IBuchungsparameterTransfereingang, BuchungsergebnisTranfereingang>
+    {
+        #region Methoden
+
+        void FuehreAbschlussarbeitenAus();
+
+        #endregion Methoden
+    }
+}

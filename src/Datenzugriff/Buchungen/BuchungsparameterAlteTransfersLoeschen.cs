@@ -1,0 +1,8 @@
+namespace ElvoNex.Datenzugriff.Buchungen
+{
+    public class BuchungsparameterAlteTransfersLoeschen : IBuchungsparameterAlteTransfersLoeschen
+    {
+        #region IBuchungsparameterAlteTransfersLoeschen Members
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisAbgangFuerKundenretoure : IBuchungsergebnisAbgangFuerKundenretoure
+    {
+        #region IBuchungsergebnisAbgangFuerKundenretoure Members
+
+        public FehlerObjekt Buchungsfehler { get; set; }
+
+        #endregion
+    }
+}

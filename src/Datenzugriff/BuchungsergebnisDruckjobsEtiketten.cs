@@ -1,0 +1,9 @@
+using ElvoNex.GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisDruckjobsEtiketten : IBuchungsergebnisDruckjobsEtiketten
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

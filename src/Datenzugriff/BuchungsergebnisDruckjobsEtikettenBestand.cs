@@ -1,0 +1,9 @@
+using ElvoNex.GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisDruckjobsEtikettenBestand : IBuchungsergebnisDruckjobsEtikettenBestand
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+	public class BuchungsergebnisSwrPreislagenAktualisieren : IBuchungsergebnisSwrPreislagenAktualisieren
+	{
+		public FehlerObjekt Buchungsfehler { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+	public class BuchungsergebnisUpdateBkorAuswertungsdaten : IBuchungsergebnisUpdateBkorAuswertungsdaten
+	{
+		public FehlerObjekt Buchungsfehler { get; set; }
+	}
+}

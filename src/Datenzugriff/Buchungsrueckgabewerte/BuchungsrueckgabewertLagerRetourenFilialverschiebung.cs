@@ -1,0 +1,7 @@
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsrueckgabewertLagerRetourenFilialverschiebung : IBuchungsrueckgabewert
+    {
+        public int SchluesselRetourenPosition { get; set; }
+    }
+}

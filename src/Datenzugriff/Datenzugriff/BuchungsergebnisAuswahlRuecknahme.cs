@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisAuswahlRuecknahme : IBuchungsergebnisAuswahlRuecknahme
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

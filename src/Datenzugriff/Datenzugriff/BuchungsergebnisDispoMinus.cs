@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisDispoMinus : IBuchungsergebnisDispoMinus
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisDispoPlus : IBuchungsergebnisDispoPlus
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisKassenBonPositionen : IBuchungsergebnisKassenBonPositionen
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisTranfereingangStorno : IBuchungsergebnisTranfereingangStorno
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisUebernehmeRechnungspreise : IBuchungsergebnisUebernehmeRechnungspreise
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

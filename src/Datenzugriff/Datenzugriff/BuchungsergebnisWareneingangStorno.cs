@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+using GlobaleDefinitionen.Buchungen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisWareneingangStorno : IBuchungsergebnisWareneingangStorno
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+        public IBuchungWareneingangStorno Buchung { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisWePreisAenderung : IBuchungsergebnisWePreisAenderrung
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

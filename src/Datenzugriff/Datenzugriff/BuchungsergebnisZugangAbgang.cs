@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisZugangAbgang : IBuchungsergebnisZugangAbgang
+    {
+        public FehlerObjekt Buchungsfehler { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Resources;
+using ElvoNex.Resourcen;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IReduMapper : IDatenMapper<Redu>
+    {
+        string HoleNeuesKennzeichen(ServerParameter serverParameter);
+    }
+}

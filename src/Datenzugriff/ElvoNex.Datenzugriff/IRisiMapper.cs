@@ -1,0 +1,11 @@
+using System.Resources;
+using ElvoNex.Resourcen;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IRisiMapper : IDatenMapper<Risi>
+    {
+        string HoleNeuesKennzeichen(ServerParameter serverParameter);
+    }
+}

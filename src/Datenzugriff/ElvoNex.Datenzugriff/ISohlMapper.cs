@@ -1,0 +1,10 @@
+using ElvoNex.Datenzugriff.Eigenschaftsaenderung;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface ISohlMapper : IDatenMapper<Sohl>
+    {
+        string HoleNeuesKennzeichen(ServerParameter serverParameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IFilterMerkmaleMapper : IDatenMapper<FilterMerkmale>
+    {
+        FilterMerkmale ErmittleVerfuegbareMerkmale(ServerParameter parameter);
+    }
+}

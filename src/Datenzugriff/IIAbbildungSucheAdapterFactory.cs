@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IIAbbildungSucheAdapterFactory
+    {
+        IIAbbildungSucheAdapter AdapterFuer(GruppierungsebeneTyp gruppierungsebeneTyp);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.ObjectModel;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IKompatiblerAuftragMapper : IDatenMapper<KompatiblerAuftrag>
+    {
+        ObservableCollection<KompatiblerAuftrag> LadeKompatibleAuftraegeFuerEinenLieferanten(ServerParameter parameter, int keyLief);
+        ObservableCollection<KompatiblerAuftrag> HoleSuchergebnisFuerEinenLieferanten(ServerParameter parameter, string suchText, string keyLief, int maximaleAnzahlTreffer);
+    }
+}

@@ -1,0 +1,10 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface ILandMapper : IDatenMapper<Land>
+    {
+        decimal ErmittleMaxLandLandNummer(ServerParameter serverParameter);
+    }
+
+}

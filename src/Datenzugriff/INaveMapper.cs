@@ -1,0 +1,8 @@
+using GlobaleDefinitionen;
+namespace ElvoNex.Datenzugriff
+{
+    public interface INaveMapper : IDatenMapper<Nave>
+    {
+        string HoleNeuesKennzeichen(ServerParameter serverParameter);
+    }
+}

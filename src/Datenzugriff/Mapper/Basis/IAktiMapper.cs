@@ -1,0 +1,14 @@
+using GlobaleDefinitionen;
+using GlobaleDefinitionen.Abbildungen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IAktiMapper : IDatenMapper<Akti>
+    {
+        #region Methoden
+
+        int ErzeugeNeueAktion(ServerParameter parameter, Akti akti);
+
+        #endregion Methoden
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using GlobaleDefinitionen;
+using GlobaleDefinitionen.Abbildungen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IArtikelInfoMapper : IDatenMapper<ArtikelInfo>
+    {
+        #region Methoden
+
+        IList<ArtikelInfo> ErmittleArtikelInfosAusEans(ServerParameter serverParameter, string aenliste);
+
+        #endregion Methoden
+    }
+}

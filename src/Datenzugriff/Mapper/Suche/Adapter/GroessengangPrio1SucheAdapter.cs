@@ -1,0 +1,6 @@
+namespace ElvoNex.Datenzugriff
+{
+    public class GroessengangPrio1SucheAdapter : GrgaSucheAdapter
+    {
+    }
+}

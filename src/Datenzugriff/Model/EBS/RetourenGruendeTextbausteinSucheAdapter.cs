@@ -1,0 +1,10 @@
+namespace ElvoNex.Datenzugriff
+{
+    public class RetourenGruendeTextbausteinSucheAdapter : TbstSuchAdapter
+    {
+        public RetourenGruendeTextbausteinSucheAdapter()
+        {
+            _Kategorie = GlobaleDefinitionen.TextbausteinArt.REKLAMATIONSGRUND.ToString();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ElvoNex.Datenzugriff
+{
+    public class RetourenWoTextbausteinSucheAdapter : TbstSuchAdapter
+    {
+        public RetourenWoTextbausteinSucheAdapter()
+        {
+            _Kategorie = GlobaleDefinitionen.TextbausteinArt.REKLAMATIONART.ToString();
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Data;
+using GlobaleDefinitionen;
+namespace ElvoNex.Datenzugriff
+{
+    public class WgruSucheEinstelligAdapter : IIAbbildungSucheAdapter
+    {
+        public IAbfragenAusfuehrer AbfragenAusfuehrer { get; set; }
+        /// <summary>
+        /// Liefert den SQL Statement, welcher zum Suchen nach den gewünschten Abbildungsobjekten benötigt wird.
+        /// Der SQL Statement muss einmal das ein "TOP {0}" enthalten, ansonsten wird keine Begrenzung der
+        /// Ergebnisliste durchgeführt.
+        /// </summary>
+        /// <returns></returns>
+        public string SqlSelectSuchergebnis()
+        {
+            return @"
+SELECT TOP {0} * 
+  FROM dbo.wgru 
+ WHERE wgru_mandant =  @Mandant
+   AND LEN(RTRIM(LTRIM(wgru_warengrp))) = 1
+   AND (wgru_warengrp LIKE @SuchText OR wgru_bez LIKE @SuchText) 
+ORDER BY wgru_warengrp, wgru_bez";
+        }
+
+        /// <summary>
+        /// Erzeugt aus einem Datensatz, welcher der in der Methode <see cref="SqlSelectSuchergebnis"/> ermittelten
+        /// SQL-Select Befehl zurückgeliefert wurde, sein zugehöriges Abbildungsobjekt.
+        /// Gibt an, welche Tabellenspalten in welches Attribut des Abbildungsobjektes geschrieben werden.
+        /// </summary>
+        /// <param name="datensatz"></param>
+        /// <returns></returns>
+        public IAbbildung ErzeugeDatenObjektAus(IDataRecord datensatz)
+        {
+            return new WgruSucheEinstellig()
+            {
+                wgru_warengrp = AbfragenAusfuehrer.ErmittleWert<string>(datensatz, "wgru_warengrp"),
+                wgru_bez = AbfragenAusfuehrer.ErmittleWert<string>(datensatz, "wgru_bez"),
+                Status = ElementStatus.Original
+            };
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsrueckgabewertZugangFuerRetoure : IBuchungsrueckgabewert
+    {
+        public Int32 RetoureKey;
+    }
+}

@@ -1,0 +1,13 @@
+using GlobaleDefinitionen;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IBeroMapper : IDatenMapper<Bero>
+    {
+        ObservableCollection<Bero> HoleAlleRollenFuerFilter(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien);
+        Boolean SindRollenDefiniert(ServerParameter parameter);
+    }
+}

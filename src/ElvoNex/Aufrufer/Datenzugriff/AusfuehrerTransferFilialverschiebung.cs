@@ -1,0 +1,9 @@
+namespace ElvoNex.Datenzugriff
+{
+    public class AusfuehrerTransferFilialverschiebung
+    {
+        public AusfuehrerTransferFilialverschiebung()
+        {
+        }
+    }
+}

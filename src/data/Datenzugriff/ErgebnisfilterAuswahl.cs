@@ -1,0 +1,16 @@
+namespace ElvoNex.Datenzugriff
+{
+    using GlobaleDefinitionen;
+
+    public class ErgebnisfilterAuswahl : Ergebnisfilter
+    {
+        /// <summary>
+        /// führt die Berechnung durch
+        /// </summary>
+        /// <param name="position"></param>
+        protected override void _Berechne(BLKurzPosition position)
+        {
+            this._Wert = position.AuswahlMenge;
+        }
+    }
+}

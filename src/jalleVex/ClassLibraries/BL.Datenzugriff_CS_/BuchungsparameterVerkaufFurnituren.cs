@@ -1,0 +1,27 @@
+using System;
+using ElvoNex.Datenzugriff;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsparameterVerkaufFurnituren : IBuchungsparameterVerkaufFurnituren
+    {
+        public int? KeyAgru { get; set; }
+        public int KeyFili { get; set; }
+        public int? Menge { get; set; }
+        public decimal? VkAkt { get; set; }
+        public decimal? VkIst { get; set; }
+        public string Wetter { get; set; }
+        public DateTime? BuchDatum { get; set; }
+        public int KeyPers { get; set; }
+        public int KeyKund { get; set; }
+        public string Referenz { get; set; }
+        public string RedGru { get; set; }
+        public byte Kasse { get; set; }
+        public int KeyKast { get; set; }
+        public int BonNr { get; set; }
+        public int BonPos { get; set; }
+        public decimal? AgruPrwert { get; set; }
+        public string AgruPrae { get; set; }
+        public bool AgruPrStatus { get; set; }
+    }
+}
