@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen
+{
+    public enum FehlerNummer
+    {
+        Keine,
+        Fehler,
+        Noch_zu_klaeren
+    }
+}

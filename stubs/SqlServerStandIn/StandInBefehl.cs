@@ -1,0 +1,145 @@
+// Stand-in für SQL Server: Befehl, der T-SQL in SQLite umschreibt und ausführt, und gespeicherte
+// Prozeduren protokolliert (Tabelle __prozeduraufrufe) und nur registrierte ausführt.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Globalization;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+
+namespace SqlServerStandIn
+{
+    public sealed class StandInBefehl : DbCommand
+    {
+        private readonly StandInParameterListe _Parameter = new StandInParameterListe();
+
+        public override string CommandText { get; set; }
+        public override int CommandTimeout { get; set; }
+        public override CommandType CommandType { get; set; } = CommandType.Text;
+        public override bool DesignTimeVisible { get; set; }
+        public override UpdateRowSource UpdatedRowSource { get; set; }
+        protected override DbConnection DbConnection { get; set; }
+        protected override DbParameterCollection DbParameterCollection => _Parameter;
+        protected override DbTransaction DbTransaction { get; set; }
+
+        public override void Cancel() { }
+        public override void Prepare() { }
+        protected override DbParameter CreateDbParameter() => new SqliteParameter();
+
+        public override int ExecuteNonQuery()
+        {
+            if (CommandType == CommandType.StoredProcedure)
+            {
+                using (var leser = _FuehreProzedurAus()) { }
+                return -1;
+            }
+            using (var befehl = _ErstelleSqliteBefehl())
+            {
+                return befehl.ExecuteNonQuery();
+            }
+        }
+
+        public override object ExecuteScalar()
+        {
+            using (var leser = ExecuteDbDataReader(CommandBehavior.Default))
+            {
+                return leser.Read() && leser.FieldCount > 0 ? leser.GetValue(0) : null;
+            }
+        }
+
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            if (CommandType == CommandType.StoredProcedure)
+            {
+                return _FuehreProzedurAus();
+            }
+            var befehl = _ErstelleSqliteBefehl();
+            return new StandInLeser(befehl.ExecuteReader(), befehl);
+        }
+
+        private SqliteConnection _Sqlite => ((StandInVerbindung)DbConnection).Sqlite;
+
+        private SqliteCommand _ErstelleSqliteBefehl()
+        {
+            var namen = _Parameter.Liste.Select(p => _NameMitAt(p.ParameterName)).ToList();
+            var befehl = _Sqlite.CreateCommand();
+            befehl.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
+            befehl.CommandText = TSqlUmschreiber.SchreibeUm(CommandText, namen);
+            foreach (var parameter in _Parameter.Liste)
+            {
+                befehl.Parameters.AddWithValue(_NameMitAt(parameter.ParameterName), WandleFuerSqlite(parameter.Value));
+            }
+            return befehl;
+        }
+
+        private DbDataReader _FuehreProzedurAus()
+        {
+            var werte = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            foreach (var parameter in _Parameter.Liste)
+            {
+                werte[_NameMitAt(parameter.ParameterName)] = parameter.Value;
+            }
+
+            using (var protokoll = _Sqlite.CreateCommand())
+            {
+                protokoll.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
+                protokoll.CommandText = "INSERT INTO __prozeduraufrufe (prozedur, parameter) VALUES (@p, @w)";
+                protokoll.Parameters.AddWithValue("@p", SqlServerStandInFabrik._NormalisiereProzedurName(CommandText));
+                protokoll.Parameters.AddWithValue("@w", string.Join("; ", werte.Select(w => w.Key + "=" + _AlsText(w.Value))));
+                protokoll.ExecuteNonQuery();
+            }
+
+            var prozedur = SqlServerStandInFabrik.ProzedurFuer(CommandText);
+            var ergebnis = prozedur == null ? null : prozedur(_Sqlite, werte);
+            return (ergebnis ?? new DataTable()).CreateDataReader();
+        }
+
+        private static string _NameMitAt(string name) => name.StartsWith("@") ? name : "@" + name;
+
+        private static string _AlsText(object wert)
+        {
+            return wert == null || wert is DBNull ? "NULL" : Convert.ToString(WandleFuerSqlite(wert), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Bringt einen Parameterwert in die Form, in der SQLite ihn speichert und vergleicht.</summary>
+        internal static object WandleFuerSqlite(object wert)
+        {
+            switch (wert)
+            {
+                case null: return DBNull.Value;
+                case decimal d: return (double)d;
+                case bool b: return b ? 1 : 0;
+                case DateTime dt: return dt.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+                case Guid g: return g.ToString("D").ToUpperInvariant();
+                case Enum e: return Convert.ToInt64(e, CultureInfo.InvariantCulture);
+                default: return wert;
+            }
+        }
+    }
+
+    internal sealed class StandInParameterListe : DbParameterCollection
+    {
+        internal readonly List<DbParameter> Liste = new List<DbParameter>();
+
+        public override int Count => Liste.Count;
+        public override object SyncRoot => Liste;
+        public override int Add(object value) { Liste.Add((DbParameter)value); return Liste.Count - 1; }
+        public override void AddRange(Array values) { foreach (var wert in values) Add(wert); }
+        public override void Clear() => Liste.Clear();
+        public override bool Contains(object value) => Liste.Contains((DbParameter)value);
+        public override bool Contains(string value) => IndexOf(value) >= 0;
+        public override void CopyTo(Array array, int index) => ((System.Collections.ICollection)Liste).CopyTo(array, index);
+        public override System.Collections.IEnumerator GetEnumerator() => Liste.GetEnumerator();
+        public override int IndexOf(object value) => Liste.IndexOf((DbParameter)value);
+        public override int IndexOf(string parameterName) => Liste.FindIndex(p => string.Equals(p.ParameterName, parameterName, StringComparison.OrdinalIgnoreCase));
+        public override void Insert(int index, object value) => Liste.Insert(index, (DbParameter)value);
+        public override void Remove(object value) => Liste.Remove((DbParameter)value);
+        public override void RemoveAt(int index) => Liste.RemoveAt(index);
+        public override void RemoveAt(string parameterName) => Liste.RemoveAt(IndexOf(parameterName));
+        protected override DbParameter GetParameter(int index) => Liste[index];
+        protected override DbParameter GetParameter(string parameterName) => Liste[IndexOf(parameterName)];
+        protected override void SetParameter(int index, DbParameter value) => Liste[index] = value;
+        protected override void SetParameter(string parameterName, DbParameter value) => Liste[IndexOf(parameterName)] = value;
+    }
+}

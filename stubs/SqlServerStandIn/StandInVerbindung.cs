@@ -1,0 +1,57 @@
+// Stand-in für SQL Server: Verbindung auf die gemeinsame SQLite-Datenbank der Verbindungszeichenfolge.
+using System.Data;
+using System.Data.Common;
+using Microsoft.Data.Sqlite;
+
+namespace SqlServerStandIn
+{
+    public sealed class StandInVerbindung : DbConnection
+    {
+        private ConnectionState _Zustand = ConnectionState.Closed;
+
+        public override string ConnectionString { get; set; }
+        public override string Database => "ElvoNex";
+        public override string DataSource => ConnectionString;
+        public override string ServerVersion => "StandIn";
+        public override ConnectionState State => _Zustand;
+
+        internal SqliteConnection Sqlite => SqlServerStandInFabrik.DatenbankFuer(ConnectionString);
+
+        public override void ChangeDatabase(string databaseName) { }
+
+        public override void Open()
+        {
+            var _ = Sqlite;
+            _Zustand = ConnectionState.Open;
+        }
+
+        public override void Close()
+        {
+            _Zustand = ConnectionState.Closed;
+        }
+
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
+        {
+            return new StandInTransaktion(this, Sqlite.BeginTransaction());
+        }
+
+        protected override DbCommand CreateDbCommand() => new StandInBefehl { Connection = this };
+    }
+
+    internal sealed class StandInTransaktion : DbTransaction
+    {
+        private readonly StandInVerbindung _Verbindung;
+        internal readonly SqliteTransaction Sqlite;
+
+        public StandInTransaktion(StandInVerbindung verbindung, SqliteTransaction transaktion)
+        {
+            _Verbindung = verbindung;
+            Sqlite = transaktion;
+        }
+
+        public override IsolationLevel IsolationLevel => Sqlite.IsolationLevel;
+        protected override DbConnection DbConnection => _Verbindung;
+        public override void Commit() => Sqlite.Commit();
+        public override void Rollback() => Sqlite.Rollback();
+    }
+}
