@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using GlobaleDefinitionen;
+using GlobaleDefinitionen.Extensions;
 
 namespace ElvoNex.Datenzugriff
 {
@@ -331,7 +332,7 @@ namespace ElvoNex.Datenzugriff
             IDataParameter[] parameter = new[]
             {
                 Abfragen.ErzeugeParameter("@Mandant", serverParameter.Mandant),
-                Abfragen.ErzeugeParameter("@SuchText", suchText),
+                Abfragen.ErzeugeParameter("@SuchText", suchText.ErsetzeSuchplatzhalter()),
                 Abfragen.ErzeugeParameter("@Filter", filter)
             };
             return _FuehreSqlStatementAus(serverParameter, parameter, string.Format(_SqlSelectSuchergebnis, maximaleAnzahlTreffer));
