@@ -45,6 +45,7 @@ namespace SqlServerStandIn
         {
             string code = Regex.Replace(schema, @"^\s*GO\s*$", "", _Optionen | RegexOptions.Multiline);
             code = SchreibeUm(code);
+            code = Regex.Replace(code, @"\(\s*max\s*\)", "", _Optionen);
             return Regex.Replace(code, @"\b(n?varchar|n?char|n?text)\b(\s*\(\s*(\d+|max)\s*\))?", "$0 COLLATE NOCASE", _Optionen);
         }
 
