@@ -50,3 +50,11 @@ CREATE TABLE dbo.spra (
     spra_editor smallint,
     spra_editdat datetime
 );
+
+CREATE TABLE dbo.makro (
+    makro_bezeichnung varchar(100),
+    makro_formular varchar(50),
+    makro_controls varchar(max),
+    makro_formularcaption varchar(100),
+    makro_editor smallint
+);
