@@ -50,3 +50,9 @@ CREATE TABLE dbo.spra (
     spra_editor smallint,
     spra_editdat datetime
 );
+
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
+);

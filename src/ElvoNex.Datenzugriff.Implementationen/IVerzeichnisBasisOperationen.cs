@@ -1,0 +1,7 @@
+namespace ElvoNex.Datenzugriff.Implementationen
+{
+    public interface IVerzeichnisBasisOperationen
+    {
+        void ErstelleVerzeichnis(string pfad);
+    }
+}
