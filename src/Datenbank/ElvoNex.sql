@@ -57,4 +57,8 @@ CREATE TABLE dbo.makro (
     makro_controls varchar(max),
     makro_formularcaption varchar(100),
     makro_editor smallint
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
 );
