@@ -57,8 +57,61 @@ CREATE TABLE dbo.makro (
     makro_controls varchar(max),
     makro_formularcaption varchar(100),
     makro_editor smallint
+);
+
 CREATE TABLE dbo.opti (
     opti_mandant tinyint,
     opti_option int,
     opti_wert varchar(255)
+);
+
+CREATE TABLE dbo.wgru (
+    wgru_mandant tinyint,
+    wgru_warengrp varchar(10),
+    wgru_kurz varchar(20),
+    wgru_kurz_Kasse varchar(20),
+    wgru_bez varchar(60),
+    wgru_gg varchar(3),
+    wgru_gg2 varchar(3),
+    wgru_gg3 varchar(3),
+    wgru_risiko varchar(3),
+    wgru_key_mwkz smallint,
+    wgru_aufs decimal(9, 4),
+    wgru_praemie varchar(3),
+    wgru_ettyp varchar(3),
+    wgru_WEB_Bez varchar(60),
+    wgru_WEB_GG tinyint,
+    wgru_WEB_Memo varchar(max)
+);
+
+CREATE TABLE dbo.grga (
+    grga_mandant tinyint,
+    grga_gg varchar(3),
+    grga_bez varchar(30)
+);
+
+CREATE TABLE dbo.risi (
+    risi_mandant tinyint,
+    risi_risiko varchar(3),
+    risi_bez varchar(30)
+);
+
+CREATE TABLE dbo.mwkz (
+    mwkz_mandant tinyint,
+    mwkz_key_mwkz smallint,
+    mwkz_bez varchar(30)
+);
+
+CREATE TABLE dbo.mwst (
+    mwst_mandant tinyint,
+    mwst_key_mwkz smallint,
+    mwst_ab datetime,
+    mwst_proz decimal(5, 2)
+);
+
+CREATE TABLE dbo.prae (
+    prae_praemie varchar(3),
+    prae_bez varchar(30),
+    prae_ab datetime,
+    prae_bis datetime
 );

@@ -14,7 +14,7 @@ namespace ElvoNex.Datenzugriff
     public class DatenMapperListenVerarbeitung<T> : IDatenMapperListenVerarbeitung<T>
     {
         private readonly List<IDataParameter[]> _Ausstehend = new List<IDataParameter[]>();
-        private readonly IAbfragenAusfuehrer _Abfragen;
+        protected IAbfragenAusfuehrer _Abfragen;
         private ServerParameter _ServerParameter;
         private string _SqlStatement;
         private int _MaxStatements;
@@ -30,7 +30,7 @@ namespace ElvoNex.Datenzugriff
 
         public FehlerObjekt AktuelleFehlermeldungen { get; private set; }
 
-        public void Initialisiere(ServerParameter serverParameter, int maxStatements, int maxParameter, int maxVersuche, string sqlStatement)
+        public virtual void Initialisiere(ServerParameter serverParameter, int maxStatements, int maxParameter, int maxVersuche, string sqlStatement)
         {
             _ServerParameter = serverParameter;
             _MaxStatements = Math.Max(1, maxStatements);

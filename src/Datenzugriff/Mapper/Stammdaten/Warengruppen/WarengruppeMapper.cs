@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Data;
 using ElvoNex.Backend.Basis;
 using ElvoNex.Datenzugriff.Mapper.Stammdaten.Warengruppen;
-using ElvoNex.GlobaleDefinitionen.Backend;
 using ElvoNex.Tools.Dateioperationen;
 using GlobaleDefinitionen;
 

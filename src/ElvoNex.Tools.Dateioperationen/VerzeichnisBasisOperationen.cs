@@ -1,0 +1,12 @@
+using System.IO;
+
+namespace ElvoNex.Tools.Dateioperationen
+{
+    public class VerzeichnisBasisOperationen : IVerzeichnisBasisOperationen
+    {
+        public void ErstelleVerzeichnis(string pfad)
+        {
+            Directory.CreateDirectory(pfad);
+        }
+    }
+}
