@@ -115,3 +115,104 @@ CREATE TABLE dbo.prae (
     prae_ab datetime,
     prae_bis datetime
 );
+
+CREATE TABLE dbo.guts (
+    guts_key_guts int IDENTITY(1, 1),
+    guts_mandant tinyint,
+    guts_key_guta int,
+    guts_nummer varchar(100),
+    guts_nummer_erweitert bit,
+    guts_key_fili int,
+    guts_Kasse tinyint,
+    guts_Status tinyint,
+    guts_aktion tinyint,
+    guts_erzeugt datetime,
+    guts_erzeugt_von smallint,
+    guts_gueltig_von datetime,
+    guts_gueltig_bis datetime,
+    guts_Betrag_erstellt decimal(18, 2),
+    guts_startwert decimal(18, 2),
+    guts_betrag_eingeloest decimal(18, 2),
+    guts_fuer_verkauf bit,
+    guts_verkauft datetime,
+    guts_verkauft_an int,
+    guts_verkauft_von_pers int,
+    guts_eingeloest datetime,
+    guts_eingeloest_von int,
+    guts_eingeloest_von_pers int,
+    guts_key_fili_eingeloest int,
+    guts_kasse_eingeloest tinyint,
+    guts_gesperrt datetime,
+    guts_gesperrt_von smallint,
+    guts_bemerkung varchar(255),
+    guts_key_kast int,
+    guts_bonnr int,
+    guts_kassenbonnummer varchar(30),
+    guts_bonpos int,
+    guts_vkist_gesamt decimal(18, 2),
+    guts_bon_key_fili int,
+    guts_bon_kasse tinyint,
+    guts_bon_kunde int,
+    guts_bon_personal int,
+    guts_editor smallint,
+    guts_Editdat datetime
+);
+
+CREATE TABLE dbo.guth (
+    guth_mandant tinyint,
+    guth_nummer varchar(100),
+    guth_key_guta int,
+    guth_key_fili int,
+    guth_Kasse tinyint,
+    guth_Status tinyint,
+    guth_aktion tinyint,
+    guth_gueltig_von datetime,
+    guth_gueltig_bis datetime,
+    guth_Betrag_erstellt decimal(18, 2),
+    guth_startwert decimal(18, 2),
+    guth_betrag_eingeloest decimal(18, 2),
+    guth_verkauft datetime,
+    guth_eingeloest datetime,
+    guth_gesperrt datetime,
+    guth_Bemerkung varchar(255),
+    guth_key_kast int,
+    guth_bonnr int,
+    guth_kassenbonnummer varchar(30),
+    guth_bonpos int,
+    guth_vkist_gesamt decimal(18, 2),
+    guth_bon_key_fili int,
+    guth_bon_kasse tinyint,
+    guth_bon_kunde int,
+    guth_bon_personal int,
+    guth_editor smallint,
+    guth_Editdat datetime
+);
+
+CREATE TABLE dbo.guta (
+    guta_mandant tinyint,
+    guta_key_guta int,
+    guta_bez varchar(30)
+);
+
+CREATE TABLE dbo.benu (
+    benu_userid smallint,
+    benu_login varchar(30)
+);
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint,
+    fili_key_fili int,
+    fili_fili decimal(6, 0)
+);
+
+CREATE TABLE dbo.pers (
+    pers_mandant tinyint,
+    pers_key_pers int,
+    pers_kurz varchar(10)
+);
+
+CREATE TABLE dbo.kund (
+    kund_mandant tinyint,
+    kund_key_kund int,
+    kund_kurz varchar(30)
+);

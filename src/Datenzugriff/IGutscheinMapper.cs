@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using ElvoNex.Resourcen;
-using ElvoNex.GlobaleDefinitionen.Basis.Anmeldekontext;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

@@ -111,7 +111,8 @@ namespace ElvoNex.Datenzugriff
                 Gesperrt = _ErmittleWert<DateTime?>(datensatz, "Gesperrt"),
                 GesperrtVonText = _ErmittleWert<string>(datensatz, "GesperrtVonText"),
                 Bemerkung = _ErmittleWert<string>(datensatz, "Bemerkung"),
-                NummerErweitert = _ErmittleWert<bool>(datensatz, "NummerErweitert")
+                NummerErweitert = _ErmittleWert<bool>(datensatz, "NummerErweitert"),
+                Status = ElementStatus.Unveraendert
             };
 
             gutschein = _AktualisiereGutscheinFelder(gutschein);
