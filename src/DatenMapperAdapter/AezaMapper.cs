@@ -3,7 +3,6 @@ using System.Data;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
 using ElvoNex.Tools.Abfragen.Interfaces;
-using ElvoNex.GlobaleDefinitionen.Exceptions;
 
 namespace ElvoNex.Datenzugriff
 {

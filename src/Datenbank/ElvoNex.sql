@@ -50,3 +50,527 @@ CREATE TABLE dbo.spra (
     spra_editor smallint,
     spra_editdat datetime
 );
+
+CREATE TABLE dbo.aaus (
+    aaus_mandant tinyint,
+    aaus_key_agru int,
+    aaus_key_aaus tinyint,
+    aaus_farbe varchar(30),
+    aaus_farbbez varchar(60),
+    aaus_zis_farbe decimal(18, 4),
+    aaus_zis_farbbez varchar(60),
+    aaus_matr varchar(30),
+    aaus_matrbez varchar(60),
+    aaus_form varchar(30),
+    aaus_formbez varchar(60),
+    aaus_weite varchar(30),
+    aaus_absa varchar(30),
+    aaus_absabez varchar(60),
+    aaus_sohle varchar(30),
+    aaus_sohlebez varchar(60),
+    aaus_futter varchar(30),
+    aaus_futtbez varchar(60),
+    aaus_schaftbez varchar(60),
+    aaus_lianr varchar(30),
+    aaus_bild_name varchar(255),
+    aaus_anrverein varchar(30),
+    aaus_katalognr varchar(30),
+    aaus_lagernum decimal(18, 4),
+    aaus_lagerplatz varchar(30),
+    aaus_mime decimal(18, 4),
+    aaus_sprengung decimal(18, 4),
+    aaus_zis_fabr_art varchar(30),
+    aaus_min_index tinyint,
+    aaus_max_index tinyint,
+    aaus_editor smallint,
+    aaus_editdat datetime,
+    aaus_war_eing_dat datetime,
+    aaus_abschlag decimal(18, 4),
+    aaus_lief_ausf varchar(30),
+    aaus_vere_ausf varchar(30),
+    aaus_herst_anr varchar(30),
+    aaus_herst_ausf varchar(30),
+    aaus_aktion int,
+    aaus_Imp_Art varchar(30),
+    aaus_GTIN varchar(20),
+    aaus_OrderNr varchar(30),
+    aaus_NOS_Aktiv bit,
+    aaus_post_it datetime,
+    aaus_NOS_Mindestmenge smallint,
+    aaus_Anlagedatum datetime,
+    aaus_eigenschaft1 varchar(30),
+    aaus_eigenschaft2 varchar(30),
+    aaus_OnlineArtikel bit,
+    aaus_lief_farb_nr varchar(30),
+    aaus_lief_modell_nr varchar(30),
+    aaus_lief_Marke varchar(30),
+    aaus_lieferbar_von datetime,
+    aaus_lieferbar_bis datetime,
+    aaus_lieferbar_gh_von datetime,
+    aaus_lieferbar_gh_bis datetime,
+    aaus_bestellbar_von datetime,
+    aaus_bestellbar_bis datetime,
+    aaus_bestellbar_gh_von datetime,
+    aaus_bestellbar_gh_bis datetime,
+    aaus_noos_nl bit,
+    aaus_originalbild varchar(255)
+);
+
+CREATE TABLE dbo.absa (
+    absa_mandant tinyint,
+    absa_absa varchar(30),
+    absa_zisgrp varchar(30),
+    absa_bez varchar(60),
+    absa_editor smallint,
+    absa_editdat datetime
+);
+
+CREATE TABLE dbo.acod (
+    acod_Aktionscode int,
+    acod_Mandant tinyint,
+    acod_bez varchar(60),
+    acod_editor smallint,
+    acod_editdat datetime
+);
+
+CREATE TABLE dbo.adre (
+    adre_typ tinyint,
+    adre_key_adre int,
+    adre_ansart smallint,
+    adre_mandant tinyint,
+    adre_land varchar(3),
+    adre_memo varchar(2000),
+    adre_anrede varchar(30),
+    adre_name1 varchar(60),
+    adre_name2 varchar(60),
+    adre_strasse varchar(60),
+    adre_pofa varchar(30),
+    adre_plz varchar(10),
+    adre_plzpofa varchar(10),
+    adre_ort varchar(60),
+    adre_telefon varchar(30),
+    adre_telefax varchar(30),
+    adre_internet varchar(100),
+    adre_email varchar(100),
+    adre_editor smallint,
+    adre_editdat datetime,
+    adre_anre decimal(18, 4),
+    adre_Titel varchar(30),
+    adre_infix varchar(30),
+    adre_pofa_ort varchar(60),
+    adre_Hausnummer varchar(30),
+    adre_Mobiltel varchar(30),
+    adre_Initials varchar(30),
+    adre_firma varchar(60),
+    adre_kategorie tinyint,
+    adre_firma2 varchar(60),
+    adre_socialmedia1 varchar(100),
+    adre_socialmedia2 varchar(100),
+    adre_socialmedia3 varchar(100),
+    adre_gln varchar(30)
+);
+
+CREATE TABLE dbo.aean (
+    aean_mandant tinyint,
+    aean_key_agru int,
+    aean_key_aaus tinyint,
+    aean_pos_ref tinyint,
+    aean_Counter smallint,
+    aean_ean13 varchar(20),
+    aean_editdat datetime,
+    aean_key_lief int,
+    aean_originalgroesse varchar(30),
+    aean_editdat_edi_ean datetime,
+    aean_ean13_bereinigt varchar(20)
+);
+
+CREATE TABLE dbo.aebe (
+    aebe_key_aebe tinyint,
+    aebe_mandant tinyint,
+    aebe_aebe varchar(30),
+    aebe_bez varchar(60)
+);
+
+CREATE TABLE dbo.aeig (
+    aeig_key_aeig int,
+    aeig_mandant tinyint,
+    aeig_key_aebe tinyint,
+    aeig_aeig varchar(30),
+    aeig_bez varchar(60),
+    aeig_text varchar(2000)
+);
+
+CREATE TABLE dbo.aeik (
+    aeik_mandant tinyint,
+    aeik_key_aeik int,
+    aeik_bezeichnung varchar(60),
+    aeik_editor smallint,
+    aeik_editdat datetime
+);
+
+CREATE TABLE dbo.aein (
+    aein_kontext varchar(60),
+    aein_key_aein varchar(30),
+    aein_attribut varchar(60),
+    aein_kategorie varchar(60),
+    aein_spalten varchar(2000),
+    aein_reihenfolge int,
+    aein_bereich varchar(60),
+    aein_istSichtbar bit,
+    aein_typ varchar(30),
+    aein_istPflichtfeld bit,
+    aein_istEditierbar bit,
+    aein_option smallint,
+    aein_key_aeik int,
+    aein_mandant tinyint,
+    aein_editor smallint,
+    aein_edidat datetime
+);
+
+CREATE TABLE dbo.aetg (
+    aetg_mandant tinyint,
+    aetg_key_agru int,
+    aetg_key_aaus tinyint,
+    aetg_pos_ref tinyint,
+    aetg_groesse_us varchar(30),
+    aetg_groesse_uk varchar(30),
+    aetg_groesse_eu varchar(30),
+    aetg_editor smallint,
+    aetg_editdat datetime
+);
+
+CREATE TABLE dbo.aeza (
+    aeza_key_aaus tinyint,
+    aeza_key_agru int,
+    aeza_mandant tinyint,
+    aeza_key_aebe tinyint,
+    aeza_key_aeig int,
+    aeza_editor smallint,
+    aeza_editdat datetime
+);
+
+CREATE TABLE dbo.ages (
+    ages_mandant tinyint,
+    ages_geschlecht int,
+    ages_bez varchar(60),
+    ages_editor smallint,
+    ages_editdat datetime
+);
+
+CREATE TABLE dbo.agru (
+    agru_edi_artikel bit,
+    agru_manueller_artikel bit,
+    agru_anr varchar(30),
+    agru_key_lief int,
+    agru_mandant tinyint,
+    agru_key_agru int,
+    agru_matchcode int,
+    agru_bez varchar(60),
+    agru_set varchar(30),
+    agru_key_lief_gh int,
+    agru_zis_lief decimal(18, 4),
+    agru_erlebnis varchar(30),
+    agru_warengrp varchar(30),
+    agru_branche varchar(30),
+    agru_limod varchar(30),
+    agru_libez varchar(60),
+    agru_liwarengrp varchar(30),
+    agru_key_saison smallint,
+    agru_saisbez varchar(60),
+    agru_jzkz tinyint,
+    agru_valuta int,
+    agru_memo varchar(2000),
+    agru_eti_text1 varchar(60),
+    agru_eti_text2 varchar(60),
+    agru_vpe1 decimal(18, 4),
+    agru_vpe2 decimal(18, 4),
+    agru_vpe3 decimal(18, 4),
+    agru_vpe4 decimal(18, 4),
+    agru_vpe5 decimal(18, 4),
+    agru_vpe6 decimal(18, 4),
+    agru_artkz tinyint,
+    agru_gg varchar(30),
+    agru_key_mwkz smallint,
+    agru_gruppe varchar(30),
+    agru_aktimerkmal varchar(30),
+    agru_risiko varchar(30),
+    agru_praemie varchar(30),
+    agru_praedat datetime,
+    agru_ursprungsland varchar(3),
+    agru_bestart tinyint,
+    agru_zis_warengrp varchar(30),
+    agru_prospekt varchar(30),
+    agru_aktion varchar(30),
+    agru_modul varchar(30),
+    agru_import_nr int,
+    agru_editor smallint,
+    agru_editdat datetime,
+    agru_Anlagedatum datetime,
+    agru_key_herst int,
+    agru_deleditor smallint,
+    agru_deldat datetime,
+    agru_fkat varchar(30),
+    agru_ferl varchar(30),
+    agru_fhpt varchar(30),
+    agru_funt varchar(30),
+    agru_key_gebe tinyint,
+    agru_ettyp varchar(30),
+    agru_Trademark varchar(30),
+    agru_Fedas varchar(30),
+    agru_praemien_gruppe varchar(30),
+    agru_bestart_gh tinyint,
+    agru_orderprogramm tinyint,
+    agru_schaufensterartikel bit,
+    agru_key_lief_bevorzugt int
+);
+
+CREATE TABLE dbo.akep (
+    akep_mandant tinyint,
+    akep_key_akep int,
+    akep_bis_vk decimal(18, 4),
+    akep_rundung tinyint,
+    akep_abzug decimal(18, 4),
+    akep_editor smallint,
+    akep_editdat datetime
+);
+
+CREATE TABLE dbo.akti (
+    akti_aktion int,
+    akti_mandant tinyint,
+    akti_key_fili int,
+    akti_bez varchar(60),
+    akti_ab datetime,
+    akti_bis datetime,
+    akti_memo varchar(2000),
+    akti_Aktionscode int,
+    akti_ettyp varchar(30),
+    akti_Status tinyint,
+    akti_Where varchar(2000),
+    akti_Filialen varchar(2000),
+    akti_editor smallint,
+    akti_editdat datetime,
+    akti_Anlagedatum datetime,
+    akti_Aendere_VKSoll bit,
+    akti_seit_ArtAnlage bit,
+    akti_Redu_Art tinyint,
+    akti_Redu_Wert decimal(18, 4),
+    akti_rund tinyint,
+    akti_abzug decimal(18, 4),
+    akti_BuchStatus tinyint,
+    akti_artikel_ohne_bestand bit
+);
+
+CREATE TABLE dbo.akvk (
+    akvk_mandant tinyint,
+    akvk_key_akvk int,
+    akvk_key_lief int,
+    akvk_warengrp varchar(30),
+    akvk_bis_ek decimal(18, 4),
+    akvk_kalkulation decimal(18, 4),
+    akvk_multiplikator decimal(18, 4),
+    akvk_zugabe bit,
+    akvk_editor smallint,
+    akvk_editdat datetime,
+    akvk_deldat datetime,
+    akvk_deleditor smallint
+);
+
+CREATE TABLE dbo.akzu (
+    akzu_mandant tinyint,
+    akzu_key_akzu int,
+    akzu_ab_vksoll decimal(18, 4),
+    akzu_zugabewert decimal(18, 4),
+    akzu_etikett varchar(30),
+    akzu_editor smallint,
+    akzu_editdat datetime
+);
+
+CREATE TABLE dbo.ambm (
+    ambm_mandant tinyint,
+    ambm_key_agru int,
+    ambm_key_aaus tinyint,
+    ambm_key_lief int,
+    ambm_mindest_menge int,
+    ambm_editor smallint,
+    ambm_editdat datetime,
+    ambm_anlagedatum datetime
+);
+
+CREATE TABLE dbo.amko (
+    amko_mandant tinyint,
+    amko_key_amko int,
+    amko_kontext varchar(60),
+    amko_eigenschaft varchar(60),
+    amko_max decimal(18, 4),
+    amko_min decimal(18, 4),
+    amko_editor smallint,
+    amko_editdat datetime
+);
+
+CREATE TABLE dbo.ampl (
+    ampl_mandant tinyint,
+    ampl_key_agru int,
+    ampl_key_aaus tinyint,
+    ampl_key_mapl int
+);
+
+CREATE TABLE dbo.anar (
+    anar_bez varchar(60),
+    anar_mandant tinyint,
+    anar_ansart smallint,
+    anar_aenderbar bit,
+    anar_editor smallint,
+    anar_editdat datetime,
+    anar_kategorie tinyint
+);
+
+CREATE TABLE dbo.anla (
+    anla_mandant tinyint,
+    anla_key_anla int,
+    anla_anla varchar(30),
+    anla_bez varchar(60),
+    anla_editor smallint,
+    anla_editdat datetime
+);
+
+CREATE TABLE dbo.anre (
+    anre_Kurz varchar(30),
+    anre_Anre decimal(18, 4),
+    anre_mandant tinyint,
+    anre_Kopf varchar(60),
+    anre_Brief varchar(60),
+    anre_editor smallint,
+    anre_Editdat datetime,
+    anre_importtyp tinyint
+);
+
+CREATE TABLE dbo.arau (
+    arau_mandant tinyint,
+    arau_position tinyint,
+    arau_key_gebe tinyint,
+    arau_element tinyint,
+    arau_spalte tinyint
+);
+
+CREATE TABLE dbo.arlt (
+    arlt_mandant tinyint,
+    arlt_key_agru int,
+    arlt_key_aaus tinyint,
+    arlt_differenz smallint
+);
+
+CREATE TABLE dbo.attr (
+    attr_mandant tinyint,
+    attr_key_agru int,
+    attr_key_aaus tinyint,
+    attr_matr_id varchar(30),
+    attr_matr_bez varchar(60),
+    attr_farb_id varchar(30),
+    attr_farb_bez varchar(60),
+    attr_farb_eas varchar(30),
+    attr_herst_artnr varchar(30),
+    attr_lief_artnr varchar(30),
+    attr_katalog_bez varchar(60),
+    attr_nos_faehig bit,
+    attr_vland varchar(3),
+    attr_wwsident varchar(30),
+    attr_prospekt varchar(30),
+    attr_eveinheit varchar(30),
+    attr_oeas varchar(30),
+    attr_editor smallint,
+    attr_editdat datetime,
+    attr_ofedas varchar(30),
+    attr_weite_id varchar(30),
+    attr_weite_bez varchar(60),
+    attr_export_schuhe24 bit,
+    attr_noei_eigenschaft varchar(60),
+    attr_TLS bit,
+    attr_oss bit,
+    attr_bild_id decimal(18, 4),
+    attr_geschlecht int,
+    attr_zugabe bit,
+    attr_zugabefaehig bit,
+    attr_key_anla int,
+    attr_key_brei int,
+    attr_key_einl int,
+    attr_key_hoch int,
+    attr_key_ofar int,
+    attr_key_okat int,
+    attr_key_omat int,
+    attr_key_tief int,
+    attr_key_wass int,
+    attr_prime bit,
+    attr_ebay_plus bit,
+    attr_schuhe_de bit,
+    attr_zalando bit,
+    attr_ebay bit,
+    attr_amazon bit,
+    attr_spartoo bit,
+    attr_1_but bit,
+    attr_real bit,
+    attr_otto bit,
+    attr_mirapodo bit,
+    attr_hood bit,
+    attr_klingel bit,
+    attr_onlinefiliale bit,
+    attr_ku13 bit,
+    attr_pos bit,
+    attr_vers_vers varchar(30),
+    attr_tamaris bit,
+    attr_check24 bit,
+    attr_yatego bit,
+    attr_export_shopfair24 bit,
+    attr_wasserdicht bit,
+    attr_wechselfussbett bit,
+    attr_key_napl int,
+    attr_key_nama int,
+    attr_key_napr int,
+    attr_key_nave int,
+    attr_key_naen int,
+    attr_key_stkz int,
+    attr_key_kond int,
+    attr_vedes_lieferantenanr varchar(100),
+    attr_festpreis bit,
+    attr_kein_etikett bit,
+    attr_sortiert bit,
+    attr_aboutyou bit,
+    attr_legero bit,
+    attr_gaxsys bit,
+    attr_goertz bit,
+    attr_look_of_the_week bit,
+    attr_werbeartikel bit,
+    attr_grosshandel bit,
+    attr_vertriebsstatus varchar(30),
+    attr_lieferzeit smallint,
+    attr_bestand_demo smallint,
+    attr_key_serv int,
+    attr_werbemittel varchar(100),
+    attr_masse varchar(100),
+    attr_vedes bit,
+    attr_dsl bit,
+    attr_key_vart int,
+    attr_ek_abwicklung varchar(30),
+    attr_ohne_bestand bit,
+    attr_kassen_service bit
+);
+
+CREATE TABLE dbo.aube (
+    aube_key_berechtigung varchar(30),
+    aube_key_bero int,
+    aube_mandant tinyint,
+    aube_editor smallint,
+    aube_edidat datetime
+);
+
+CREATE TABLE dbo.aukt (
+    aukt_mandant tinyint,
+    aukt_key_aukt int,
+    aukt_Konto int,
+    aukt_bez varchar(60),
+    aukt_Summierung bit,
+    aukt_editor smallint,
+    aukt_Editdat datetime,
+    aukt_Key_Mwkz smallint
+);
+
+

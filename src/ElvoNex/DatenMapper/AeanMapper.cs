@@ -1,4 +1,3 @@
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Backend;
 using GlobaleDefinitionen.Extensions;

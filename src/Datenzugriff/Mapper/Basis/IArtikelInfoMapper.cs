@@ -4,7 +4,7 @@ using GlobaleDefinitionen.Abbildungen;
 
 namespace ElvoNex.Datenzugriff
 {
-    public interface IArtikelInfoMapper : IDatenMapper<ArtikelInfo>
+    public interface IArtikelInfoMapper : IDatenMapper<Agru>
     {
         #region Methoden
 

@@ -1,0 +1,9 @@
+namespace ElvoNex.Backend
+{
+    /// <summary>
+    /// Namensraum ElvoNex.Backend.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElvoNex.Strukturen
+{
+    /// <summary>
+    /// Namensraum ElvoNex.Strukturen.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElvoNex.Tools.DB
+{
+    /// <summary>
+    /// Namensraum ElvoNex.Tools.DB.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

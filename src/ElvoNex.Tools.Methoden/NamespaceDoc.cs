@@ -1,0 +1,9 @@
+namespace ElvoNex.Tools.Methoden
+{
+    /// <summary>
+    /// Namensraum ElvoNex.Tools.Methoden.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen.Abbildungen
+{
+    /// <summary>
+    /// Namensraum GlobaleDefinitionen.Abbildungen.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen.Backend
+{
+    /// <summary>
+    /// Namensraum GlobaleDefinitionen.Backend.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

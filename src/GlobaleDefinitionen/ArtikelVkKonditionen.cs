@@ -1,0 +1,10 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Die Verkaufskonditionen eines Artikels.
+    /// </summary>
+    public class ArtikelVkKonditionen : IAbbildung
+    {
+        public ElementStatus Status { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Das Bild eines Artikels.
+    /// </summary>
+    public class Artikelbild : IAbbildung
+    {
+        public ElementStatus Status { get; set; }
+    }
+}
