@@ -14,6 +14,7 @@ namespace SqlServerStandIn
         public static void Registriere(SqliteConnection verbindung)
         {
             verbindung.CreateFunction("GETDATE", () => DateTime.Now.ToString(DatumsFormat, CultureInfo.InvariantCulture), false);
+            verbindung.CreateFunction("LEFT", (string text, long anzahl) => text == null ? null : text.Substring(0, (int)Math.Min(Math.Max(anzahl, 0), text.Length)));
             verbindung.CreateFunction("LEN", (string text) => text == null ? (int?)null : text.TrimEnd(' ').Length);
             verbindung.CreateFunction("PATINDEX", (string muster, string text) => text == null || muster == null ? (int?)null : Patindex(muster, text));
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));

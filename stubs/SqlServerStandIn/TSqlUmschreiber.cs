@@ -27,6 +27,7 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
             code = _SchreibeConvertUm(code);
+            code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
             code = Regex.Replace(code, "(" + _Marke + @"\d+" + _Marke + @")\s*\+", "$1 ||");
             code = Regex.Replace(code, @"\+\s*(?=" + _Marke + @"\d+" + _Marke + ")", "|| ");
@@ -135,6 +136,33 @@ namespace SqlServerStandIn
                         ersatz = stil == null ? "CAST(" + ausdruck + " AS TEXT)" : "TSQL_TEXT_MIT_STIL(" + ausdruck + ", " + stil + ")"; break;
                 }
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(Math.Min(ende + 1, code.Length));
+            }
+        }
+
+        /// <summary>Schreibt die erste Spalte der Form "SELECT [TOP n] name = ausdruck" in "ausdruck AS name" um.</summary>
+        private static string _SchreibeAliasZuweisungUm(string code)
+        {
+            var zuweisung = new Regex(@"\bSELECT(\s+DISTINCT)?(\s+TOP\s*(?:\(\s*[^)]+?\s*\)|\d+|@\w+))?\s+([A-Za-z_]\w*)\s*=(?!=)", _Optionen);
+            int ab = 0;
+            while (true)
+            {
+                var treffer = zuweisung.Match(code, ab);
+                if (!treffer.Success) return code;
+                int start = treffer.Index + treffer.Length;
+                var kommas = new List<int>();
+                int ende = _EndeDerEbene(code, start, kommas);
+                var from = new Regex(@"\bFROM\b", _Optionen).Match(code.Substring(start, ende - start));
+                int tiefe = 0, bis = ende;
+                for (int i = start; i < ende; i++)
+                {
+                    if (code[i] == '(') tiefe++;
+                    else if (code[i] == ')') tiefe--;
+                    else if (tiefe == 0 && (code[i] == ',' || from.Success && i == start + from.Index)) { bis = i; break; }
+                }
+                string kopf = code.Substring(treffer.Index, treffer.Groups[3].Index - treffer.Index);
+                string ersatz = kopf + code.Substring(start, bis - start).Trim() + " AS " + treffer.Groups[3].Value + " ";
+                code = code.Substring(0, treffer.Index) + ersatz + code.Substring(bis);
+                ab = treffer.Index + ersatz.Length;
             }
         }
 
