@@ -574,3 +574,8 @@ CREATE TABLE dbo.aukt (
 );
 
 
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
+);
