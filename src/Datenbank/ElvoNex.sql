@@ -154,6 +154,7 @@ CREATE TABLE dbo.adre (
     adre_email varchar(100),
     adre_editor smallint,
     adre_editdat datetime,
+    adre_timestamp timestamp,
     adre_anre decimal(18, 4),
     adre_Titel varchar(30),
     adre_infix varchar(30),
