@@ -580,3 +580,34 @@ CREATE TABLE dbo.opti (
     opti_option int,
     opti_wert varchar(255)
 );
+CREATE TABLE dbo.lief (
+    lief_mandant tinyint,
+    lief_key_lief int,
+    lief_kurz varchar(30)
+);
+
+CREATE TABLE dbo.mwkz (
+    mwkz_mandant tinyint,
+    mwkz_key_mwkz smallint,
+    mwkz_bez varchar(30)
+);
+
+CREATE TABLE dbo.robe (
+    robe_mandant tinyint,
+    robe_userid smallint,
+    robe_key_bero int
+);
+
+CREATE TABLE dbo.bero (
+    bero_mandant tinyint,
+    bero_key_bero int,
+    bero_darf_alles bit,
+    bero_darf_merkmale_bearbeiten bit
+);
+
+CREATE TABLE dbo.mebe (
+    mebe_mandant tinyint,
+    mebe_key_aeik int,
+    mebe_key_bero int
+);
+
