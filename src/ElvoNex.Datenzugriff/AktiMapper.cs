@@ -10,7 +10,7 @@ namespace ElvoNex.Datenzugriff
 
         protected override void _DefiniereZusaetzlicheSqlStatements()
         {
-            this._SqlSelectKurzliste = @"SELECT akti_mandant FROM dbo.akti WHERE akti_mandant = @AktiMandant";
+            this._SqlSelectKurzliste = @"SELECT akti_mandant FROM dbo.akti WHERE akti_mandant = @Mandant";
             if (!_SqlInsert.Contains("@AktiAktion,"))
             {
                 throw new Exception("AktiMapper - Statementfehler.");

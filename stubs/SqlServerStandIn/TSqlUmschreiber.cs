@@ -17,6 +17,7 @@ namespace SqlServerStandIn
         {
             var literale = new List<string>();
             string code = _Maskiere(sql, literale);
+            code = _SchreibeVariablenUm(code);
 
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
@@ -138,6 +139,67 @@ namespace SqlServerStandIn
                 }
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(Math.Min(ende + 1, code.Length));
             }
+        }
+
+        private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP)\b|SET\s+@)", _Optionen);
+
+        /// <summary>
+        /// Lokale Variablen eines Batches (DECLARE @x typ, SELECT @x = …, SET @x = …) als einzeilige temporäre Tabellen;
+        /// jede Anweisung beginnt dabei auf einer eigenen Zeile.
+        /// </summary>
+        private static string _SchreibeVariablenUm(string code)
+        {
+            var deklarationen = Regex.Matches(code, @"\bDECLARE\s+((?:@\w+\s+\w+(?:\s*\([^)]*\))?\s*,?\s*)+)", _Optionen);
+            if (deklarationen.Count == 0)
+            {
+                return code;
+            }
+            var variablen = new List<string>();
+            foreach (Match deklaration in deklarationen)
+            {
+                variablen.AddRange(Regex.Matches(deklaration.Groups[1].Value, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value));
+            }
+
+            var anweisungen = new List<StringBuilder>();
+            int tiefe = 0;
+            foreach (string zeile in code.Split('\n'))
+            {
+                if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) || anweisungen.Count == 0)
+                {
+                    anweisungen.Add(new StringBuilder());
+                }
+                anweisungen[anweisungen.Count - 1].Append(zeile).Append('\n');
+                tiefe += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
+            }
+
+            var ergebnis = new StringBuilder();
+            foreach (string anweisung in anweisungen.Select(a => a.ToString().Trim()).Where(a => a.Length > 0))
+            {
+                var zuweisung = Regex.Match(anweisung, @"^(SELECT|SET)\s+@(\w+)\s*=(?!=)(.*)$", _Optionen | RegexOptions.Singleline);
+                string text;
+                if (Regex.IsMatch(anweisung, @"^DECLARE\b", _Optionen))
+                {
+                    text = string.Concat(Regex.Matches(anweisung, @"@(\w+)").Cast<Match>().Select(m =>
+                        "DROP TABLE IF EXISTS temp.[__var_" + m.Groups[1].Value + "]; CREATE TEMP TABLE [__var_" + m.Groups[1].Value + "] (v); INSERT INTO [__var_" + m.Groups[1].Value + "] VALUES (NULL); "));
+                }
+                else if (zuweisung.Success && variablen.Contains(zuweisung.Groups[2].Value, StringComparer.OrdinalIgnoreCase))
+                {
+                    string ausdruck = _ErsetzeVariablen(zuweisung.Groups[3].Value, variablen);
+                    string wert = zuweisung.Groups[1].Value.Equals("SET", StringComparison.OrdinalIgnoreCase) ? ausdruck : "SELECT " + ausdruck;
+                    text = "UPDATE [__var_" + zuweisung.Groups[2].Value + "] SET v = (" + wert + "); ";
+                }
+                else
+                {
+                    text = _ErsetzeVariablen(anweisung, variablen) + "; ";
+                }
+                ergebnis.Append(text).Append('\n');
+            }
+            return ergebnis.ToString();
+        }
+
+        private static string _ErsetzeVariablen(string code, List<string> variablen)
+        {
+            return Regex.Replace(code, @"(?<![@\w])@(\w+)\b", m => variablen.Contains(m.Groups[1].Value, StringComparer.OrdinalIgnoreCase) ? "(SELECT v FROM [__var_" + m.Groups[1].Value + "])" : m.Value);
         }
 
         /// <summary>Schreibt die erste Spalte der Form "SELECT [TOP n] name = ausdruck" in "ausdruck AS name" um.</summary>
