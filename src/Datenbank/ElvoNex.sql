@@ -56,3 +56,230 @@ CREATE TABLE dbo.opti (
     opti_option int,
     opti_wert varchar(255)
 );
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint,
+    fili_key_fili int,
+    fili_spr varchar(3),
+    fili_fili decimal(5, 0),
+    fili_kurz varchar(30),
+    fili_aufs decimal(18, 4),
+    fili_ettyp varchar(3),
+    fili_verein varchar(6),
+    fili_mitg varchar(20),
+    fili_ust_ident varchar(20),
+    fili_memo varchar(max),
+    fili_leitwaer varchar(3),
+    fili_waer varchar(3),
+    fili_ztlg bit,
+    fili_fiagr varchar(6),
+    fili_ges_flaeche decimal(10, 2),
+    fili_ver_flaeche decimal(10, 2),
+    fili_aktiv bit,
+    fili_land varchar(3),
+    fili_hpztlg bit,
+    fili_ztlg_figr varchar(6),
+    fili_editor smallint,
+    fili_editdat datetime,
+    fili_ilnummer varchar(13),
+    fili_direktliefer bit,
+    fili_Steuernummer varchar(20),
+    fili_Betriebsfa varchar(20),
+    fili_praemie varchar(6),
+    fili_praedat datetime,
+    fili_Anlagedatum datetime,
+    fili_deleditor smallint,
+    fili_deldat datetime,
+    fili_Datev_Kost1 varchar(20),
+    fili_Datev_Kost2 varchar(20),
+    fili_figr varchar(6),
+    fili_efnet_status smallint,
+    fili_Etikettendruck bit,
+    fili_deco_relationid decimal(18, 0),
+    fili_deco_storeid decimal(18, 0),
+    fili_deco_gebe tinyint,
+    fili_ansart_retoure smallint,
+    fili_kommissionslager bit,
+    fili_onlinefiliale bit
+);
+
+CREATE TABLE dbo.waer (
+    waer_mandant tinyint,
+    waer_waer varchar(3),
+    waer_bez varchar(30)
+);
+
+CREATE TABLE dbo.vere (
+    vere_mandant tinyint,
+    vere_verein varchar(6),
+    vere_bez varchar(30)
+);
+
+CREATE TABLE dbo.prae (
+    prae_mandant tinyint,
+    prae_praemie varchar(6),
+    prae_bez varchar(30),
+    prae_ab datetime,
+    prae_bis datetime
+);
+
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint,
+    farb_farbe varchar(3),
+    farb_bez varchar(30),
+    farb_zisgrp varchar(6),
+    farb_editor smallint,
+    farb_editdat datetime
+);
+
+CREATE TABLE dbo.ferg (
+    ferg_mandant tinyint,
+    ferg_key_ferg int,
+    ferg_reihenfolge smallint,
+    ferg_listentyp varchar(30),
+    ferg_bezeichnung varchar(60),
+    ferg_listenreferenz smallint,
+    ferg_editor smallint,
+    ferg_editdat datetime,
+    ferg_sichtbar bit,
+    ferg_istpflichtfeld bit,
+    ferg_bereich varchar(30)
+);
+
+CREATE TABLE dbo.bran (
+    bran_mandant tinyint,
+    bran_branche varchar(3),
+    bran_bez varchar(30),
+    bran_zisgrp varchar(6),
+    bran_editor smallint,
+    bran_editdat datetime
+);
+
+CREATE TABLE dbo.bugr (
+    bugr_Grund varchar(3),
+    bugr_mandant tinyint,
+    bugr_Bez varchar(30),
+    bugr_editor smallint,
+    bugr_Editdat datetime
+);
+
+CREATE TABLE dbo.bute (
+    bute_mandant tinyint,
+    bute_bute varchar(6),
+    bute_bez varchar(30),
+    bute_editor smallint,
+    bute_editdat datetime
+);
+
+CREATE TABLE dbo.erle (
+    erle_mandant tinyint,
+    erle_erlebnis varchar(3),
+    erle_bez varchar(30),
+    erle_zisgrp varchar(6),
+    erle_editor smallint,
+    erle_editdat datetime
+);
+
+CREATE TABLE dbo.einl (
+    einl_mandant tinyint,
+    einl_key_einl int,
+    einl_einl varchar(6),
+    einl_bez varchar(30),
+    einl_editor smallint,
+    einl_editdat datetime
+);
+
+CREATE TABLE dbo.form (
+    form_mandant tinyint,
+    form_form varchar(3),
+    form_zisgrp varchar(6),
+    form_bez varchar(30),
+    form_editor smallint,
+    form_editdat datetime
+);
+
+CREATE TABLE dbo.funt (
+    funt_funt varchar(6),
+    funt_fhpt varchar(6),
+    funt_ferl varchar(6),
+    funt_fkat varchar(6),
+    funt_Bez varchar(60),
+    funt_editor smallint,
+    funt_editdat datetime
+);
+
+CREATE TABLE dbo.furn (
+    furn_mandant tinyint,
+    furn_furnitur tinyint,
+    furn_bez varchar(30),
+    furn_key_mwkz smallint,
+    furn_praemie varchar(6),
+    furn_praedat datetime,
+    furn_editor smallint,
+    furn_editdat datetime,
+    furn_service bit
+);
+
+CREATE TABLE dbo.futt (
+    futt_mandant tinyint,
+    futt_futter varchar(3),
+    futt_bez varchar(30),
+    futt_editor smallint,
+    futt_editdat datetime
+);
+
+CREATE TABLE dbo.fobe (
+    fobe_key_formular varchar(100),
+    fobe_key_berechtigung varchar(100),
+    fobe_key_bero int,
+    fobe_mandant tinyint,
+    fobe_editor smallint,
+    fobe_edidat datetime
+);
+
+CREATE TABLE dbo.bero (
+    bero_key_bero int,
+    bero_mandant tinyint,
+    bero_bez varchar(60),
+    bero_ist_standard bit,
+    bero_darf_alles bit,
+    bero_darf_merkmale_bearbeiten bit,
+    bero_editor smallint,
+    bero_edidat datetime
+);
+
+CREATE TABLE dbo.robe (
+    robe_key_bero int,
+    robe_mandant tinyint,
+    robe_userid smallint
+);
+
+CREATE TABLE dbo.bldi (
+    bldi_mandant tinyint,
+    bldi_key_diku int,
+    bldi_key_blgk int
+);
+
+CREATE TABLE dbo.fkat (
+    fkat_fkat varchar(6),
+    fkat_Bez varchar(60),
+    fkat_editor smallint,
+    fkat_editdat datetime
+);
+
+CREATE TABLE dbo.ferl (
+    ferl_ferl varchar(6),
+    ferl_fkat varchar(6),
+    ferl_Bez varchar(60),
+    ferl_editor smallint,
+    ferl_editdat datetime
+);
+
+CREATE TABLE dbo.fhpt (
+    fhpt_fhpt varchar(6),
+    fhpt_ferl varchar(6),
+    fhpt_fkat varchar(6),
+    fhpt_Bez varchar(60),
+    fhpt_editor smallint,
+    fhpt_editdat datetime
+);

@@ -1,5 +1,5 @@
 using ElvoNex.Datenzugriff;
-using ElvoNex.GlobaleDefinitionen;
+using GlobaleDefinitionen;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Data;
-using ElvoNex.GlobaleDefinitionen;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff {
 	/// <summary>

@@ -1,6 +1,6 @@
 namespace ElvoNex.Datenzugriff
 {
-  using ElvoNex.GlobaleDefinitionen;
+  using GlobaleDefinitionen;
 
   /// <summary>
   /// Die Klasse ButeMapper

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 
 using ElvoNex.Backend.Basis;
 
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Backend;

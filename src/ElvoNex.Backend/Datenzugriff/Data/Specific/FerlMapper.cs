@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 
 using ElvoNex.Backend.Basis;
 
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using ElvoNex.Resourcen.Texte;
 
 using GlobaleDefinitionen;
