@@ -335,3 +335,29 @@ CREATE TABLE dbo.mwst (
     mwst_ab datetime,
     mwst_proz decimal(5, 2)
 );
+
+CREATE TABLE dbo.beig (
+    beig_mandant tinyint,
+    beig_eigenschaft varchar(3),
+    beig_bez varchar(30),
+    beig_editor smallint,
+    beig_editdat datetime
+);
+
+CREATE TABLE dbo.benu (
+    benu_userid smallint,
+    benu_recordtyp tinyint,
+    benu_login varchar(30),
+    benu_passwort varchar(100),
+    benu_editor smallint,
+    benu_Editdat datetime,
+    benu_Anlagedatum datetime,
+    benu_DelEditor smallint,
+    benu_DelDat datetime,
+    benu_domainlogin varchar(100),
+    benu_sprache varchar(3),
+    benu_web_passwort varchar(100),
+    benu_name varchar(60),
+    benu_email varchar(100),
+    benu_telefon varchar(30)
+);

@@ -2,8 +2,7 @@ using System;
 using System.Data;
 using System.Globalization;
 using ElvoNex.Datenzugriff.Basis;
-using ElvoNex.GlobaleDefinitionen;
-using ElvoNex.GlobaleDefinitionen.Basis;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {

@@ -7,7 +7,7 @@ using Xunit;
 namespace ElvoNex.Datenzugriff.Tests
 {
     /// <summary>
-    /// Mapper der Stammdaten mit Kennzeichen (Bran, Bugr, Erle, Farb, Einl, Form, Futt): speichern, lesen,
+    /// Mapper der Stammdaten mit Kennzeichen (Beig, Bran, Bugr, Erle, Farb, Einl, Form, Futt): speichern, lesen,
     /// ändern, löschen und das nächste freie numerische Kennzeichen ermitteln.
     /// </summary>
     public class StammdatenKennzeichenMapperTests
@@ -150,6 +150,24 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Loesche(P, textil);
             Assert.Equal(new[] { "Fell" }, mapper.HoleAlle(P).Select(f => f.futt_bez));
             Assert.Equal("999", mapper.HoleNeuesKennzeichen(P));
+        }
+
+        [Fact]
+        public void Eigenschaften_pflegen_und_naechstes_Kennzeichen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new BeigMapper();
+            mapper.Speichere(P, new Beig { beig_mandant = 1, beig_eigenschaft = "1", beig_bez = "wasserdicht", beig_editor = 5, beig_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Beig { beig_mandant = 1, beig_eigenschaft = "2", beig_bez = "atmungsaktiv", beig_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            Assert.Equal("3", mapper.HoleNeuesKennzeichen(P));
+
+            Beig eins = mapper.HoleAlle(P).Single(b => b.beig_eigenschaft == "1");
+            Assert.Equal(("wasserdicht", (short)5), (eins.beig_bez, eins.beig_editor));
+            eins.beig_bez = "wasserfest";
+            mapper.Speichere(P, eins);
+            mapper.Loesche(P, mapper.HoleAlle(P).Single(b => b.beig_eigenschaft == "2"));
+            Assert.Equal("wasserfest", mapper.HoleAlle(P).Single().beig_bez);
+            Assert.Equal("2", mapper.HoleNeuesKennzeichen(P));
         }
 
         [Fact]

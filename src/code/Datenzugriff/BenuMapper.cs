@@ -5,8 +5,8 @@ namespace ElvoNex.Datenzugriff
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
 
-    using ElvoNex.GlobaleDefinitionen;
-    using ElvoNex.GlobaleDefinitionen.Extensions;
+    using GlobaleDefinitionen;
+    using GlobaleDefinitionen.Extensions;
 
     /// <summary>
     /// Die Klasse BenuMapper

@@ -1,0 +1,9 @@
+namespace ElvoNex.Datenzugriff.Basis
+{
+    /// <summary>
+    /// Namensraum der Basis des Datenzugriffs.
+    /// </summary>
+    internal static class DatenzugriffBasis
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class BenuPruefung : PruefungBasis<Benu>
+    {
+    }
+}
