@@ -50,3 +50,90 @@ CREATE TABLE dbo.spra (
     spra_editor smallint,
     spra_editdat datetime
 );
+
+CREATE TABLE dbo.gebe (
+    gebe_key_gebe tinyint,
+    gebe_mandant tinyint,
+    gebe_Fedas bit,
+    gebe_len_wgru tinyint,
+    gebe_Bez varchar(30),
+    gebe_editor smallint,
+    gebe_editdat datetime
+);
+
+CREATE TABLE dbo.grga (
+    grga_mandant tinyint,
+    grga_gg varchar(10),
+    grga_bez varchar(30),
+    grga_ref_gg varchar(10),
+    grga_aenderbar bit,
+    grga_editor smallint,
+    grga_editdat datetime,
+    grga_Kurz varchar(10),
+    grga_gg_herkunft varchar(10)
+);
+
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint,
+    grps_gg varchar(10),
+    grps_pos_ref tinyint,
+    grps_int_pos tinyint,
+    grps_groesse varchar(10),
+    grps_druck varchar(10),
+    grps_editor smallint,
+    grps_editdat datetime,
+    grps_originalgroesse varchar(10)
+);
+
+CREATE TABLE dbo.kass (
+    kass_kasse tinyint,
+    kass_mandant tinyint,
+    kass_key_fili int,
+    kass_bez varchar(30),
+    kass_typ tinyint,
+    kass_Adresse varchar(100),
+    kass_editor smallint,
+    kass_editdat datetime,
+    kass_bildexport bit,
+    kass_Remote_Update varchar(255),
+    kass_Remote_Transfer varchar(255),
+    kass_Remote_Lokal varchar(255),
+    kass_aktiv bit,
+    kass_Schnittstelle tinyint,
+    kass_Etikettendruck bit,
+    kass_atpc_nummer int,
+    kass_zip_aktiv bit,
+    kass_ausgabekonten bit,
+    kass_TermID smallint,
+    kass_EcCash bit,
+    kass_version_export varchar(20),
+    kass_version_import varchar(20),
+    kass_version_kasse varchar(20),
+    kass_retouren bit,
+    kass_export_einstellungen bit
+);
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint,
+    fili_key_fili int,
+    fili_fili decimal(5, 0),
+    fili_kurz varchar(12)
+);
+
+CREATE TABLE dbo.send (
+    send_mandant tinyint,
+    send_key_fili int,
+    send_kasse tinyint
+);
+
+CREATE TABLE dbo.kast (
+    kast_mandant tinyint,
+    kast_key_fili int,
+    kast_kasse tinyint
+);
+
+CREATE TABLE dbo.agru (
+    agru_mandant tinyint,
+    agru_key_agru int,
+    agru_gg varchar(10)
+);
