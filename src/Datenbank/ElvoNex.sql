@@ -137,3 +137,17 @@ CREATE TABLE dbo.agru (
     agru_key_agru int,
     agru_gg varchar(10)
 );
+
+CREATE TABLE dbo.guta (
+    guta_key_guta int,
+    guta_mandant tinyint,
+    guta_nummer varchar(6),
+    guta_Bez varchar(30),
+    guta_editor smallint,
+    guta_Editdat datetime
+);
+
+CREATE TABLE dbo.abes (
+    abes_mandant tinyint,
+    abes_m_transfer decimal(18, 4)
+);

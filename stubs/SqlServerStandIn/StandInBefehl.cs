@@ -6,6 +6,7 @@ using System.Data;
 using System.Data.Common;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn
@@ -27,9 +28,12 @@ namespace SqlServerStandIn
         public override void Prepare() { }
         protected override DbParameter CreateDbParameter() => new SqliteParameter();
 
+        /// <summary>Ein Prozeduraufruf als Text: EXEC[UTE] name [@a, @Ziel = @b, 'wert', …].</summary>
+        private static readonly Regex _ExecText = new Regex(@"^\s*EXEC(?:UTE)?\s+([\w.\[\]]+)\s*([^;]*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
         public override int ExecuteNonQuery()
         {
-            if (CommandType == CommandType.StoredProcedure)
+            if (CommandType == CommandType.StoredProcedure || _ExecText.IsMatch(CommandText ?? string.Empty))
             {
                 using (var leser = _FuehreProzedurAus()) { }
                 return -1;
@@ -50,7 +54,7 @@ namespace SqlServerStandIn
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            if (CommandType == CommandType.StoredProcedure)
+            if (CommandType == CommandType.StoredProcedure || _ExecText.IsMatch(CommandText ?? string.Empty))
             {
                 return _FuehreProzedurAus();
             }
@@ -80,19 +84,62 @@ namespace SqlServerStandIn
             {
                 werte[_NameMitAt(parameter.ParameterName)] = parameter.Value;
             }
+            string name = CommandText;
+            var exec = CommandType == CommandType.StoredProcedure ? Match.Empty : _ExecText.Match(CommandText);
+            if (exec.Success)
+            {
+                name = exec.Groups[1].Value;
+                werte = _ArgumenteAus(exec.Groups[2].Value, werte);
+            }
 
             using (var protokoll = _Sqlite.CreateCommand())
             {
                 protokoll.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
                 protokoll.CommandText = "INSERT INTO __prozeduraufrufe (prozedur, parameter) VALUES (@p, @w)";
-                protokoll.Parameters.AddWithValue("@p", SqlServerStandInFabrik._NormalisiereProzedurName(CommandText));
+                protokoll.Parameters.AddWithValue("@p", SqlServerStandInFabrik._NormalisiereProzedurName(name));
                 protokoll.Parameters.AddWithValue("@w", string.Join("; ", werte.Select(w => w.Key + "=" + _AlsText(w.Value))));
                 protokoll.ExecuteNonQuery();
             }
 
-            var prozedur = SqlServerStandInFabrik.ProzedurFuer(CommandText);
+            var prozedur = SqlServerStandInFabrik.ProzedurFuer(name);
             var ergebnis = prozedur == null ? null : prozedur(_Sqlite, werte);
             return (ergebnis ?? new DataTable()).CreateDataReader();
+        }
+
+        /// <summary>
+        /// Die Argumente eines EXEC-Texts: "@Ziel = @quelle" unter @Ziel, ein Parameter "@a" unter seinem Namen,
+        /// ein Literal unter seiner Position (@1, @2, …).
+        /// </summary>
+        private static Dictionary<string, object> _ArgumenteAus(string argumente, Dictionary<string, object> parameter)
+        {
+            var werte = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            var teile = Regex.Matches(argumente, @"(?:'(?:[^']|'')*'|[^,])+").Cast<Match>().Select(m => m.Value.Trim()).Where(t => t.Length > 0).ToList();
+            for (int i = 0; i < teile.Count; i++)
+            {
+                var zuweisung = Regex.Match(teile[i], @"^(@\w+)\s*=\s*(.+)$", RegexOptions.Singleline);
+                string ziel = zuweisung.Success ? zuweisung.Groups[1].Value : teile[i].StartsWith("@") ? teile[i] : "@" + (i + 1);
+                string quelle = zuweisung.Success ? zuweisung.Groups[2].Value.Trim() : teile[i];
+                werte[ziel] = _ArgumentWert(quelle, parameter);
+            }
+            return werte;
+        }
+
+        private static object _ArgumentWert(string quelle, Dictionary<string, object> parameter)
+        {
+            if (quelle.StartsWith("@"))
+            {
+                return parameter.TryGetValue(quelle, out var wert) ? wert : DBNull.Value;
+            }
+            if (quelle.StartsWith("'") || quelle.StartsWith("N'"))
+            {
+                string text = quelle.Substring(quelle.IndexOf('\'') + 1);
+                return text.Substring(0, text.Length - 1).Replace("''", "'");
+            }
+            if (string.Equals(quelle, "NULL", StringComparison.OrdinalIgnoreCase))
+            {
+                return DBNull.Value;
+            }
+            return decimal.TryParse(quelle, NumberStyles.Number, CultureInfo.InvariantCulture, out var zahl) ? zahl : (object)quelle;
         }
 
         private static string _NameMitAt(string name) => name.StartsWith("@") ? name : "@" + name;
