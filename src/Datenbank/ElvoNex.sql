@@ -151,3 +151,134 @@ CREATE TABLE dbo.abes (
     abes_mandant tinyint,
     abes_m_transfer decimal(18, 4)
 );
+
+CREATE TABLE dbo.hoch (
+    hoch_mandant tinyint,
+    hoch_key_hoch int,
+    hoch_hoch varchar(6),
+    hoch_bez varchar(30),
+    hoch_editor smallint,
+    hoch_editdat datetime
+);
+
+CREATE TABLE dbo.isvr (
+    isvr_servername varchar(128),
+    isvr_haendlerid varchar(20),
+    isvr_datenbankname varchar(128)
+);
+
+CREATE TABLE dbo.jobs (
+    jobs_lfdnr int,
+    Jobs_formular varchar(50),
+    jobs_mandant tinyint,
+    jobs_parameter varchar(4000),
+    jobs_startdatum datetime,
+    jobs_status tinyint,
+    jobs_anlagedatum datetime,
+    jobs_editor smallint,
+    jobs_editdat datetime
+);
+
+CREATE TABLE dbo.jzkz (
+    jzkz_mandant tinyint,
+    jzkz_jzkz tinyint,
+    jzkz_bez varchar(30),
+    jzkz_editor smallint,
+    jzkz_editdat datetime
+);
+
+CREATE TABLE dbo.kdat (
+    kdat_mandant tinyint,
+    kdat_key_kdat int,
+    kdat_gruppe varchar(30),
+    kdat_bez varchar(30),
+    kdat_editor smallint,
+    kdat_editdat datetime
+);
+
+CREATE TABLE dbo.kdte (
+    kdte_mandant tinyint,
+    kdte_key_kdte int,
+    kdte_bez varchar(30),
+    kdte_editor smallint,
+    kdte_editdat datetime
+);
+
+CREATE TABLE dbo.kdza (
+    kdza_mandant tinyint,
+    kdza_key_kund int,
+    kdza_key_kdat int,
+    kdza_editor smallint,
+    kdza_editdat datetime
+);
+
+CREATE TABLE dbo.kdzk (
+    kdzk_mandant tinyint,
+    kdzk_key_kdzk int,
+    kdzk_typ int,
+    kdzk_key_kund int,
+    kdzk_editor smallint,
+    kdzk_editdat datetime
+);
+
+CREATE TABLE dbo.kdzt (
+    kdzt_mandant tinyint,
+    kdzt_key_kund int,
+    kdzt_key_kdte int,
+    kdzt_key_kdzt int,
+    kdzt_text varchar(255),
+    kdzt_editor smallint,
+    kdzt_editdat datetime
+);
+
+CREATE TABLE dbo.kund (
+    kund_mandant tinyint,
+    kund_key_kund int,
+    kund_spr varchar(3),
+    kund_kund decimal(10, 0),
+    kund_kurz varchar(12),
+    kund_memo varchar(4000),
+    kund_limit decimal(18, 4),
+    kund_geb datetime,
+    kund_kunkarte bit,
+    kund_zahlungsart tinyint,
+    kund_kundenkarte varchar(21),
+    kund_Rabattsatz decimal(18, 4),
+    kund_Rabatt decimal(18, 4),
+    kund_VerbundNr varchar(20),
+    kund_editor smallint,
+    kund_editdat datetime,
+    kund_timestamp timestamp,
+    Kund_Eigenschaft1 decimal(10, 0),
+    Kund_Eigenschaft2 decimal(10, 0),
+    Kund_Eigenschaft3 decimal(10, 0),
+    Kund_Eigenschaft4 decimal(10, 0),
+    Kund_Eigenschaft5 decimal(10, 0),
+    kund_Anlagedatum datetime,
+    kund_deleditor smallint,
+    kund_deldat datetime,
+    kund_praemie varchar(6),
+    kund_praedat datetime,
+    kund_KonzernNr decimal(10, 0),
+    kund_dat_Erstkauf datetime,
+    kund_total_Menge int,
+    kund_total_Umsatz decimal(18, 4),
+    kund_USt_Ident varchar(16),
+    Kund_no_Mailing bit,
+    Kund_Eigenschaft1_old varchar(10),
+    kund_Eigenschaft2_old varchar(10),
+    kund_Eigenschaft3_old varchar(10),
+    kund_Eigenschaft4_old varchar(10),
+    kund_Eigenschaft5_old varchar(10),
+    kund_dat_Lastkauf datetime,
+    kund_key_fili int,
+    Kund_Notiz1 varchar(50),
+    Kund_Notiz2 varchar(50),
+    Kund_Notiz3 varchar(50),
+    kund_kinder tinyint,
+    kund_fibukonto varchar(20),
+    kund_notiz4 varchar(50),
+    kund_ist_mitarbeiter bit,
+    kund_gwv_aktiv bit,
+    kund_EmailKassenbon bit
+);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Globalization;
-using ElvoNex.GlobaleDefinitionen;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
