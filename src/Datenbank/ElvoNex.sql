@@ -282,3 +282,9 @@ CREATE TABLE dbo.kund (
     kund_gwv_aktiv bit,
     kund_EmailKassenbon bit
 );
+
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
+);
