@@ -288,3 +288,39 @@ CREATE TABLE dbo.opti (
     opti_option int,
     opti_wert varchar(255)
 );
+
+CREATE TABLE dbo.kond (
+    kond_mandant tinyint,
+    kond_key_kond int,
+    kond_kond varchar(6),
+    kond_bez varchar(30),
+    kond_rabatt decimal(5, 2),
+    kond_editor smallint,
+    kond_editdat datetime
+);
+
+CREATE TABLE dbo.krka (
+    krka_kartentyp varchar(3),
+    krka_mandant tinyint,
+    krka_bez varchar(30),
+    krka_provsatz decimal(5, 2),
+    krka_editor smallint,
+    krka_editdat datetime
+);
+
+CREATE TABLE dbo.kube (
+    kube_Kube decimal(10, 0),
+    kube_StatusKE tinyint,
+    kube_mandant tinyint,
+    kube_Bez varchar(30),
+    kube_editor smallint,
+    kube_Editdat datetime
+);
+
+CREATE TABLE dbo.kudu (
+    kudu_mandant tinyint,
+    kudu_alter_key_kund int,
+    kudu_neuer_key_kund int,
+    kudu_editor smallint,
+    kudu_editdat datetime
+);
