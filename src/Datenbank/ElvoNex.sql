@@ -324,3 +324,65 @@ CREATE TABLE dbo.kudu (
     kudu_editor smallint,
     kudu_editdat datetime
 );
+
+CREATE TABLE dbo.kurs (
+    kurs_mandant tinyint,
+    kurs_waervon varchar(3),
+    kurs_waerin varchar(3),
+    kurs_kursart tinyint,
+    kurs_abdatum datetime,
+    kurs_bisdatum datetime,
+    kurs_kurs decimal(18, 6),
+    kurs_editor smallint,
+    kurs_editdat datetime
+);
+
+CREATE TABLE dbo.sais (
+    sais_mandant tinyint,
+    sais_key_saison smallint,
+    sais_jzkz tinyint,
+    sais_von datetime,
+    sais_bis datetime
+);
+
+CREATE TABLE dbo.lage (
+    lage_mandant tinyint,
+    lage_lagerplatz varchar(10),
+    lage_bez varchar(30),
+    lage_editor smallint,
+    lage_editdat datetime
+);
+
+CREATE TABLE dbo.liso (
+    liso_land_bez varchar(50),
+    liso_iso_code_2 varchar(2),
+    liso_iso_code_3 varchar(3),
+    liso_EU bit
+);
+
+CREATE TABLE dbo.lize (
+    lize_mandant tinyint,
+    lize_anzahl_filialen tinyint,
+    lize_anzahl_kassen tinyint,
+    lize_lizenzierte_module varchar(255)
+);
+
+CREATE TABLE dbo.lkor (
+    lkor_Nummer int IDENTITY(1, 1),
+    lkor_mandant tinyint,
+    lkor_Referenz varchar(30),
+    lkor_Menge decimal(18, 4),
+    lkor_Punkte int,
+    lkor_Punkte_unger decimal(18, 4),
+    lkor_Buchart tinyint,
+    lkor_Budat datetime,
+    lkor_Check_Nummer int,
+    lkor_lexp int,
+    lkor_VK_Wert decimal(18, 4),
+    lkor_ausz_unger decimal(18, 4),
+    lkor_ausz decimal(18, 4),
+    lkor_key_kund int,
+    lkor_key_fili int,
+    lkor_editor smallint,
+    lkor_Editdat datetime
+);

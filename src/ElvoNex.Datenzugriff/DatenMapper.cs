@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using System.Text.RegularExpressions;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
 
@@ -141,7 +142,8 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Setzt die Bedingung der Filterkriterien für den Platzhalter ein oder hängt sie an.
+        /// Setzt die Bedingung der Filterkriterien für den Platzhalter ein oder hängt sie an
+        /// (mit AND, oder mit WHERE an ein Statement ohne WHERE).
         /// </summary>
         protected virtual string _ErgaenzeStatementUmFilter(string sqlStatement)
         {
@@ -154,7 +156,7 @@ namespace ElvoNex.Datenzugriff
             {
                 return sqlStatement.Replace(_PlatzhalterWhere, "AND " + bedingung);
             }
-            return sqlStatement + " AND " + bedingung;
+            return sqlStatement + (Regex.IsMatch(sqlStatement, @"\bWHERE\b", RegexOptions.IgnoreCase) ? " AND " : " WHERE ") + bedingung;
         }
 
         #endregion

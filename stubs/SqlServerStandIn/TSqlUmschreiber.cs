@@ -40,12 +40,16 @@ namespace SqlServerStandIn
             return _Demaskiere(code, literale);
         }
 
-        /// <summary>Schreibt das Schema um: Zeichenkettenspalten vergleichen wie in SQL Server ohne Beachtung der Groß-/Kleinschreibung.</summary>
+        /// <summary>
+        /// Schreibt das Schema um: Zeichenkettenspalten vergleichen wie in SQL Server ohne Beachtung der Groß-/Kleinschreibung;
+        /// eine IDENTITY-Spalte zählt wie in SQL Server selbst hoch.
+        /// </summary>
         public static string SchreibeSchemaUm(string schema)
         {
             string code = Regex.Replace(schema, @"^\s*GO\s*$", "", _Optionen | RegexOptions.Multiline);
             code = SchreibeUm(code);
             code = Regex.Replace(code, @"\(\s*max\s*\)", "", _Optionen);
+            code = Regex.Replace(code, @"\b(int|bigint)\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", "INTEGER PRIMARY KEY AUTOINCREMENT", _Optionen);
             return Regex.Replace(code, @"\b(n?varchar|n?char|n?text)\b(\s*\(\s*(\d+|max)\s*\))?", "$0 COLLATE NOCASE", _Optionen);
         }
 
