@@ -439,3 +439,13 @@ CREATE TABLE dbo.prae (
     prae_ab datetime,
     prae_bis datetime
 );
+
+CREATE TABLE dbo.lfkn (
+    lfkn_mandant tinyint,
+    lfkn_key_lief int,
+    lfkn_key_fili int,
+    lfkn_kundennummer varchar(30),
+    lfkn_editor smallint,
+    lfkn_editdat datetime,
+    lfkn_anlagedatum datetime
+);
