@@ -87,7 +87,13 @@ CREATE TABLE dbo.wgru (
 CREATE TABLE dbo.grga (
     grga_mandant tinyint,
     grga_gg varchar(3),
-    grga_bez varchar(30)
+    grga_bez varchar(30),
+    grga_ref_gg varchar(10),
+    grga_aenderbar bit,
+    grga_editor smallint,
+    grga_editdat datetime,
+    grga_Kurz varchar(10),
+    grga_gg_herkunft varchar(10)
 );
 
 CREATE TABLE dbo.risi (
@@ -192,7 +198,10 @@ CREATE TABLE dbo.guth (
 CREATE TABLE dbo.guta (
     guta_mandant tinyint,
     guta_key_guta int,
-    guta_bez varchar(30)
+    guta_bez varchar(30),
+    guta_nummer varchar(6),
+    guta_editor smallint,
+    guta_Editdat datetime
 );
 
 CREATE TABLE dbo.benu (
@@ -268,7 +277,53 @@ CREATE TABLE dbo.pers (
 CREATE TABLE dbo.kund (
     kund_mandant tinyint,
     kund_key_kund int,
-    kund_kurz varchar(30)
+    kund_kurz varchar(30),
+    kund_spr varchar(3),
+    kund_kund decimal(10, 0),
+    kund_memo varchar(4000),
+    kund_limit decimal(18, 4),
+    kund_geb datetime,
+    kund_kunkarte bit,
+    kund_zahlungsart tinyint,
+    kund_kundenkarte varchar(21),
+    kund_Rabattsatz decimal(18, 4),
+    kund_Rabatt decimal(18, 4),
+    kund_VerbundNr varchar(20),
+    kund_editor smallint,
+    kund_editdat datetime,
+    kund_timestamp timestamp,
+    Kund_Eigenschaft1 decimal(10, 0),
+    Kund_Eigenschaft2 decimal(10, 0),
+    Kund_Eigenschaft3 decimal(10, 0),
+    Kund_Eigenschaft4 decimal(10, 0),
+    Kund_Eigenschaft5 decimal(10, 0),
+    kund_Anlagedatum datetime,
+    kund_deleditor smallint,
+    kund_deldat datetime,
+    kund_praemie varchar(6),
+    kund_praedat datetime,
+    kund_KonzernNr decimal(10, 0),
+    kund_dat_Erstkauf datetime,
+    kund_total_Menge int,
+    kund_total_Umsatz decimal(18, 4),
+    kund_USt_Ident varchar(16),
+    Kund_no_Mailing bit,
+    Kund_Eigenschaft1_old varchar(10),
+    kund_Eigenschaft2_old varchar(10),
+    kund_Eigenschaft3_old varchar(10),
+    kund_Eigenschaft4_old varchar(10),
+    kund_Eigenschaft5_old varchar(10),
+    kund_dat_Lastkauf datetime,
+    kund_key_fili int,
+    Kund_Notiz1 varchar(50),
+    Kund_Notiz2 varchar(50),
+    Kund_Notiz3 varchar(50),
+    kund_kinder tinyint,
+    kund_fibukonto varchar(20),
+    kund_notiz4 varchar(50),
+    kund_ist_mitarbeiter bit,
+    kund_gwv_aktiv bit,
+    kund_EmailKassenbon bit
 );
 
 CREATE TABLE dbo.aaus (
@@ -985,4 +1040,258 @@ CREATE TABLE dbo.beig (
     beig_bez varchar(30),
     beig_editor smallint,
     beig_editdat datetime
+);
+
+CREATE TABLE dbo.gebe (
+    gebe_key_gebe tinyint,
+    gebe_mandant tinyint,
+    gebe_Fedas bit,
+    gebe_len_wgru tinyint,
+    gebe_Bez varchar(30),
+    gebe_editor smallint,
+    gebe_editdat datetime
+);
+
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint,
+    grps_gg varchar(10),
+    grps_pos_ref tinyint,
+    grps_int_pos tinyint,
+    grps_groesse varchar(10),
+    grps_druck varchar(10),
+    grps_editor smallint,
+    grps_editdat datetime,
+    grps_originalgroesse varchar(10)
+);
+
+CREATE TABLE dbo.kass (
+    kass_kasse tinyint,
+    kass_mandant tinyint,
+    kass_key_fili int,
+    kass_bez varchar(30),
+    kass_typ tinyint,
+    kass_Adresse varchar(100),
+    kass_editor smallint,
+    kass_editdat datetime,
+    kass_bildexport bit,
+    kass_Remote_Update varchar(255),
+    kass_Remote_Transfer varchar(255),
+    kass_Remote_Lokal varchar(255),
+    kass_aktiv bit,
+    kass_Schnittstelle tinyint,
+    kass_Etikettendruck bit,
+    kass_atpc_nummer int,
+    kass_zip_aktiv bit,
+    kass_ausgabekonten bit,
+    kass_TermID smallint,
+    kass_EcCash bit,
+    kass_version_export varchar(20),
+    kass_version_import varchar(20),
+    kass_version_kasse varchar(20),
+    kass_retouren bit,
+    kass_export_einstellungen bit
+);
+
+CREATE TABLE dbo.send (
+    send_mandant tinyint,
+    send_key_fili int,
+    send_kasse tinyint
+);
+
+CREATE TABLE dbo.kast (
+    kast_mandant tinyint,
+    kast_key_fili int,
+    kast_kasse tinyint
+);
+
+CREATE TABLE dbo.abes (
+    abes_mandant tinyint,
+    abes_m_transfer decimal(18, 4)
+);
+
+CREATE TABLE dbo.hoch (
+    hoch_mandant tinyint,
+    hoch_key_hoch int,
+    hoch_hoch varchar(6),
+    hoch_bez varchar(30),
+    hoch_editor smallint,
+    hoch_editdat datetime
+);
+
+CREATE TABLE dbo.isvr (
+    isvr_servername varchar(128),
+    isvr_haendlerid varchar(20),
+    isvr_datenbankname varchar(128)
+);
+
+CREATE TABLE dbo.jobs (
+    jobs_lfdnr int,
+    Jobs_formular varchar(50),
+    jobs_mandant tinyint,
+    jobs_parameter varchar(4000),
+    jobs_startdatum datetime,
+    jobs_status tinyint,
+    jobs_anlagedatum datetime,
+    jobs_editor smallint,
+    jobs_editdat datetime
+);
+
+CREATE TABLE dbo.jzkz (
+    jzkz_mandant tinyint,
+    jzkz_jzkz tinyint,
+    jzkz_bez varchar(30),
+    jzkz_editor smallint,
+    jzkz_editdat datetime
+);
+
+CREATE TABLE dbo.kdat (
+    kdat_mandant tinyint,
+    kdat_key_kdat int,
+    kdat_gruppe varchar(30),
+    kdat_bez varchar(30),
+    kdat_editor smallint,
+    kdat_editdat datetime
+);
+
+CREATE TABLE dbo.kdte (
+    kdte_mandant tinyint,
+    kdte_key_kdte int,
+    kdte_bez varchar(30),
+    kdte_editor smallint,
+    kdte_editdat datetime
+);
+
+CREATE TABLE dbo.kdza (
+    kdza_mandant tinyint,
+    kdza_key_kund int,
+    kdza_key_kdat int,
+    kdza_editor smallint,
+    kdza_editdat datetime
+);
+
+CREATE TABLE dbo.kdzk (
+    kdzk_mandant tinyint,
+    kdzk_key_kdzk int,
+    kdzk_typ int,
+    kdzk_key_kund int,
+    kdzk_editor smallint,
+    kdzk_editdat datetime
+);
+
+CREATE TABLE dbo.kdzt (
+    kdzt_mandant tinyint,
+    kdzt_key_kund int,
+    kdzt_key_kdte int,
+    kdzt_key_kdzt int,
+    kdzt_text varchar(255),
+    kdzt_editor smallint,
+    kdzt_editdat datetime
+);
+
+CREATE TABLE dbo.kond (
+    kond_mandant tinyint,
+    kond_key_kond int,
+    kond_kond varchar(6),
+    kond_bez varchar(30),
+    kond_rabatt decimal(5, 2),
+    kond_editor smallint,
+    kond_editdat datetime
+);
+
+CREATE TABLE dbo.krka (
+    krka_kartentyp varchar(3),
+    krka_mandant tinyint,
+    krka_bez varchar(30),
+    krka_provsatz decimal(5, 2),
+    krka_editor smallint,
+    krka_editdat datetime
+);
+
+CREATE TABLE dbo.kube (
+    kube_Kube decimal(10, 0),
+    kube_StatusKE tinyint,
+    kube_mandant tinyint,
+    kube_Bez varchar(30),
+    kube_editor smallint,
+    kube_Editdat datetime
+);
+
+CREATE TABLE dbo.kudu (
+    kudu_mandant tinyint,
+    kudu_alter_key_kund int,
+    kudu_neuer_key_kund int,
+    kudu_editor smallint,
+    kudu_editdat datetime
+);
+
+CREATE TABLE dbo.kurs (
+    kurs_mandant tinyint,
+    kurs_waervon varchar(3),
+    kurs_waerin varchar(3),
+    kurs_kursart tinyint,
+    kurs_abdatum datetime,
+    kurs_bisdatum datetime,
+    kurs_kurs decimal(18, 6),
+    kurs_editor smallint,
+    kurs_editdat datetime
+);
+
+CREATE TABLE dbo.sais (
+    sais_mandant tinyint,
+    sais_key_saison smallint,
+    sais_jzkz tinyint,
+    sais_von datetime,
+    sais_bis datetime
+);
+
+CREATE TABLE dbo.lage (
+    lage_mandant tinyint,
+    lage_lagerplatz varchar(10),
+    lage_bez varchar(30),
+    lage_editor smallint,
+    lage_editdat datetime
+);
+
+CREATE TABLE dbo.liso (
+    liso_land_bez varchar(50),
+    liso_iso_code_2 varchar(2),
+    liso_iso_code_3 varchar(3),
+    liso_EU bit
+);
+
+CREATE TABLE dbo.lize (
+    lize_mandant tinyint,
+    lize_anzahl_filialen tinyint,
+    lize_anzahl_kassen tinyint,
+    lize_lizenzierte_module varchar(255)
+);
+
+CREATE TABLE dbo.lkor (
+    lkor_Nummer int IDENTITY(1, 1),
+    lkor_mandant tinyint,
+    lkor_Referenz varchar(30),
+    lkor_Menge decimal(18, 4),
+    lkor_Punkte int,
+    lkor_Punkte_unger decimal(18, 4),
+    lkor_Buchart tinyint,
+    lkor_Budat datetime,
+    lkor_Check_Nummer int,
+    lkor_lexp int,
+    lkor_VK_Wert decimal(18, 4),
+    lkor_ausz_unger decimal(18, 4),
+    lkor_ausz decimal(18, 4),
+    lkor_key_kund int,
+    lkor_key_fili int,
+    lkor_editor smallint,
+    lkor_Editdat datetime
+);
+
+CREATE TABLE dbo.lfkn (
+    lfkn_mandant tinyint,
+    lfkn_key_lief int,
+    lfkn_key_fili int,
+    lfkn_kundennummer varchar(30),
+    lfkn_editor smallint,
+    lfkn_editdat datetime,
+    lfkn_anlagedatum datetime
 );

@@ -42,7 +42,10 @@ namespace SqlServerStandIn
             return _Demaskiere(code, literale);
         }
 
-        /// <summary>Schreibt das Schema um: Zeichenkettenspalten vergleichen wie in SQL Server ohne Beachtung der Groß-/Kleinschreibung.</summary>
+        /// <summary>
+        /// Schreibt das Schema um: Zeichenkettenspalten vergleichen wie in SQL Server ohne Beachtung der Groß-/Kleinschreibung;
+        /// eine IDENTITY-Spalte zählt wie in SQL Server selbst hoch.
+        /// </summary>
         public static string SchreibeSchemaUm(string schema)
         {
             string code = Regex.Replace(schema, @"^\s*GO\s*$", "", _Optionen | RegexOptions.Multiline);
