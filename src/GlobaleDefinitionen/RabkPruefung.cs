@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class RabkPruefung : PruefungBasis<Rabk>
+    {
+    }
+}
