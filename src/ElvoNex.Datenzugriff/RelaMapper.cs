@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Globalization;
 
-using ElvoNex.GlobaleDefinitionen.Backend;
 
 using GlobaleDefinitionen;
 

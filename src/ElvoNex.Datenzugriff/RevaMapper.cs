@@ -4,7 +4,6 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 
-using ElvoNex.GlobaleDefinitionen.Backend;
 
 using GlobaleDefinitionen;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ElvoNex.GlobaleDefinitionen.Interfaces.Datenzugriff;
 using Extensions = GlobaleDefinitionen.Extensions;
 
 namespace ElvoNex.Datenzugriff

@@ -1,6 +1,5 @@
 using ElvoNex.Datenzugriff.Kern.Basis;
 using ElvoNex.Datenzugriff.Kern.Datenbankabstraktion;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using GlobaleDefinitionen;
 using System;
 using System.Collections.Generic;

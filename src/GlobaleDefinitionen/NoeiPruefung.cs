@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class NoeiPruefung : PruefungBasis<Noei>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class OkatPruefung : PruefungBasis<Okat>
+    {
+    }
+}
