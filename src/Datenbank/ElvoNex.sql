@@ -407,3 +407,36 @@ CREATE TABLE dbo.djbv (
     djbv_anlagedatum datetime,
     djbv_meldung varchar(max)
 );
+
+CREATE TABLE dbo.makro (
+    makro_bezeichnung varchar(100),
+    makro_formular varchar(50),
+    makro_controls varchar(max),
+    makro_formularcaption varchar(100),
+    makro_editor smallint
+);
+
+CREATE TABLE dbo.wgru (
+    wgru_mandant tinyint,
+    wgru_warengrp varchar(10),
+    wgru_kurz varchar(20),
+    wgru_kurz_Kasse varchar(20),
+    wgru_bez varchar(60),
+    wgru_gg varchar(3),
+    wgru_gg2 varchar(3),
+    wgru_gg3 varchar(3),
+    wgru_risiko varchar(3),
+    wgru_key_mwkz smallint,
+    wgru_aufs decimal(9, 4),
+    wgru_praemie varchar(3),
+    wgru_ettyp varchar(3),
+    wgru_WEB_Bez varchar(60),
+    wgru_WEB_GG tinyint,
+    wgru_WEB_Memo varchar(max)
+);
+
+CREATE TABLE dbo.grga (
+    grga_mandant tinyint,
+    grga_gg varchar(3),
+    grga_bez varchar(30)
+);
