@@ -440,3 +440,8 @@ CREATE TABLE dbo.grga (
     grga_gg varchar(3),
     grga_bez varchar(30)
 );
+
+CREATE TABLE dbo.benu (
+    benu_userid smallint,
+    benu_login varchar(30)
+);

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using System.Text.RegularExpressions;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
 
@@ -141,7 +142,8 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Setzt die Bedingung der Filterkriterien für den Platzhalter ein oder hängt sie an.
+        /// Setzt die Bedingung der Filterkriterien für den Platzhalter ein oder hängt sie an, mit AND oder,
+        /// wenn das Statement davor noch keine WHERE-Klausel hat, mit WHERE.
         /// </summary>
         protected virtual string _ErgaenzeStatementUmFilter(string sqlStatement)
         {
@@ -150,11 +152,14 @@ namespace ElvoNex.Datenzugriff
             {
                 return sqlStatement.Replace(_PlatzhalterWhere, string.Empty);
             }
-            if (sqlStatement.Contains(_PlatzhalterWhere))
+            int platzhalter = sqlStatement.IndexOf(_PlatzhalterWhere, StringComparison.Ordinal);
+            string davor = platzhalter < 0 ? sqlStatement : sqlStatement.Substring(0, platzhalter);
+            string verknuepfung = Regex.IsMatch(davor, @"\bWHERE\b", RegexOptions.IgnoreCase) ? "AND " : "WHERE ";
+            if (platzhalter >= 0)
             {
-                return sqlStatement.Replace(_PlatzhalterWhere, "AND " + bedingung);
+                return sqlStatement.Replace(_PlatzhalterWhere, verknuepfung + bedingung);
             }
-            return sqlStatement + " AND " + bedingung;
+            return sqlStatement + " " + verknuepfung + bedingung;
         }
 
         #endregion
