@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using ElvoNex.GlobaleDefinitionen;
 using ElvoNex.Tools;
 using GlobaleDefinitionen;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Globalization;
-using ElvoNex.GlobaleDefinitionen.Backend;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

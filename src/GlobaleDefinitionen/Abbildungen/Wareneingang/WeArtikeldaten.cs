@@ -1,0 +1,40 @@
+using System;
+
+namespace GlobaleDefinitionen.Abbildungen.Wareneingang
+{
+    /// <summary>
+    /// Die Artikeldaten einer Zeile der Wareneingangserfassung mit Bestand und Dispo der Filiale.
+    /// </summary>
+    public class WeArtikeldaten
+    {
+        public int Identnr { get; set; }
+
+        public string Artikelnummer { get; set; }
+
+        public string Modell { get; set; }
+
+        public DateTime LetzterWe { get; set; }
+
+        public string Hersteller { get; set; }
+
+        public string Handelsmarke { get; set; }
+
+        public string Herstellerartnr { get; set; }
+
+        public DateTime Liefertermin { get; set; }
+
+        public decimal Bestand { get; set; }
+
+        public decimal Dispo { get; set; }
+
+        public string Groesse { get; set; }
+
+        public int KeyAgru { get; set; }
+
+        public byte KeyAaus { get; set; }
+
+        public byte PosRef { get; set; }
+
+        public int KeyFili { get; set; }
+    }
+}

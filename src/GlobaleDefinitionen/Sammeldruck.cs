@@ -1,0 +1,10 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Der Sammeldruck der HomeControl.
+    /// </summary>
+    public class Sammeldruck : IAbbildung
+    {
+        public ElementStatus Status { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen
+{
+    public class ShopPruefung : PruefungBasis<Shop>
+    {
+    }
+}

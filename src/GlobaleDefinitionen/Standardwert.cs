@@ -1,0 +1,22 @@
+using System;
+
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Eine Zeile der Tabelle standardwert.
+    /// </summary>
+    public class Standardwert : IAbbildung
+    {
+        public string stand_bez { get; set; }
+
+        public string stand_control { get; set; }
+
+        public short stand_editor { get; set; }
+
+        public byte stand_mandant { get; set; }
+
+        public string stand_wert { get; set; }
+
+        public ElementStatus Status { get; set; }
+    }
+}
