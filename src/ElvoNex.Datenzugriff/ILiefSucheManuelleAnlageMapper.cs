@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Die Lieferantensuche, die angibt, ob für den Lieferanten Artikel manuell angelegt werden dürfen.
+    /// </summary>
+    public interface ILiefSucheManuelleAnlageMapper : IDatenMapper<LiefSuche>
+    {
+    }
+}

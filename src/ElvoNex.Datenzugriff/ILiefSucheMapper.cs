@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Die Lieferantensuche nach Nummer oder Kurzbezeichnung.
+    /// </summary>
+    public interface ILiefSucheMapper : IDatenMapper<LiefSuche>
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Ein Treffer der Suche (FiliOhneFiliale0SucheAdapter).
+    /// </summary>
+    public class FiliOhneFiliale0Suche : IAbbildung
+    {
+        public int fili_key_fili { get; set; }
+
+        public decimal fili_fili { get; set; }
+
+        public string fili_kurz { get; set; }
+
+        public ElementStatus Status { get; set; }
+    }
+}

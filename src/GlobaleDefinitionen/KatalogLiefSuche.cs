@@ -1,0 +1,30 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Ein Treffer der Suche (KatalogLiefSucheAdapter).
+    /// </summary>
+    public class KatalogLiefSuche : IAbbildung
+    {
+        public byte lief_mandant { get; set; }
+
+        public int lief_key_lief { get; set; }
+
+        public decimal lief_lief { get; set; }
+
+        public string lief_kurz { get; set; }
+
+        public string adre_name1 { get; set; }
+
+        public string adre_plz { get; set; }
+
+        public string adre_ort { get; set; }
+
+        public string adre_land { get; set; }
+
+        public string lief_ilnummer { get; set; }
+
+        public decimal? lief_mbw { get; set; }
+
+        public ElementStatus Status { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Ein Treffer der Suche (WgruSucheAdapter).
+    /// </summary>
+    public class WgruSuche : IAbbildung
+    {
+        public string wgru_warengrp { get; set; }
+
+        public string wgru_bez { get; set; }
+
+        public ElementStatus Status { get; set; }
+    }
+}
