@@ -62,10 +62,23 @@ namespace SqlServerStandIn
 
         private SqliteCommand _ErstelleSqliteBefehl()
         {
+            string anweisung = CommandText;
+            while (TSqlUmschreiber.ZerlegeBedingteAnweisung(anweisung, out var bedingung, out var dann, out var sonst))
+            {
+                using (var pruefung = _ErstelleSqliteBefehl("SELECT CASE WHEN " + bedingung + " THEN 1 ELSE 0 END"))
+                {
+                    anweisung = Convert.ToInt64(pruefung.ExecuteScalar(), CultureInfo.InvariantCulture) == 1 ? dann : sonst;
+                }
+            }
+            return _ErstelleSqliteBefehl(string.IsNullOrWhiteSpace(anweisung) ? "SELECT NULL WHERE 1 = 0" : anweisung);
+        }
+
+        private SqliteCommand _ErstelleSqliteBefehl(string anweisung)
+        {
             var namen = _Parameter.Liste.Select(p => _NameMitAt(p.ParameterName)).ToList();
             var befehl = _Sqlite.CreateCommand();
             befehl.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
-            befehl.CommandText = TSqlUmschreiber.SchreibeUm(CommandText, namen);
+            befehl.CommandText = TSqlUmschreiber.SchreibeUm(anweisung, namen);
             foreach (var parameter in _Parameter.Liste)
             {
                 befehl.Parameters.AddWithValue(_NameMitAt(parameter.ParameterName), WandleFuerSqlite(parameter.Value));

@@ -16,6 +16,7 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("GETDATE", () => DateTime.Now.ToString(DatumsFormat, CultureInfo.InvariantCulture), false);
             verbindung.CreateFunction("LEN", (string text) => text == null ? (int?)null : text.TrimEnd(' ').Length);
             verbindung.CreateFunction("PATINDEX", (string muster, string text) => text == null || muster == null ? (int?)null : Patindex(muster, text));
+            verbindung.CreateFunction("TSQL_OBJEKTNAME", (string name) => name == null ? null : TSqlUmschreiber.EntferneSchema(name.Trim()).Trim('[', ']'));
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_DATUM", (object wert) => _AlsDatum(wert)?.Date.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_TEXT_MIT_STIL", (object wert, long stil) => _TextMitStil(wert, stil));

@@ -22,6 +22,8 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
             code = EntferneSchema(code);
+            code = Regex.Replace(code, @"\bOBJECT_ID\s*\(\s*(" + _Marke + @"\d+" + _Marke + @")\s*\)", "(SELECT rowid FROM sqlite_master WHERE name = TSQL_OBJEKTNAME($1))", _Optionen);
+            code = Regex.Replace(code, @"\bsysobjects\b", "(SELECT rowid AS id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS xtype FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
             code = Regex.Replace(code, @"(?<![\w@\[])(##?[A-Za-z_]\w*)", "[$1]");
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
@@ -38,6 +40,46 @@ namespace SqlServerStandIn
             }
 
             return _Demaskiere(code, literale);
+        }
+
+        /// <summary>
+        /// Zerlegt "IF bedingung anweisung [ELSE anweisung]" (nicht IF … DROP TABLE) in Bedingung und Zweige,
+        /// damit der Befehl die Bedingung auswerten und den gewählten Zweig ausführen kann.
+        /// </summary>
+        public static bool ZerlegeBedingteAnweisung(string sql, out string bedingung, out string dann, out string sonst)
+        {
+            bedingung = dann = sonst = null;
+            var literale = new List<string>();
+            string code = _Maskiere(sql ?? string.Empty, literale);
+            var kopf = Regex.Match(code, @"^\s*IF\b", _Optionen);
+            if (!kopf.Success) return false;
+            var wort = new Regex(@"\G\b(SELECT|INSERT|UPDATE|DELETE|DROP|BEGIN|CASE|END|ELSE)\b", _Optionen);
+            int tiefe = 0, caseTiefe = 0, dannStart = -1, sonstStart = -1;
+            for (int i = kopf.Length; i < code.Length && sonstStart < 0; i++)
+            {
+                char zeichen = code[i];
+                if (zeichen == '(') { tiefe++; continue; }
+                if (zeichen == ')') { tiefe--; continue; }
+                if (i > 0 && (char.IsLetterOrDigit(code[i - 1]) || code[i - 1] == '_' || code[i - 1] == '@')) continue;
+                var treffer = wort.Match(code, i);
+                if (!treffer.Success) continue;
+                string schluessel = treffer.Value.ToUpperInvariant();
+                if (schluessel == "CASE") caseTiefe++;
+                else if (schluessel == "END") caseTiefe--;
+                else if (tiefe == 0 && dannStart < 0 && schluessel != "ELSE")
+                {
+                    if (schluessel == "DROP" || schluessel == "BEGIN") return false;
+                    dannStart = i;
+                }
+                else if (tiefe == 0 && caseTiefe == 0 && dannStart >= 0 && schluessel == "ELSE") sonstStart = i;
+                i += treffer.Length - 1;
+            }
+            if (dannStart < 0) return false;
+            int dannEnde = sonstStart < 0 ? code.Length : sonstStart;
+            bedingung = _Demaskiere(code.Substring(kopf.Length, dannStart - kopf.Length), literale).Trim();
+            dann = _Demaskiere(code.Substring(dannStart, dannEnde - dannStart), literale).Trim();
+            sonst = sonstStart < 0 ? string.Empty : _Demaskiere(code.Substring(sonstStart + 4), literale).Trim();
+            return true;
         }
 
         /// <summary>Schreibt das Schema um: Zeichenkettenspalten vergleichen wie in SQL Server ohne Beachtung der Groß-/Kleinschreibung.</summary>

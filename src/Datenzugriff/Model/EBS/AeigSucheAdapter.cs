@@ -13,7 +13,7 @@ namespace ElvoNex.Datenzugriff
         /// <returns></returns>
         public string SqlSelectSuchergebnis()
         {
-            return "SELECT TOP {0} aeig_bez, aeig_aeig FROM dbo.Aeig WHERE aeig_mandant = @Mandant AND (aeig_aeig LIKE @SuchText OR  aeig_bez LIKE @SuchText) AND aeig_key_aebe = @SuchParameter ORDER BY aeig_bez";
+            return "SELECT TOP {0} aeig_bez, aeig_aeig FROM dbo.Aeig WHERE aeig_mandant = @Mandant AND (aeig_aeig LIKE @SuchText OR  aeig_bez LIKE @SuchText) AND aeig_key_aebe = @Filter ORDER BY aeig_bez";
         }
 
         /// <summary>
