@@ -440,7 +440,9 @@ CREATE TABLE dbo.aaus (
     aaus_bestellbar_gh_von datetime,
     aaus_bestellbar_gh_bis datetime,
     aaus_noos_nl bit,
-    aaus_originalbild varchar(255)
+    aaus_originalbild varchar(255),
+    aaus_lianr_bereinigt varchar(30),
+    aaus_OrderNr_bereinigt varchar(30)
 );
 
 CREATE TABLE dbo.absa (
@@ -905,7 +907,13 @@ CREATE TABLE dbo.lief (
     lief_mandant tinyint,
     lief_key_lief int,
     lief_kurz varchar(30),
-    lief_lief decimal(18, 4)
+    lief_lief decimal(18, 4),
+    lief_ilnummer varchar(30),
+    lief_waer varchar(10),
+    lief_mbw decimal(18, 4),
+    lief_deldat datetime,
+    lief_retouren_konditionen varchar(60),
+    lief_mit_vertrauenslimit bit
 );
 
 CREATE TABLE dbo.robe (
@@ -1876,7 +1884,8 @@ CREATE TABLE dbo.shar (
 CREATE TABLE dbo.edem (
     edem_mandant tinyint,
     edem_edem decimal(18, 4),
-    edem_bez varchar(30)
+    edem_bez varchar(30),
+    edem_ExpImp tinyint
 );
 
 CREATE TABLE dbo.lsbp (
@@ -1944,4 +1953,95 @@ CREATE TABLE dbo.wpar (
     wpar_key_wkop int,
     wpar_key_agru int,
     wpar_key_aaus tinyint
+);
+
+CREATE TABLE dbo.brei (
+    brei_mandant tinyint,
+    brei_key_brei int,
+    brei_brei varchar(10),
+    brei_bez varchar(60)
+);
+
+CREATE TABLE dbo.inst (
+    inst_mandant tinyint,
+    inst_key_inst int,
+    inst_stichtag datetime,
+    inst_anlagedatum datetime,
+    inst_status tinyint
+);
+
+CREATE TABLE dbo.fiag (
+    fiag_mandant tinyint,
+    fiag_fiagr varchar(10),
+    fiag_kurz varchar(60),
+    fiag_ztlg_key_fili int
+);
+
+CREATE TABLE dbo.figr (
+    figr_mandant tinyint,
+    figr_figr varchar(10),
+    figr_kurz varchar(60)
+);
+
+CREATE TABLE dbo.lein (
+    lein_mandant tinyint,
+    lein_key_lief int,
+    lein_manuelle_artikelanlage bit
+);
+
+CREATE TABLE dbo.raba (
+    raba_mandant tinyint,
+    raba_art smallint,
+    raba_bez varchar(60)
+);
+
+CREATE TABLE dbo.tbst (
+    tbst_key_tbst int,
+    tbst_schluessel varchar(10),
+    tbst_kuerzel varchar(10),
+    tbst_bezeichnung varchar(60),
+    tbst_kategorie varchar(10),
+    tbst_kennzeichen bit
+);
+
+CREATE TABLE dbo.etgr (
+    etgr_mandant tinyint,
+    etgr_kategorie varchar(10),
+    etgr_bez varchar(60),
+    etgr_lfdnr tinyint,
+    etgr_groesse varchar(10)
+);
+
+CREATE TABLE dbo.mkto (
+    mkto_mandant tinyint,
+    mkto_key_mkto int,
+    mkto_mkto varchar(10),
+    mkto_bez varchar(60),
+    mkto_name varchar(60),
+    mkto_mailserververbindungsart tinyint
+);
+
+CREATE TABLE dbo.dsvr (
+    dsvr_mandant tinyint,
+    dsvr_rechnername varchar(60),
+    dsvr_typ tinyint,
+    dsvr_direktdruck bit
+);
+
+CREATE TABLE dbo.dsvb (
+    dsvb_mandant tinyint,
+    dsvb_rechnername varchar(60),
+    dsvb_alias varchar(60)
+);
+
+CREATE TABLE dbo.rvwb (
+    rvwb_editor smallint
+);
+
+CREATE TABLE dbo.aind (
+    aind_mandant tinyint,
+    aind_key_agru int,
+    aind_key_aaus tinyint,
+    aind_pos_ref tinyint,
+    aind_stueckid varchar(30)
 );
