@@ -1,5 +1,5 @@
 using System.Data;
-using ElvoNex.GlobaleDefinitionen;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {

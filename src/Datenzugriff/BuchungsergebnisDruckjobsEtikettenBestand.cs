@@ -1,4 +1,4 @@
-using ElvoNex.GlobaleDefinitionen;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {

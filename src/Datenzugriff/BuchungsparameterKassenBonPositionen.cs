@@ -1,5 +1,4 @@
 using System;
-using ElvoNex.GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using ElvoNex.Backend.Basis;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using ElvoNex.Tools;
 using GlobaleDefinitionen;
 

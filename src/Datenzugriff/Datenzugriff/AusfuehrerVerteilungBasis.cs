@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

@@ -1,5 +1,4 @@
 using System.Data;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Buchungen;
 

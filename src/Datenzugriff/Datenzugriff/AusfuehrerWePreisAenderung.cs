@@ -1,5 +1,4 @@
 using System.Data;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

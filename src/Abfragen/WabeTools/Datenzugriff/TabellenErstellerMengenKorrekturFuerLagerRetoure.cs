@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ElvoNex.Backend.Basis;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

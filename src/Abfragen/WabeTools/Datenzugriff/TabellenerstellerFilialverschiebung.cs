@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using ElvoNex.Backend.Basis;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

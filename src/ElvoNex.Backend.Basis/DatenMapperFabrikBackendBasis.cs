@@ -1,4 +1,6 @@
-namespace ElvoNex.Datenzugriff
+using ElvoNex.Datenzugriff;
+
+namespace ElvoNex.Backend.Basis
 {
     /// <summary>
     /// Erzeugt die Basisdienste des Backends.

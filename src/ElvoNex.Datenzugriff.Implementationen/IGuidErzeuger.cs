@@ -1,0 +1,12 @@
+using System;
+
+namespace ElvoNex.Datenzugriff.Implementationen
+{
+    /// <summary>
+    /// Erzeugt eindeutige Schlüssel.
+    /// </summary>
+    public interface IGuidErzeuger
+    {
+        Guid ErzeugeGuid();
+    }
+}

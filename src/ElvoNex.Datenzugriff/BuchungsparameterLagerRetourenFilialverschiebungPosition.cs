@@ -1,0 +1,9 @@
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Eine Position einer Lagerretouren-Filialverschiebung.
+    /// </summary>
+    public class BuchungsparameterLagerRetourenFilialverschiebungPosition
+    {
+    }
+}

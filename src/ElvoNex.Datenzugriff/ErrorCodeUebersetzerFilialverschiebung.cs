@@ -1,0 +1,9 @@
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Übersetzt die Fehler der Filialverschiebung.
+    /// </summary>
+    public class ErrorCodeUebersetzerFilialverschiebung : ErrorCodeUebersetzer
+    {
+    }
+}

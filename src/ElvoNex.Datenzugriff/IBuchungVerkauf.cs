@@ -1,0 +1,9 @@
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Die gebuchte Buchung im Buchungsergebnis.
+    /// </summary>
+    public interface IBuchungVerkauf
+    {
+    }
+}

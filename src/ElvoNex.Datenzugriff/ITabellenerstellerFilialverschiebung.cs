@@ -1,0 +1,9 @@
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Erstellt und füllt die Arbeitstabelle der Buchung und löscht sie wieder.
+    /// </summary>
+    public interface ITabellenerstellerFilialverschiebung : IWabeTabellenersteller<IBuchungsparameterFilialverschiebung>
+    {
+    }
+}

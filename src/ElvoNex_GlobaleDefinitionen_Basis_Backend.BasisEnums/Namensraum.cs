@@ -1,0 +1,3 @@
+namespace ElvoNex_GlobaleDefinitionen_Basis_Backend.BasisEnums
+{
+}

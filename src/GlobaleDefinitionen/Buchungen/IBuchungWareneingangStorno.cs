@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen.Buchungen
+{
+    /// <summary>
+    /// Die gebuchte Buchung im Buchungsergebnis.
+    /// </summary>
+    public interface IBuchungWareneingangStorno
+    {
+    }
+}

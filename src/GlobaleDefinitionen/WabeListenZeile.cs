@@ -1,0 +1,10 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Eine Zeile der Warenbewegungsliste.
+    /// </summary>
+    public class WabeListenZeile : IAbbildung
+    {
+        public ElementStatus Status { get; set; }
+    }
+}
