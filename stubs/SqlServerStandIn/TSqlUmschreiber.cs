@@ -19,11 +19,11 @@ namespace SqlServerStandIn
             string code = _Maskiere(sql, literale);
 
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
-            code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
+            code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
             code = EntferneSchema(code);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
-            code = Regex.Replace(code, @"(?<![\w@\[])(##?[A-Za-z_]\w*)", "[$1]");
+            code = Regex.Replace(code, @"(?<![\w@\[#])(##?[A-Za-z_]\w*)", "[$1]");
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
             code = _SchreibeConvertUm(code);
