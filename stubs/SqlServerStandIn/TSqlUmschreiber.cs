@@ -20,13 +20,13 @@ namespace SqlServerStandIn
             code = _SchreibeVariablenUm(code);
 
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
-            code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
+            code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
             code = EntferneSchema(code);
             code = Regex.Replace(code, @"\bOBJECT_ID\s*\(\s*(" + _Marke + @"\d+" + _Marke + @")\s*\)", "(SELECT rowid FROM sqlite_master WHERE name = TSQL_OBJEKTNAME($1))", _Optionen);
             code = Regex.Replace(code, @"\bsysobjects\b", "(SELECT rowid AS id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS xtype FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
-            code = Regex.Replace(code, @"(?<![\w@\[])(##?[A-Za-z_]\w*)", "[$1]");
+            code = Regex.Replace(code, @"(?<![\w@\[#])(##?[A-Za-z_]\w*)", "[$1]");
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
             code = _SchreibeConvertUm(code);
