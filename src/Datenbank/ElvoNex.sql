@@ -56,3 +56,48 @@ CREATE TABLE dbo.opti (
     opti_option int,
     opti_wert varchar(255)
 );
+
+CREATE TABLE dbo.bkor (
+    bkor_mandant tinyint,
+    bkor_key_agru int,
+    bkor_key_aaus tinyint,
+    bkor_key_fili int,
+    bkor_key_saison_agru smallint,
+    bkor_budat datetime,
+    bkor_buchart smallint,
+    bkor_bestandsart varchar(1),
+    bkor_menge int,
+    bkor_ek_brutto decimal(18, 4),
+    bkor_ek_netto decimal(18, 4),
+    bkor_ek_kosten decimal(18, 4),
+    bkor_vk_auswert_brutto decimal(18, 4),
+    bkor_vk_auswert_netto decimal(18, 4),
+    bkor_vk_soll_charge_brutto decimal(18, 4),
+    bkor_vk_soll_charge_netto decimal(18, 4),
+    bkor_vk_akt_brutto decimal(18, 4),
+    bkor_vk_akt_netto decimal(18, 4),
+    bkor_vk_ist_brutto decimal(18, 4),
+    bkor_vk_ist_netto decimal(18, 4),
+    bkor_vk_reduzierung decimal(18, 4),
+    bkor_vk_reduzierung_netto decimal(18, 4),
+    bkor_kalkverlust_brutto decimal(18, 4),
+    bkor_kalkverlust_netto decimal(18, 4),
+    bkor_redu_kz tinyint,
+    bkor_kalkverlust_kz tinyint
+);
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint,
+    fili_key_fili int,
+    fili_fili decimal(5, 0),
+    fili_kurz varchar(12),
+    fili_onlinefiliale bit
+);
+
+CREATE TABLE dbo.attr (
+    attr_mandant tinyint,
+    attr_key_agru int,
+    attr_geschlecht int,
+    attr_key_stkz int,
+    attr_key_kond int
+);

@@ -8,7 +8,7 @@ namespace ElvoNex.Datenzugriff
 {
     public class AuswertungMapper
     {
-        public ObservableCollection<ArtikellisteAbbildung> HoleArtikelliste(ServerParameter serverParameter, List<Filterkriterium> filterkriterien, List<Gruppierungsebene> gruppierungen)
+        public ObservableCollection<ArtikellisteAbbildung> HoleArtikelliste(ServerParameter serverParameter, List<Filterkriterium> filterkriterien, List<Auswertungsgruppierungsebene> gruppierungen)
         {
             return new ObservableCollection<ArtikellisteAbbildung>();
         }

@@ -64,5 +64,38 @@ namespace GlobaleDefinitionen.Extensions
         {
             return text == null || string.IsNullOrEmpty(teil) ? text : text.Replace(teil, string.Empty);
         }
+    
+
+        /// <summary>
+        /// Formatiert den Text nach der Maske: jedes '#' nimmt das nächste Zeichen des Texts (ohne Leerzeichen) auf,
+        /// alle anderen Zeichen der Maske werden übernommen; übrige Zeichen werden angehängt. Ohne Maske bleibt der Text unverändert.
+        /// </summary>
+        public static string FormatiereAus(this string text, string format)
+        {
+            if (text == null || string.IsNullOrEmpty(format))
+            {
+                return text;
+            }
+
+            string zeichen = text.Replace(" ", string.Empty);
+            var ergebnis = new System.Text.StringBuilder();
+            int position = 0;
+            foreach (char maskenzeichen in format)
+            {
+                if (maskenzeichen != '#')
+                {
+                    ergebnis.Append(maskenzeichen);
+                    continue;
+                }
+                if (position >= zeichen.Length)
+                {
+                    break;
+                }
+                ergebnis.Append(zeichen[position]);
+                position++;
+            }
+            ergebnis.Append(zeichen.Substring(position));
+            return ergebnis.ToString().TrimEnd();
+        }
     }
 }

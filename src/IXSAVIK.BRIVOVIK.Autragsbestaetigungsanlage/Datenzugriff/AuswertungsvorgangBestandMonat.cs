@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using ElvoNex.GlobaleDefinitionen;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {

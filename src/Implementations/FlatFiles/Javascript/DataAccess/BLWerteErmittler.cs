@@ -1,7 +1,7 @@
 using System;
 using ElvoNex.Implementationen;
 using GlobaleDefinitionen;
-using GlobaleDefinitionen.Auswertung;
+using static GlobaleDefinitionen.Auswertung;
 using GlobaleDefinitionen.Backend.DatenakzesserThemen;
 using GlobaleDefinitionen.Backend.Enums;
 using GlobaleDefinitionen.Backend.Interfaces;

@@ -1,0 +1,13 @@
+namespace ElvoNex
+{
+    /// <summary>
+    /// Die Stufe eines Protokolleintrags; Namen gleicher Bedeutung teilen sich einen Wert.
+    /// </summary>
+    public enum LogLevel
+    {
+        Info,
+        Warnung,
+        Fehler,
+        Error = Fehler
+    }
+}

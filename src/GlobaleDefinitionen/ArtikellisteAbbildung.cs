@@ -1,0 +1,7 @@
+namespace GlobaleDefinitionen
+{
+    public class ArtikellisteAbbildung : IAbbildung
+    {
+        public ElementStatus Status { get; set; }
+    }
+}

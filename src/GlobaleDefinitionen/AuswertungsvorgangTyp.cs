@@ -1,0 +1,43 @@
+namespace GlobaleDefinitionen
+{
+    public enum AuswertungsvorgangTyp
+    {
+        Bestand,
+        BestandZeitraumAnfang,
+        BestandIst,
+        BestandIstMonat,
+        BestandAnzahlArtikel,
+        BestandswertHv,
+        BestandswertHvMonat,
+        JrBestandswert,
+        BestandswertJahresverlustHv,
+        BestandswertJahresverlustHvMonat,
+        BestandswertJz,
+        BestandswertJzMonat,
+        BestandswertInventurJz,
+        BestandswertInventurJzMonat,
+        BestandswertBestandswert,
+        BestandswertBestandsWertLagermix,
+        WertEKBestandAusKalkulation,
+        Umsatz,
+        Verkauf,
+        Vverkauf,
+        Verkaufswerte,
+        VverkaufAnzahlArtikel,
+        VkBuchungenMonat,
+        VkReduzierungenMonat,
+        VkKalkverlustMonat,
+        AnzahlArtikelImVerkaufImMonat,
+        AnzahlArtikelImVerkaufImMonatNurNatForte,
+        Anzahlartikel,
+        RetourenquoteOnlineMonat,
+        Wareneingang,
+        Wareneingaenge,
+        WareneingangAnzahlArtikel,
+        Offen,
+        OffeneDispoWm,
+        OffeneDispoAnzahlArtikel,
+        Transfer,
+        Auswahl
+    }
+}

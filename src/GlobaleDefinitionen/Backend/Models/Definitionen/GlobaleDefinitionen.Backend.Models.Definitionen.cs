@@ -1,0 +1,3 @@
+namespace GlobaleDefinitionen.Backend.Models.Definitionen
+{
+}

@@ -1,0 +1,7 @@
+namespace GlobaleDefinitionen.Interfaces
+{
+    public interface IKalkulationsBerechnerFabrik
+    {
+        IKalkulationsBerechner ErzeugeKalkulationsBerechner();
+    }
+}
