@@ -98,5 +98,16 @@ namespace GlobaleDefinitionen
         WeitSuche,
         WgruSuche,
         WgruSucheEinstellig,
+        Jahr,
+        Monat,
+        Woche,
+        Tag,
+        Wochentag,
+        Stunde,
+        Filiale,
+        KalenderwocheUndSaisontyp,
+        SaisonnummerUndTyp,
+        BestandMonatEbene1_Typ,
+        BestandMonatEbene2_Bestandsart
     }
 }
