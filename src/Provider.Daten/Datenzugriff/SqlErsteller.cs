@@ -22,6 +22,7 @@ namespace ElvoNex.Datenzugriff
         public SqlErsteller() : base(new FilterJoinsAgru())
         {
             _ListenDefinitionen = null;
+            _AbhaengigeJoins = new Dictionary<string, List<string>>();
         }
 
         public SqlErsteller(Dictionary<int, ListenDefinition> listenDefinitionen, Dictionary<string, string> filterJoins, bool istDieDbVerschluesselt) : this(listenDefinitionen, filterJoins, istDieDbVerschluesselt, null)
