@@ -1,6 +1,7 @@
 // Stand-in für SQL Server: die T-SQL-Funktionen der Bibliothek, als SQLite-Funktionen registriert.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
@@ -15,6 +16,8 @@ namespace SqlServerStandIn
         {
             verbindung.CreateFunction("GETDATE", () => DateTime.Now.ToString(DatumsFormat, CultureInfo.InvariantCulture), false);
             verbindung.CreateFunction("LEFT", (string text, long anzahl) => text == null ? null : text.Substring(0, (int)Math.Min(Math.Max(anzahl, 0), text.Length)));
+            verbindung.CreateFunction("RIGHT", (string text, long anzahl) => text == null ? null : text.Substring(text.Length - (int)Math.Min(Math.Max(anzahl, 0), text.Length)));
+            verbindung.CreateFunction("REPLICATE", (string text, long anzahl) => text == null ? null : string.Concat(Enumerable.Repeat(text, (int)Math.Max(anzahl, 0))));
             verbindung.CreateFunction("LEN", (string text) => text == null ? (int?)null : text.TrimEnd(' ').Length);
             verbindung.CreateFunction("PATINDEX", (string muster, string text) => text == null || muster == null ? (int?)null : Patindex(muster, text));
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));

@@ -25,8 +25,10 @@ namespace SqlServerStandIn
             code = EntferneSchema(code);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
             code = Regex.Replace(code, @"(?<![\w@\[])(##?[A-Za-z_]\w*)", "[$1]");
+            code = Regex.Replace(code, @"\bSELECT\s+((?:(?!\bSELECT\b|\bINTO\b|;).)*?)\s+INTO\s+(\[[^\]]+\]|\w+)\s+(?=FROM\b)", "CREATE TABLE $2 AS SELECT $1 ", _Optionen | RegexOptions.Singleline);
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
+            code = _SchreibeTextverkettungUm(code);
             code = _SchreibeConvertUm(code);
             code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
@@ -160,21 +162,54 @@ namespace SqlServerStandIn
                 variablen.AddRange(Regex.Matches(deklaration.Groups[1].Value, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value));
             }
 
-            var anweisungen = new List<StringBuilder>();
+            // Jede Anweisung ist eine Liste von Teilen; IF hat die Teile Bedingung, Dann- und Sonst-Anweisung.
+            var anweisungen = new List<List<StringBuilder>>();
             int tiefe = 0;
+            int erwarteteTeile = 0;
             foreach (string zeile in code.Split('\n'))
             {
-                if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) || anweisungen.Count == 0)
+                string rest = zeile;
+                if (tiefe == 0 && Regex.IsMatch(zeile, @"^\s*IF\b", _Optionen))
                 {
-                    anweisungen.Add(new StringBuilder());
+                    anweisungen.Add(new List<StringBuilder> { new StringBuilder() });
+                    rest = Regex.Replace(zeile, @"^\s*IF\b", "", _Optionen);
+                    erwarteteTeile = 1;
                 }
-                anweisungen[anweisungen.Count - 1].Append(zeile).Append('\n');
+                else if (tiefe == 0 && erwarteteTeile == 0 && anweisungen.Count > 0 && anweisungen[anweisungen.Count - 1].Count == 2 && Regex.IsMatch(zeile, @"^\s*ELSE\b", _Optionen))
+                {
+                    rest = Regex.Replace(zeile, @"^\s*ELSE\b", "", _Optionen);
+                    erwarteteTeile = 1;
+                }
+                else if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) || anweisungen.Count == 0)
+                {
+                    if (erwarteteTeile > 0)
+                    {
+                        anweisungen[anweisungen.Count - 1].Add(new StringBuilder());
+                        erwarteteTeile--;
+                    }
+                    else
+                    {
+                        anweisungen.Add(new List<StringBuilder> { new StringBuilder() });
+                    }
+                }
+                List<StringBuilder> teile = anweisungen[anweisungen.Count - 1];
+                teile[teile.Count - 1].Append(rest).Append('\n');
                 tiefe += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
             }
 
             var ergebnis = new StringBuilder();
-            foreach (string anweisung in anweisungen.Select(a => a.ToString().Trim()).Where(a => a.Length > 0))
+            foreach (List<StringBuilder> teile in anweisungen)
             {
+                string anweisung = teile[0].ToString().Trim();
+                if (teile.Count > 1)
+                {
+                    ergebnis.Append(_SchreibeBedingungUm(teile.Select(t => _ErsetzeVariablen(t.ToString().Trim(), variablen)).ToList())).Append('\n');
+                    continue;
+                }
+                if (anweisung.Length == 0)
+                {
+                    continue;
+                }
                 var zuweisung = Regex.Match(anweisung, @"^(SELECT|SET)\s+@(\w+)\s*=(?!=)(.*)$", _Optionen | RegexOptions.Singleline);
                 string text;
                 if (Regex.IsMatch(anweisung, @"^DECLARE\b", _Optionen))
@@ -195,6 +230,39 @@ namespace SqlServerStandIn
                 ergebnis.Append(text).Append('\n');
             }
             return ergebnis.ToString();
+        }
+
+        private const string _Textfunktionen = @"\b(?:SUBSTRING|LEFT|RIGHT|REPLICATE|RTRIM|LTRIM|UPPER|LOWER)\s*\(";
+
+        /// <summary>+ vor oder nach dem Aufruf einer Textfunktion verkettet Zeichenketten (||).</summary>
+        private static string _SchreibeTextverkettungUm(string code)
+        {
+            code = Regex.Replace(code, @"\+\s*(?=" + _Textfunktionen + ")", "|| ", _Optionen);
+            foreach (Match aufruf in Regex.Matches(code, _Textfunktionen, _Optionen).Cast<Match>().Reverse())
+            {
+                int ende = _EndeDerEbene(code, aufruf.Index + aufruf.Length);
+                var plus = new Regex(@"\G\s*\+").Match(code, Math.Min(ende + 1, code.Length));
+                if (ende < code.Length && plus.Success)
+                {
+                    code = code.Substring(0, plus.Index) + " ||" + code.Substring(plus.Index + plus.Length);
+                }
+            }
+            return code;
+        }
+
+        /// <summary>IF bedingung SELECT … [ELSE SELECT …]: die Zeilen der Abfrage, deren Zweig die Bedingung wählt.</summary>
+        private static string _SchreibeBedingungUm(List<string> teile)
+        {
+            if (teile.Skip(1).Any(t => !Regex.IsMatch(t, @"^SELECT\b", _Optionen)))
+            {
+                return "IF " + string.Join(" ELSE ", teile) + "; ";
+            }
+            string ergebnis = "SELECT * FROM (" + teile[1] + ") WHERE COALESCE((" + teile[0] + "), 0)";
+            if (teile.Count > 2)
+            {
+                ergebnis += " UNION ALL SELECT * FROM (" + teile[2] + ") WHERE NOT COALESCE((" + teile[0] + "), 0)";
+            }
+            return ergebnis + "; ";
         }
 
         private static string _ErsetzeVariablen(string code, List<string> variablen)

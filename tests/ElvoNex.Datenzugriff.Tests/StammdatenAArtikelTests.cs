@@ -55,6 +55,23 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
+        public void Agru_naechste_freie_Artikelnummer_fuellt_die_erste_Luecke()
+        {
+            TestDatenbank.Neue();
+            var mapper = new AgruMapper();
+            mapper.Speichere(P, NeuerArtikel(1, "A-0001-X", 1));
+            mapper.Speichere(P, NeuerArtikel(2, "A-0002-X", 2));
+            mapper.Speichere(P, NeuerArtikel(3, "A-0004-X", 3));
+            mapper.Speichere(P, NeuerArtikel(4, "B-0003-X", 4));
+            mapper.Speichere(P, NeuerArtikel(5, "Z-9999-X", 5));
+
+            Assert.Equal("A-0003-X", mapper.ErmittleNaechsteFreieArtikelnummer(P, "A-0000-X", 3, 4));
+            Assert.Equal("B-0004-X", mapper.ErmittleNaechsteFreieArtikelnummer(P, "B-0000-X", 3, 4));
+            Assert.Equal("C-0001-X", mapper.ErmittleNaechsteFreieArtikelnummer(P, "C-0000-X", 3, 4));
+            Assert.Equal("Z-~~~~-X", mapper.ErmittleNaechsteFreieArtikelnummer(P, "Z-0000-X", 3, 4));
+        }
+
+        [Fact]
         public void Aaus_speichern_lesen_und_Lagerplatz_Bildname_NOS_setzen()
         {
             TestDatenbank.Neue();
