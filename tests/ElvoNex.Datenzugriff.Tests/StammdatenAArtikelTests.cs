@@ -47,6 +47,11 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.False(mapper.AktiviereFuer(P, 3).HatFehler());
             Assert.Equal(3, mapper.ErmittleNaechstenArtikelFuer(P, 2).agru_key_agru);
 
+            mapper.AktualisiereEditdat(new ServerParameter { Mandant = 1, Editor = 9 }, 2);
+            Agru bearbeitet = mapper.HoleAlle(P).Single(a => a.agru_key_agru == 2);
+            Assert.Equal((short)9, bearbeitet.agru_editor);
+            Assert.True(bearbeitet.agru_editdat > DateTime.Now.AddMinutes(-1));
+
             alle[1].agru_bez = "geändert";
             mapper.Speichere(P, alle[1]);
             mapper.Loesche(P, alle[0]);

@@ -1,9 +1,0 @@
-namespace ElvoNex.Backend
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Backend.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace GlobaleDefinitionen.Abbildungen
-{
-    /// <summary>
-    /// Namensraum GlobaleDefinitionen.Abbildungen.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}
