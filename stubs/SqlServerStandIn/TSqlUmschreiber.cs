@@ -21,6 +21,7 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
+            code = Regex.Replace(code, @"\bCOLLATE\s+database_default\b", "COLLATE NOCASE", _Optionen);
             code = EntferneSchema(code);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
             code = Regex.Replace(code, @"(?<![\w@\[#])(##?[A-Za-z_]\w*)", "[$1]");
