@@ -2074,3 +2074,52 @@ CREATE TABLE dbo.bkor (
     bkor_redu_kz tinyint,
     bkor_kalkverlust_kz tinyint
 );
+
+CREATE TABLE dbo.anrek (
+    anre_Kurz varbinary(256),
+    anre_Anre decimal(18, 4),
+    anre_mandant tinyint,
+    anre_Kopf varbinary(256),
+    anre_Brief varbinary(256),
+    anre_editor smallint,
+    anre_Editdat datetime,
+    anre_importtyp tinyint
+);
+
+CREATE TABLE dbo.adrek (
+    adre_typ tinyint,
+    adre_key_adre int,
+    adre_ansart smallint,
+    adre_mandant tinyint,
+    adre_land varchar(3),
+    adre_memo varbinary(8000),
+    adre_anrede varchar(30),
+    adre_name1 varbinary(256),
+    adre_name2 varbinary(256),
+    adre_strasse varbinary(256),
+    adre_pofa varbinary(256),
+    adre_plz varbinary(256),
+    adre_plzpofa varbinary(256),
+    adre_ort varbinary(256),
+    adre_telefon varbinary(256),
+    adre_telefax varbinary(256),
+    adre_internet varbinary(256),
+    adre_email varbinary(256),
+    adre_editor smallint,
+    adre_editdat datetime,
+    adre_timestamp timestamp,
+    adre_anre decimal(18, 4),
+    adre_Titel varbinary(256),
+    adre_infix varbinary(256),
+    adre_pofa_ort varbinary(256),
+    adre_Hausnummer varbinary(256),
+    adre_Mobiltel varbinary(256),
+    adre_Initials varbinary(256),
+    adre_firma varbinary(256),
+    adre_kategorie tinyint,
+    adre_firma2 varbinary(256),
+    adre_socialmedia1 varbinary(256),
+    adre_socialmedia2 varbinary(256),
+    adre_socialmedia3 varbinary(256),
+    adre_gln varbinary(256)
+);

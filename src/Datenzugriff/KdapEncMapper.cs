@@ -1,7 +1,4 @@
 using ElvoNex.Backend.Basis;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend;
-using ElvoNex.GlobaleDefinitionen.Basis.Backend.Encryption;
-using ElvoNex.GlobaleDefinitionen.Basis.Globale;
 using GlobaleDefinitionen;
 using System;
 using System.Data;
@@ -19,10 +16,10 @@ namespace ElvoNex.Datenzugriff
         #endregion
 
         #region Parameterplatzhalter 
-        private const string _PlatzhalterParameterKdapName = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KdapName)";
-        private const string _PlatzhalterParameterKdapPosition = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KdapPosition)";
-        private const string _PlatzhalterParameterKdapMail = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KdapMail)";
-        private const string _PlatzhalterParameterKdapTelefon = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KdapTelefon)";
+        private const string _PlatzhalterParameterKdapName = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KdapName)";
+        private const string _PlatzhalterParameterKdapPosition = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KdapPosition)";
+        private const string _PlatzhalterParameterKdapMail = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KdapMail)";
+        private const string _PlatzhalterParameterKdapTelefon = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KdapTelefon)";
         #endregion
 
 

@@ -38,10 +38,35 @@ namespace SqlServerStandIn
                 using (var leser = _FuehreProzedurAus()) { }
                 return -1;
             }
-            using (var befehl = _ErstelleSqliteBefehl())
+            var teile = TSqlUmschreiber.ZerlegeUmSchluesselanweisungen(CommandText);
+            if (!teile.Any(t => t.Anweisung != null))
             {
-                return befehl.ExecuteNonQuery();
+                using (var befehl = _ErstelleSqliteBefehl(CommandText))
+                {
+                    return befehl.ExecuteNonQuery();
+                }
             }
+            return _FuehreTeileAus(teile);
+        }
+
+        /// <summary>Führt die Teile eines Batches nacheinander aus; gibt die Zahl der geänderten Zeilen zurück (-1 ohne Änderung).</summary>
+        private int _FuehreTeileAus(IEnumerable<Batchteil> teile)
+        {
+            int geaendert = -1;
+            foreach (var teil in teile)
+            {
+                if (teil.Anweisung != null)
+                {
+                    SymmetrischeSchluessel.FuehreAus(_Sitzung, teil.Anweisung);
+                    continue;
+                }
+                using (var befehl = _ErstelleSqliteBefehl(teil.Sql))
+                {
+                    int anzahl = befehl.ExecuteNonQuery();
+                    geaendert = anzahl < 0 ? geaendert : Math.Max(geaendert, 0) + anzahl;
+                }
+            }
+            return geaendert;
         }
 
         public override object ExecuteScalar()
@@ -58,31 +83,43 @@ namespace SqlServerStandIn
             {
                 return _FuehreProzedurAus();
             }
-            var befehl = _ErstelleSqliteBefehl();
-            return new StandInLeser(befehl.ExecuteReader(), befehl);
+            // Schlüsselanweisungen vor der Abfrage gelten sofort; was ihr folgt (CLOSE SYMMETRIC KEY …),
+            // erst wenn der Leser geschlossen wird, denn seine Zeilen werden beim Lesen berechnet.
+            var teile = TSqlUmschreiber.ZerlegeUmSchluesselanweisungen(CommandText);
+            int abfrage = teile.FindIndex(t => t.Anweisung == null);
+            _FuehreTeileAus(teile.Take(abfrage < 0 ? teile.Count : abfrage));
+            if (abfrage < 0)
+            {
+                return new DataTable().CreateDataReader();
+            }
+            var befehl = _ErstelleSqliteBefehl(teile.Count == 1 ? CommandText : teile[abfrage].Sql);
+            var danach = teile.Skip(abfrage + 1).ToList();
+            return new StandInLeser(befehl.ExecuteReader(), befehl, danach.Count == 0 ? (Action)null : () => _FuehreTeileAus(danach));
         }
 
         private SqliteConnection _Sqlite => ((StandInVerbindung)DbConnection).Sqlite;
 
-        private SqliteCommand _ErstelleSqliteBefehl()
+        private long _Sitzung => ((StandInVerbindung)DbConnection).Sitzung;
+
+        private SqliteCommand _ErstelleSqliteBefehl(string batch)
         {
-            string anweisung = CommandText;
+            string anweisung = batch;
             while (TSqlUmschreiber.ZerlegeBedingteAnweisung(anweisung, out var bedingung, out var dann, out var sonst))
             {
-                using (var pruefung = _ErstelleSqliteBefehl("SELECT CASE WHEN " + bedingung + " THEN 1 ELSE 0 END"))
+                using (var pruefung = _ErstelleSqliteAnweisung("SELECT CASE WHEN " + bedingung + " THEN 1 ELSE 0 END"))
                 {
                     anweisung = Convert.ToInt64(pruefung.ExecuteScalar(), CultureInfo.InvariantCulture) == 1 ? dann : sonst;
                 }
             }
-            return _ErstelleSqliteBefehl(string.IsNullOrWhiteSpace(anweisung) ? "SELECT NULL WHERE 1 = 0" : anweisung);
+            return _ErstelleSqliteAnweisung(string.IsNullOrWhiteSpace(anweisung) ? "SELECT NULL WHERE 1 = 0" : anweisung);
         }
 
-        private SqliteCommand _ErstelleSqliteBefehl(string anweisung)
+        private SqliteCommand _ErstelleSqliteAnweisung(string anweisung)
         {
             var namen = _Parameter.Liste.Select(p => _NameMitAt(p.ParameterName)).ToList();
             var befehl = _Sqlite.CreateCommand();
             befehl.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
-            befehl.CommandText = TSqlUmschreiber.SchreibeUm(anweisung, namen);
+            befehl.CommandText = TSqlUmschreiber.SchreibeUm(anweisung, namen, _Sitzung);
             foreach (var parameter in _Parameter.Liste)
             {
                 befehl.Parameters.AddWithValue(_NameMitAt(parameter.ParameterName), WandleFuerSqlite(parameter.Value));

@@ -13,11 +13,14 @@ namespace SqlServerStandIn
     {
         private readonly SqliteDataReader _Leser;
         private readonly SqliteCommand _Befehl;
+        private Action _BeimSchliessen;
 
-        public StandInLeser(SqliteDataReader leser, SqliteCommand befehl)
+        /// <param name="beimSchliessen">Was dem Batch nach der Abfrage folgt; läuft einmal, wenn der Leser geschlossen wird.</param>
+        public StandInLeser(SqliteDataReader leser, SqliteCommand befehl, Action beimSchliessen = null)
         {
             _Leser = leser;
             _Befehl = befehl;
+            _BeimSchliessen = beimSchliessen;
         }
 
         public override int FieldCount => _Leser.FieldCount;
@@ -41,6 +44,9 @@ namespace SqlServerStandIn
         {
             _Leser.Close();
             _Befehl.Dispose();
+            Action beimSchliessen = _BeimSchliessen;
+            _BeimSchliessen = null;
+            beimSchliessen?.Invoke();
         }
 
         public override object GetValue(int ordinal)

@@ -1,13 +1,19 @@
 // Stand-in für SQL Server: Verbindung auf die gemeinsame SQLite-Datenbank der Verbindungszeichenfolge.
 using System.Data;
 using System.Data.Common;
+using System.Threading;
 using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn
 {
     public sealed class StandInVerbindung : DbConnection
     {
+        private static long _LetzteSitzung;
+
         private ConnectionState _Zustand = ConnectionState.Closed;
+
+        /// <summary>Nummer der Sitzung; an sie sind die geöffneten symmetrischen Schlüssel gebunden.</summary>
+        internal long Sitzung { get; } = Interlocked.Increment(ref _LetzteSitzung);
 
         public override string ConnectionString { get; set; }
         public override string Database => "ElvoNex";
@@ -27,6 +33,7 @@ namespace SqlServerStandIn
 
         public override void Close()
         {
+            SymmetrischeSchluessel.BeendeSitzung(Sitzung);
             _Zustand = ConnectionState.Closed;
         }
 

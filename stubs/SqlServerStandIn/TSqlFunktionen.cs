@@ -24,6 +24,9 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_DATUM", (object wert) => _AlsDatum(wert)?.Date.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_TEXT_MIT_STIL", (object wert, long stil) => _TextMitStil(wert, stil));
+            verbindung.CreateFunction("KEY_GUID", (string name) => name == null ? null : SymmetrischeSchluessel.GuidFuer(name).ToString("D").ToUpperInvariant());
+            verbindung.CreateFunction("TSQL_ENCRYPTBYKEY", (long sitzung, object keyGuid, object wert) => SymmetrischeSchluessel.Verschluessele(sitzung, keyGuid, wert));
+            verbindung.CreateFunction("TSQL_DECRYPTBYKEY", (long sitzung, object wert) => SymmetrischeSchluessel.Entschluessele(sitzung, wert));
         }
 
         /// <summary>Position (ab 1) des ersten Treffers eines LIKE-Musters wie in SQL Server, 0 ohne Treffer.</summary>

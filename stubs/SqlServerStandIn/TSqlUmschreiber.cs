@@ -13,11 +13,12 @@ namespace SqlServerStandIn
         private const char _Marke = '\u0001';
         private const RegexOptions _Optionen = RegexOptions.IgnoreCase | RegexOptions.CultureInvariant;
 
-        public static string SchreibeUm(string sql, IEnumerable<string> parameterNamen = null)
+        public static string SchreibeUm(string sql, IEnumerable<string> parameterNamen = null, long sitzung = 0)
         {
             var literale = new List<string>();
             string code = _Maskiere(sql, literale);
             code = _SchreibeVariablenUm(code);
+            code = Regex.Replace(code, @"\b(ENCRYPTBYKEY|DECRYPTBYKEY)\s*\(", m => "TSQL_" + m.Groups[1].Value.ToUpperInvariant() + "(" + sitzung + ", ", _Optionen);
 
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
@@ -45,6 +46,47 @@ namespace SqlServerStandIn
             }
 
             return _Demaskiere(code, literale);
+        }
+
+        private static readonly Regex _Schluesselanweisung = new Regex(
+            @"\b(?:OPEN\s+SYMMETRIC\s+KEY\s+(?<oeffnen>\[[^\]]+\]|\w+)\s+DECRYPTION\s+BY\s+CERTIFICATE\s+(?<zertifikat>\[[^\]]+\]|\w+)"
+            + @"|CLOSE\s+(?:SYMMETRIC\s+KEY\s+(?<schliessen>\[[^\]]+\]|\w+)|(?<alle>ALL\s+SYMMETRIC\s+KEYS)))\s*;?", _Optionen);
+
+        /// <summary>
+        /// Zerlegt einen Batch an seinen Anweisungen OPEN SYMMETRIC KEY … DECRYPTION BY CERTIFICATE … und
+        /// CLOSE SYMMETRIC KEY … / CLOSE ALL SYMMETRIC KEYS in der Reihenfolge des Textes; Teile ohne Anweisung entfallen.
+        /// </summary>
+        public static List<Batchteil> ZerlegeUmSchluesselanweisungen(string sql)
+        {
+            var literale = new List<string>();
+            string code = _Maskiere(sql ?? string.Empty, literale);
+            var teile = new List<Batchteil>();
+            int ab = 0;
+            foreach (Match treffer in _Schluesselanweisung.Matches(code))
+            {
+                _FuegeSqlHinzu(teile, code.Substring(ab, treffer.Index - ab), literale);
+                teile.Add(new Batchteil
+                {
+                    Anweisung = new Schluesselanweisung
+                    {
+                        Oeffnen = treffer.Groups["oeffnen"].Success,
+                        Schluessel = treffer.Groups["oeffnen"].Success ? treffer.Groups["oeffnen"].Value
+                                   : treffer.Groups["alle"].Success ? null : treffer.Groups["schliessen"].Value,
+                        Zertifikat = treffer.Groups["zertifikat"].Success ? treffer.Groups["zertifikat"].Value : null
+                    }
+                });
+                ab = treffer.Index + treffer.Length;
+            }
+            _FuegeSqlHinzu(teile, code.Substring(ab), literale);
+            return teile;
+        }
+
+        private static void _FuegeSqlHinzu(List<Batchteil> teile, string code, List<string> literale)
+        {
+            if (code.Trim().Trim(';').Trim().Length > 0)
+            {
+                teile.Add(new Batchteil { Sql = _Demaskiere(code, literale) });
+            }
         }
 
         /// <summary>

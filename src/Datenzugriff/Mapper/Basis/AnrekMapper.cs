@@ -13,9 +13,9 @@ namespace ElvoNex.Datenzugriff
         private const string _PlatzhalterAnreKurz = "CAST(DECRYPTBYKEY(anre_Kurz) AS varchar(12))";
         private const string _PlatzhalterAnreKopf = "CAST(DECRYPTBYKEY(anre_Kopf) AS varchar(15))";
         private const string _PlatzhalterAnreBrief = "CAST(DECRYPTBYKEY(anre_Brief) AS varchar(50))";
-        private const string _PlatzhalterParameterAnreKurz = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @AnreKurz)";
-        private const string _PlatzhalterParameterAnreKopf = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @AnreKopf)";
-        private const string _PlatzhalterParameterAnreBrief = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @AnreBrief)";
+        private const string _PlatzhalterParameterAnreKurz = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @AnreKurz)";
+        private const string _PlatzhalterParameterAnreKopf = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @AnreKopf)";
+        private const string _PlatzhalterParameterAnreBrief = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @AnreBrief)";
         private const string _PlatzhalterTabelleAnre = "anrek";
 
         #endregion Private Konstanten

@@ -1,5 +1,4 @@
 using ElvoNex.Backend.Basis;
-using ElvoNex.GlobaleDefinitionen.Basis;
 using GlobaleDefinitionen;
 using System;
 using System.Data;
