@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
+using ElvoNex.Backend.Basis;
 using ElvoNex.Implementationen;
 using GlobaleDefinitionen;
 using Xunit;
@@ -90,6 +93,107 @@ namespace ElvoNex.Datenzugriff.Tests
             gelesen[1].kdap_name = "Bert Petersen";
             mapper.Speichere(TestDatenbank.Parameter, gelesen[1]);
             Assert.Equal("Bert Petersen", mapper.HoleAlle(TestDatenbank.Parameter).Single(k => k.kdap_key_kdap == 2).kdap_name);
+        }
+
+        /// <summary>Legt einen Kunden an, dessen Kurzname wie in der verschlüsselten Datenbank gespeichert ist.</summary>
+        private static void _VerschluesselterKunde(int keyKund, string kurz)
+        {
+            TestDatenbank.Fuehre(EncryptionMapperHelper.PasseStatementAn(
+                "INSERT dbo.kund (kund_mandant, kund_key_kund, kund_kurz) VALUES (1, " + keyKund + ", ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), '" + kurz + "'))"));
+        }
+
+        private static string _Datei(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), "ElvoNexTests", Guid.NewGuid().ToString("N"), name);
+        }
+
+        [Fact]
+        public void GutscheinEnc_liest_und_exportiert_Kaeufer_und_Einloeser_im_Klartext()
+        {
+            TestDatenbank.Neue();
+            _VerschluesselterKunde(100, "Meier");
+            _VerschluesselterKunde(101, "Schulz");
+            var mapper = new GutscheinEncMapper();
+            mapper.ErzeugeNeueGutscheine(P, new ObservableCollection<Gutschein>
+            {
+                new Gutschein { Mandant = 1, GutscheinArt = 3, Nummer = "0001", KeyFili = 5, KassKasse = 2, GutscheinStatus = (byte)GutsStatusEnum.Freigegeben, Erzeugt = new DateTime(2026, 1, 2), GueltigVon = new DateTime(2026, 1, 2), GueltigBis = new DateTime(2099, 12, 31), BetragErstellt = 25m, Status = ElementStatus.Neu },
+                new Gutschein { Mandant = 1, GutscheinArt = 3, Nummer = "0002", KeyFili = 5, KassKasse = 2, GutscheinStatus = (byte)GutsStatusEnum.Freigegeben, Erzeugt = new DateTime(2026, 1, 2), GueltigVon = new DateTime(2026, 1, 2), GueltigBis = new DateTime(2099, 12, 31), BetragErstellt = 10m, Status = ElementStatus.Neu }
+            });
+            TestDatenbank.Fuehre("UPDATE dbo.guts SET guts_verkauft_an = 100, guts_eingeloest_von = 101 WHERE guts_nummer = '0001'");
+
+            var gelesen = mapper.HoleAlleFuerFilter(P, new List<Filterkriterium>()).OrderBy(g => g.Nummer).ToList();
+            Assert.Equal(("Meier", "Schulz"), (gelesen[0].VerkauftAn, gelesen[0].EingeloestVon));
+            Assert.Equal(("", ""), (gelesen[1].VerkauftAn, gelesen[1].EingeloestVon));
+
+            string datei = _Datei("guts.csv");
+            Assert.False(mapper.ErmittelUndSchreibeDaten(P, new List<Filterkriterium>(), datei).HatFehler());
+            string zeile = File.ReadAllLines(datei).Single(z => z.Contains("\"0001\""));
+            Assert.Contains(";\"Schulz\";", zeile);
+            Assert.Contains(";\"Meier\";", zeile);
+        }
+
+        [Fact]
+        public void GutscheinHistorieEnc_liest_den_Kunden_des_Bons_im_Klartext()
+        {
+            TestDatenbank.Neue();
+            _VerschluesselterKunde(100, "Meier");
+            TestDatenbank.Fuehre("INSERT dbo.guth (guth_mandant, guth_nummer, guth_key_guta, guth_key_fili, guth_Kasse, guth_Status, guth_aktion, guth_Betrag_erstellt, guth_bon_kunde, guth_editor, guth_Editdat) " +
+                                 "VALUES (1, 'A1', 3, 5, 2, " + (int)GutscheinStatusEnummerator.Verkauft + ", " + (int)GutscheinAktionStatusEnum.Verkauf + ", 20, 100, 4, '2026-05-06 07:08:09')");
+
+            GutscheinHistorie historie = new GutscheinHistorieEncMapper().HoleAlleFuerFilter(P, new List<Filterkriterium>()).Single();
+
+            Assert.Equal(("A1", "Meier"), (historie.Nummer, historie.Kunde));
+        }
+
+        [Fact]
+        public void WarengruppeEnc_exportiert_bei_geoeffnetem_Schluessel_wie_der_unverschluesselte_Mapper()
+        {
+            TestDatenbank.Neue();
+            TestDatenbank.Fuehre("INSERT dbo.wgru (wgru_mandant, wgru_warengrp, wgru_kurz, wgru_bez, wgru_WEB_GG) VALUES (1, '100', 'Hemd', 'Hemden', 3)");
+            TestDatenbank.Fuehre("INSERT dbo.wgru (wgru_mandant, wgru_warengrp, wgru_bez, wgru_WEB_GG) VALUES (2, '300', 'anderer Mandant', 0)");
+            string verschluesselt = _Datei("wgru.csv");
+            string unverschluesselt = _Datei("wgru.csv");
+
+            Assert.False(new WarengruppeEncMapper().ErmittelUndSchreibeDaten(P, new List<Filterkriterium>(), verschluesselt).HatFehler());
+            new WarengruppeMapper().ErmittelUndSchreibeDaten(P, new List<Filterkriterium>(), unverschluesselt);
+
+            Assert.Equal(2, File.ReadAllLines(verschluesselt).Length);
+            Assert.Equal(File.ReadAllLines(unverschluesselt), File.ReadAllLines(verschluesselt));
+        }
+
+        [Fact]
+        public void Ohne_geoeffneten_Schluessel_wird_NULL_geschrieben_und_gelesen()
+        {
+            IDbZugriff db = TestDatenbank.Neue();
+            var mapper = new KdapEncMapper();
+            mapper.InitialisiereMapper(db);
+            var abfragen = new AbfragenAusfuehrer();
+            abfragen.Initialisiere(db);
+            mapper.Speichere(P, new Kdap { kdap_mandant = 1, kdap_key_kund = 10, kdap_key_kdap = 1, kdap_name = "Anna", Status = ElementStatus.Neu });
+            Assert.Equal("Anna", mapper.HoleAlle(P).Single().kdap_name);
+            const string lies = "SELECT CAST(DECRYPTBYKEY(kdap_name) AS nvarchar(120)) FROM dbo.kdap";
+
+            Assert.Equal(DBNull.Value, abfragen.ErmittleWertAusStatement(P, lies, null));
+            Assert.Equal("Anna", abfragen.ErmittleWertAusStatement(P, EncryptionMapperHelper.PasseStatementAn(lies), null));
+            Assert.Equal(DBNull.Value, abfragen.ErmittleWertAusStatement(P, lies, null));
+            abfragen.FuehreStatementAus(P, "UPDATE dbo.kdap SET kdap_name = ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), 'Berta')", null, System.Data.CommandType.Text);
+            Assert.Equal(DBNull.Value, TestDatenbank.Wert("SELECT kdap_name FROM dbo.kdap"));
+        }
+
+        [Fact]
+        public void Option_5010_sagt_ob_die_Datenbank_verschluesselt_ist()
+        {
+            IDbZugriff db = TestDatenbank.Neue();
+            var opti = new OptiImplementation();
+            opti.InitialisiereImplementation(db);
+            Assert.False(opti.HoleBoolWertMitDefault(P, 5010, false));
+            Assert.True(opti.HoleBoolWertMitDefault(P, 5010, true));
+
+            TestDatenbank.Fuehre("INSERT dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (1, 5010, '1'), (2, 5010, '0'), (1, 5011, '0')");
+
+            Assert.True(opti.HoleBoolWertMitDefault(P, 5010, false));
+            Assert.False(opti.HoleBoolWertMitDefault(P, 5011, true));
+            Assert.False(opti.HoleBoolWertMitDefault(new ServerParameter { Mandant = 2 }, 5010, true));
         }
     }
 }
