@@ -361,3 +361,35 @@ CREATE TABLE dbo.benu (
     benu_email varchar(100),
     benu_telefon varchar(30)
 );
+
+CREATE TABLE dbo.einst (
+    einst_bez varchar(100),
+    einst_control varchar(100),
+    einst_editor smallint,
+    einst_mandant tinyint,
+    einst_ist_sichtbar bit
+);
+
+CREATE TABLE dbo.brei (
+    brei_mandant tinyint,
+    brei_key_brei int,
+    brei_brei varchar(6),
+    brei_bez varchar(30),
+    brei_editor smallint,
+    brei_editdat datetime
+);
+
+CREATE TABLE dbo.cein (
+    cein_mandant tinyint,
+    cein_userid smallint,
+    cein_formular varchar(100),
+    cein_konstante varchar(100),
+    cein_lfdnr tinyint,
+    cein_kategorie varchar(100),
+    cein_reihenfolge int,
+    cein_aktiv bit,
+    cein_konfiguration varchar(max),
+    cein_inhalt varchar(max),
+    cein_editor smallint,
+    cein_editdat datetime
+);

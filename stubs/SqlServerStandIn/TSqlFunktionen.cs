@@ -16,6 +16,9 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("GETDATE", () => DateTime.Now.ToString(DatumsFormat, CultureInfo.InvariantCulture), false);
             verbindung.CreateFunction("LEN", (string text) => text == null ? (int?)null : text.TrimEnd(' ').Length);
             verbindung.CreateFunction("PATINDEX", (string muster, string text) => text == null || muster == null ? (int?)null : Patindex(muster, text));
+            verbindung.CreateFunction("LEFT", (string text, long laenge) => text == null ? null : Left(text, laenge));
+            verbindung.CreateFunction("CHARINDEX", (string gesucht, string text) => text == null || gesucht == null ? (int?)null : Charindex(gesucht, text, 1));
+            verbindung.CreateFunction("CHARINDEX", (string gesucht, string text, long start) => text == null || gesucht == null ? (int?)null : Charindex(gesucht, text, start));
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_DATUM", (object wert) => _AlsDatum(wert)?.Date.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_TEXT_MIT_STIL", (object wert, long stil) => _TextMitStil(wert, stil));
@@ -30,6 +33,27 @@ namespace SqlServerStandIn
             string regex = (vorn ? "" : "^") + LikeAlsRegex(kern) + (hinten ? "" : "$");
             var treffer = Regex.Match(text, regex, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             return treffer.Success ? treffer.Index + 1 : 0;
+        }
+
+        /// <summary>Die ersten Zeichen eines Textes wie LEFT in SQL Server; eine negative Länge ist ein Fehler.</summary>
+        internal static string Left(string text, long laenge)
+        {
+            if (laenge < 0)
+            {
+                throw new ArgumentException("Invalid length parameter passed to the LEFT or SUBSTRING function.");
+            }
+            return laenge >= text.Length ? text : text.Substring(0, (int)laenge);
+        }
+
+        /// <summary>Position (ab 1) eines Textes in einem anderen ab einer Startposition wie CHARINDEX in SQL Server, 0 ohne Treffer.</summary>
+        internal static int Charindex(string gesucht, string text, long start)
+        {
+            if (gesucht.Length == 0)
+            {
+                return 0;
+            }
+            int ab = start < 1 ? 0 : (int)Math.Min(start - 1, text.Length);
+            return text.IndexOf(gesucht, ab, StringComparison.OrdinalIgnoreCase) + 1;
         }
 
         internal static string LikeAlsRegex(string muster)

@@ -7,7 +7,7 @@ using Xunit;
 namespace ElvoNex.Datenzugriff.Tests
 {
     /// <summary>
-    /// Weitere Stammdaten-Mapper B–F: Bute, Furn, Fobe, Bero, Bldi.
+    /// Weitere Stammdaten-Mapper B–F: Bute, Furn, Fobe, Bero, Bldi, Einstellung.
     /// </summary>
     public class StammdatenBisFMapperTests
     {
@@ -135,6 +135,26 @@ namespace ElvoNex.Datenzugriff.Tests
 
             mapper.LoescheFuerFilter(P, kurve5);
             Assert.Empty(mapper.HoleAlle(P));
+        }
+
+        [Fact]
+        public void Einstellungen_der_Sichtbarkeit_speichern_und_aendern()
+        {
+            TestDatenbank.Neue();
+            var mapper = new EinstellungMapper();
+            mapper.Speichere(P, new Einstellung { einst_mandant = 1, einst_editor = 7, einst_bez = "Kunden", einst_control = "Spalte Name", einst_ist_sichtbar = true, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Einstellung { einst_mandant = 1, einst_editor = 8, einst_bez = "Kunden", einst_control = "Spalte Name", einst_ist_sichtbar = false, Status = ElementStatus.Neu });
+
+            Einstellung von7 = mapper.HoleAlle(P).Single(e => e.einst_editor == 7);
+            Assert.Equal(("Kunden", "Spalte Name", true), (von7.einst_bez, von7.einst_control, von7.einst_ist_sichtbar));
+            von7.einst_ist_sichtbar = false;
+            mapper.Speichere(P, von7);
+
+            Assert.All(mapper.HoleAlle(P), e => Assert.False(e.einst_ist_sichtbar));
+            Assert.Throws<NotSupportedException>(() => mapper.Loesche(P, von7));
+            mapper.Speichere(P, new Einstellung { einst_mandant = 1, einst_editor = 7, einst_bez = " ", einst_control = "x", Status = ElementStatus.Neu });
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            Assert.Equal(2, mapper.HoleAlle(P).Count);
         }
     }
 }

@@ -7,7 +7,7 @@ using Xunit;
 namespace ElvoNex.Datenzugriff.Tests
 {
     /// <summary>
-    /// Mapper der Stammdaten mit Kennzeichen (Beig, Bran, Bugr, Erle, Farb, Einl, Form, Futt): speichern, lesen,
+    /// Mapper der Stammdaten mit Kennzeichen (Beig, Bran, Brei, Bugr, Erle, Farb, Einl, Form, Futt): speichern, lesen,
     /// ändern, löschen und das nächste freie numerische Kennzeichen ermitteln.
     /// </summary>
     public class StammdatenKennzeichenMapperTests
@@ -168,6 +168,27 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Loesche(P, mapper.HoleAlle(P).Single(b => b.beig_eigenschaft == "2"));
             Assert.Equal("wasserfest", mapper.HoleAlle(P).Single().beig_bez);
             Assert.Equal("2", mapper.HoleNeuesKennzeichen(P));
+        }
+
+        [Fact]
+        public void Breiten_pflegen_naechstes_Kennzeichen_und_eingefuegter_Schluessel()
+        {
+            TestDatenbank.Neue();
+            var mapper = new BreiMapper();
+            mapper.Speichere(P, new Brei { brei_mandant = 1, brei_key_brei = 8, brei_brei = "41", brei_bez = "G", brei_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            Assert.Equal("8", mapper.AktuelleFehlermeldungen.EingefuegterSchluessel);
+            mapper.Speichere(P, new Brei { brei_mandant = 1, brei_key_brei = 9, brei_brei = "42", brei_bez = "H", brei_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            Assert.Equal("43", mapper.HoleNeuesKennzeichen(P));
+
+            Brei h = mapper.HoleAlle(P).Single(b => b.brei_key_brei == 9);
+            h.brei_bez = "H weit";
+            mapper.Speichere(P, h);
+            Assert.Null(mapper.AktuelleFehlermeldungen.EingefuegterSchluessel);
+            mapper.Loesche(P, mapper.HoleAlle(P).Single(b => b.brei_key_brei == 8));
+            Assert.Equal(("42", "H weit"), mapper.HoleAlle(P).Select(b => (b.brei_brei, b.brei_bez)).Single());
+            Assert.Single(mapper.HoleKurzliste(P));
+            mapper.LoescheFuerFilter(P, new List<Filterkriterium>());
+            Assert.Empty(mapper.HoleAlle(P));
         }
 
         [Fact]

@@ -1,0 +1,9 @@
+namespace ElvoNex.Basis
+{
+    /// <summary>
+    /// Namensraum der Basis von ElvoNex.
+    /// </summary>
+    internal static class ElvoNexBasis
+    {
+    }
+}
