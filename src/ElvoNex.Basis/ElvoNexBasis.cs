@@ -1,9 +1,0 @@
-namespace ElvoNex.Basis
-{
-    /// <summary>
-    /// Namensraum der Basis von ElvoNex.
-    /// </summary>
-    internal static class ElvoNexBasis
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace ElvoNex.Resourcen.Texte
-{
-    /// <summary>
-    /// Namensraum der Texte.
-    /// </summary>
-    internal static class Texte
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace ElvoNex.Tools.DB
-{
-    /// <summary>
-    /// Namensraum der Datenbankwerkzeuge.
-    /// </summary>
-    internal static class DatenbankWerkzeuge
-    {
-    }
-}
