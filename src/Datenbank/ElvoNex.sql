@@ -2031,10 +2031,13 @@ CREATE TABLE dbo.tbst (
 
 CREATE TABLE dbo.etgr (
     etgr_mandant tinyint,
+    etgr_key_etgr int IDENTITY(1, 1),
     etgr_kategorie varchar(10),
     etgr_bez varchar(60),
     etgr_lfdnr tinyint,
-    etgr_groesse varchar(10)
+    etgr_groesse varchar(10),
+    etgr_editor smallint,
+    etgr_editdat datetime
 );
 
 CREATE TABLE dbo.mkto (
@@ -2098,4 +2101,23 @@ CREATE TABLE dbo.bkor (
     bkor_kalkverlust_netto decimal(18, 4),
     bkor_redu_kz tinyint,
     bkor_kalkverlust_kz tinyint
+);
+
+CREATE TABLE dbo.diku (
+    diku_mandant tinyint,
+    diku_key_diku int,
+    diku_bestnr int,
+    diku_key_agru int,
+    diku_key_aaus tinyint,
+    diku_pos_ref tinyint,
+    diku_key_kund int,
+    diku_ansart smallint,
+    diku_key_kdap int,
+    diku_Menge int,
+    diku_Bemerkung varchar(255),
+    diku_lfdnr smallint,
+    diku_key_fili int,
+    diku_anlagedatum datetime,
+    diku_editdat datetime,
+    diku_editor smallint
 );

@@ -7,7 +7,7 @@ using Xunit;
 namespace ElvoNex.Datenzugriff.Tests
 {
     /// <summary>
-    /// Weitere Stammdaten-Mapper B–F: Bute, Furn, Fobe, Bero, Bldi, Einstellung.
+    /// Weitere Stammdaten-Mapper B–F: Bute, Furn, Fobe, Bero, Bldi, Einstellung, Diku, Etgr.
     /// </summary>
     public class StammdatenBisFMapperTests
     {
@@ -155,6 +155,49 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Speichere(P, new Einstellung { einst_mandant = 1, einst_editor = 7, einst_bez = " ", einst_control = "x", Status = ElementStatus.Neu });
             Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
             Assert.Equal(2, mapper.HoleAlle(P).Count);
+        }
+
+        [Fact]
+        public void Dispositionskunden_pflegen_und_fuer_Filter_loeschen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new DikuMapper();
+            mapper.Speichere(P, new Diku { diku_mandant = 1, diku_key_diku = 1, diku_bestnr = 500, diku_key_agru = 77, diku_key_aaus = 2, diku_pos_ref = 3, diku_key_kund = 900, diku_ansart = 4, diku_key_kdap = 12, diku_menge = 6, diku_bemerkung = "Abholung", diku_lfdnr = 1, diku_key_fili = 10, diku_anlagedatum = new DateTime(2026, 3, 2), diku_editdat = DateTime.Today, diku_editor = 7, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Diku { diku_mandant = 1, diku_key_diku = 2, diku_bestnr = 501, diku_key_kund = 901, diku_menge = 1, diku_anlagedatum = DateTime.Today, diku_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Diku erster = mapper.HoleAlle(P).Single(d => d.diku_key_diku == 1);
+            Assert.Equal((500, 77, (byte)2, (byte)3, 900, (short)4, (int?)12, 6, "Abholung", 10, new DateTime(2026, 3, 2)), (erster.diku_bestnr, erster.diku_key_agru, erster.diku_key_aaus, erster.diku_pos_ref, erster.diku_key_kund, erster.diku_ansart, erster.diku_key_kdap, erster.diku_menge, erster.diku_bemerkung, erster.diku_key_fili, erster.diku_anlagedatum));
+            Assert.Null(mapper.HoleAlle(P).Single(d => d.diku_key_diku == 2).diku_key_kdap);
+
+            erster.diku_menge = 8;
+            mapper.Speichere(P, erster);
+            Assert.Equal(8, mapper.HoleAlle(P).Single(d => d.diku_key_diku == 1).diku_menge);
+            mapper.LoescheFuerFilter(P, new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "diku_key_kund", 901) });
+            Assert.Single(mapper.HoleKurzliste(P));
+            mapper.Loesche(P, erster);
+            Assert.Empty(mapper.HoleAlle(P));
+        }
+
+        [Fact]
+        public void Etikettengroessen_pflegen_und_Eintrag_pruefen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new EtgrMapper();
+            mapper.Speichere(P, new Etgr { etgr_mandant = 1, etgr_kategorie = "Schuhe", etgr_bez = "Klein", etgr_lfdnr = 1, etgr_groesse = "30x20", etgr_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Etgr { etgr_mandant = 1, etgr_kategorie = "Schuhe", etgr_bez = "Gross", etgr_lfdnr = 2, etgr_groesse = "60x40", etgr_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Assert.True(mapper.PruefeObEtgrEintragExistiert(P, "Schuhe", "Gross"));
+            Assert.False(mapper.PruefeObEtgrEintragExistiert(P, "Textil", "Gross"));
+            var alle = mapper.HoleAlle(P).OrderBy(e => e.etgr_lfdnr).ToList();
+            Assert.Equal(new[] { ("Klein", "30x20"), ("Gross", "60x40") }, alle.Select(e => (e.etgr_bez, e.etgr_groesse)));
+            Assert.NotEqual(alle[0].etgr_key_etgr, alle[1].etgr_key_etgr);
+
+            alle[1].etgr_groesse = "70x50";
+            mapper.Speichere(P, alle[1]);
+            mapper.Loesche(P, alle[0]);
+            Etgr rest = mapper.HoleAlle(P).Single();
+            Assert.Equal(("Gross", "70x50"), (rest.etgr_bez, rest.etgr_groesse));
+            Assert.False(mapper.PruefeObEtgrEintragExistiert(P, "Schuhe", "Klein"));
         }
     }
 }

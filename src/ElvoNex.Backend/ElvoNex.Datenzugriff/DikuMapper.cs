@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using ElvoNex.GlobaleDefinitionen.Interfaces.Datenzugriff;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff

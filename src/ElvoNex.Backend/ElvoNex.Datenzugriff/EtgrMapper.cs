@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using ElvoNex.GlobaleDefinitionen.Interfaces.Datenzugriff;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
