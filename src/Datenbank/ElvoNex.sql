@@ -2121,3 +2121,31 @@ CREATE TABLE dbo.diku (
     diku_editdat datetime,
     diku_editor smallint
 );
+
+CREATE TABLE dbo.easy (
+    easy_key_easy int,
+    easy_bezeichnung varchar(60),
+    easy_warengrp varchar(10),
+    anteil_standardware_prozent smallint,
+    bestand_aenderung_prozent smallint,
+    vororder_limit_prozent smallint,
+    sortiment_groesse smallint,
+    easy_mandant tinyint,
+    easy_editor smallint,
+    easy_editdat datetime
+);
+
+CREATE TABLE dbo.fein (
+    fein_mandant tinyint,
+    fein_key_fein varchar(60),
+    fein_kategorie varchar(60),
+    fein_reihenfolge int,
+    fein_controltyp varchar(60),
+    fein_datentyp varchar(30),
+    fein_aktiv bit,
+    fein_operator varchar(30),
+    fein_resourcekey varchar(100),
+    fein_editor smallint,
+    fein_editdat datetime,
+    fein_listentyp varchar(30)
+);

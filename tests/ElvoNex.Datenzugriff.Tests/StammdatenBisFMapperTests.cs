@@ -7,7 +7,7 @@ using Xunit;
 namespace ElvoNex.Datenzugriff.Tests
 {
     /// <summary>
-    /// Weitere Stammdaten-Mapper B–F: Bute, Furn, Fobe, Bero, Bldi, Einstellung, Diku, Etgr.
+    /// Weitere Stammdaten-Mapper B–F: Bute, Furn, Fobe, Bero, Bldi, Einstellung, Diku, Etgr, Easy, Fein.
     /// </summary>
     public class StammdatenBisFMapperTests
     {
@@ -198,6 +198,47 @@ namespace ElvoNex.Datenzugriff.Tests
             Etgr rest = mapper.HoleAlle(P).Single();
             Assert.Equal(("Gross", "70x50"), (rest.etgr_bez, rest.etgr_groesse));
             Assert.False(mapper.PruefeObEtgrEintragExistiert(P, "Schuhe", "Klein"));
+        }
+
+        [Fact]
+        public void Easy_Vorgaben_pflegen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new EasyMapper();
+            mapper.Speichere(P, new Easy { easy_mandant = 1, easy_key_easy = 1, easy_bezeichnung = "Damen", easy_warengrp = "100", anteil_standardware_prozent = 60, bestand_aenderung_prozent = -5, vororder_limit_prozent = 80, sortiment_groesse = 12, easy_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Easy { easy_mandant = 1, easy_key_easy = 2, easy_bezeichnung = "Herren", easy_warengrp = "200", easy_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Easy damen = mapper.HoleAlle(P).Single(e => e.easy_key_easy == 1);
+            Assert.Equal(("100", (short)60, (short)-5, (short)80, (short)12), (damen.easy_warengrp, damen.anteil_standardware_prozent, damen.bestand_aenderung_prozent, damen.vororder_limit_prozent, damen.sortiment_groesse));
+            damen.vororder_limit_prozent = 90;
+            mapper.Speichere(P, damen);
+            mapper.Loesche(P, mapper.HoleAlle(P).Single(e => e.easy_key_easy == 2));
+
+            Assert.Single(mapper.HoleKurzliste(P));
+            Assert.Equal((short)90, mapper.HoleAlle(P).Single().vororder_limit_prozent);
+            mapper.Speichere(P, new Easy { easy_mandant = 1, easy_key_easy = 3, easy_bezeichnung = "", Status = ElementStatus.Neu });
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            Assert.Single(mapper.HoleAlle(P));
+        }
+
+        [Fact]
+        public void Filtereingaben_je_Listentyp_pflegen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new FeinMapper();
+            mapper.Speichere(P, new Fein { fein_mandant = 1, fein_key_fein = "agru_bez", fein_listentyp = "Artikel", fein_kategorie = "Stamm", fein_reihenfolge = 1, fein_controltyp = "Text", fein_datentyp = "string", fein_aktiv = true, fein_operator = "Like", fein_resourcekey = "Bezeichnung", fein_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Fein { fein_mandant = 1, fein_key_fein = "agru_bez", fein_listentyp = "Kunde", fein_reihenfolge = 4, fein_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Fein artikel = mapper.HoleAlle(P).Single(f => f.fein_listentyp == "Artikel");
+            Assert.Equal(("Stamm", 1, "Text", "string", true, "Like", "Bezeichnung"), (artikel.fein_kategorie, artikel.fein_reihenfolge, artikel.fein_controltyp, artikel.fein_datentyp, artikel.fein_aktiv, artikel.fein_operator, artikel.fein_resourcekey));
+            artikel.fein_aktiv = false;
+            mapper.Speichere(P, artikel);
+            mapper.Loesche(P, mapper.HoleAlle(P).Single(f => f.fein_listentyp == "Kunde"));
+            Assert.False(mapper.HoleAlle(P).Single().fein_aktiv);
+
+            mapper.Speichere(P, new Fein { fein_mandant = 1, fein_key_fein = "x", fein_listentyp = " ", Status = ElementStatus.Neu });
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            Assert.Single(mapper.HoleKurzliste(P));
         }
     }
 }

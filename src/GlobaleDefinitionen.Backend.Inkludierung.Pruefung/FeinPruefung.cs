@@ -1,0 +1,8 @@
+using GlobaleDefinitionen;
+
+namespace GlobaleDefinitionen.Backend.Inkludierung.Pruefung
+{
+    public class FeinPruefung : PruefungBasis<Fein>
+    {
+    }
+}
