@@ -20,6 +20,8 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("REPLICATE", (string text, long anzahl) => text == null ? null : string.Concat(Enumerable.Repeat(text, (int)Math.Max(anzahl, 0))));
             verbindung.CreateFunction("LEN", (string text) => text == null ? (int?)null : text.TrimEnd(' ').Length);
             verbindung.CreateFunction("PATINDEX", (string muster, string text) => text == null || muster == null ? (int?)null : Patindex(muster, text));
+            verbindung.CreateFunction("CHARINDEX", (string gesucht, string text) => text == null || gesucht == null ? (int?)null : Charindex(gesucht, text, 1));
+            verbindung.CreateFunction("CHARINDEX", (string gesucht, string text, long start) => text == null || gesucht == null ? (int?)null : Charindex(gesucht, text, start));
             verbindung.CreateFunction("TSQL_OBJEKTNAME", (string name) => name == null ? null : TSqlUmschreiber.EntferneSchema(name.Trim()).Trim('[', ']'));
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_DATUM", (object wert) => _AlsDatum(wert)?.Date.ToString(DatumsFormat, CultureInfo.InvariantCulture));
@@ -35,6 +37,17 @@ namespace SqlServerStandIn
             string regex = (vorn ? "" : "^") + LikeAlsRegex(kern) + (hinten ? "" : "$");
             var treffer = Regex.Match(text, regex, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             return treffer.Success ? treffer.Index + 1 : 0;
+        }
+
+        /// <summary>Position (ab 1) eines Textes in einem anderen ab einer Startposition wie CHARINDEX in SQL Server, 0 ohne Treffer.</summary>
+        internal static int Charindex(string gesucht, string text, long start)
+        {
+            if (gesucht.Length == 0)
+            {
+                return 0;
+            }
+            int ab = start < 1 ? 0 : (int)Math.Min(start - 1, text.Length);
+            return text.IndexOf(gesucht, ab, StringComparison.OrdinalIgnoreCase) + 1;
         }
 
         internal static string LikeAlsRegex(string muster)
