@@ -340,6 +340,7 @@ CREATE TABLE dbo.kurs (
 CREATE TABLE dbo.sais (
     sais_mandant tinyint,
     sais_key_saison smallint,
+    sais_bez varchar(30),
     sais_jzkz tinyint,
     sais_von datetime,
     sais_bis datetime
@@ -448,4 +449,43 @@ CREATE TABLE dbo.lfkn (
     lfkn_editor smallint,
     lfkn_editdat datetime,
     lfkn_anlagedatum datetime
+);
+
+CREATE TABLE dbo.bkop (
+    bkop_mandant tinyint,
+    bkop_bestnr int,
+    bkop_key_lief int,
+    bkop_Auftragsnr varchar(20),
+    bkop_Auftrag_Lief varchar(20),
+    bkop_memo varchar(4000),
+    bkop_beig varchar(6),
+    bkop_editdat datetime,
+    bkop_vk_update bit,
+    bkop_key_fili_Lieferort int,
+    bkop_key_vert int,
+    bkop_key_saison smallint,
+    bkop_filialauftrag bit,
+    bkop_vorl_auftrag bit,
+    bkop_statusWE tinyint
+);
+
+CREATE TABLE dbo.bpar (
+    bpar_mandant tinyint,
+    bpar_bestnr int,
+    bpar_lfd_nr int
+);
+
+CREATE TABLE dbo.bpag (
+    bpag_mandant tinyint,
+    bpag_bestnr int,
+    bpag_lfd_nr int,
+    bpag_menge decimal(18, 4),
+    bpag_ek decimal(18, 4),
+    bpag_vk_soll_brutto decimal(18, 4)
+);
+
+CREATE TABLE dbo.beig (
+    beig_mandant tinyint,
+    beig_eigenschaft varchar(6),
+    beig_bez varchar(30)
 );

@@ -28,6 +28,7 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
             code = _SchreibeConvertUm(code);
             code = _SchreibeTopUm(code);
+            code = _SchreibeSpaltenzuweisungenUm(code);
             code = Regex.Replace(code, "(" + _Marke + @"\d+" + _Marke + @")\s*\+", "$1 ||");
             code = Regex.Replace(code, @"\+\s*(?=" + _Marke + @"\d+" + _Marke + ")", "|| ");
 
@@ -141,6 +142,41 @@ namespace SqlServerStandIn
                 }
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(Math.Min(ende + 1, code.Length));
             }
+        }
+
+        /// <summary>Schreibt die Spaltenzuweisung "alias = ausdruck" in der Spaltenliste eines SELECT in "ausdruck AS alias" um.</summary>
+        private static string _SchreibeSpaltenzuweisungenUm(string code)
+        {
+            var selects = Regex.Matches(code, @"\bSELECT\b(\s+DISTINCT\b)?", _Optionen).Cast<Match>().Reverse().ToList();
+            foreach (Match select in selects)
+            {
+                int start = select.Index + select.Length;
+                var grenzen = new List<int> { start - 1 };
+                int tiefe = 0;
+                int ende = start;
+                for (; ende < code.Length; ende++)
+                {
+                    char zeichen = code[ende];
+                    if (zeichen == '(') tiefe++;
+                    else if (zeichen == ')') { if (tiefe == 0) break; tiefe--; }
+                    else if (tiefe == 0 && zeichen == ';') break;
+                    else if (tiefe == 0 && zeichen == ',') grenzen.Add(ende);
+                    else if (tiefe == 0 && Regex.IsMatch(code.Substring(ende), @"^\b(FROM|INTO|WHERE|UNION|GROUP|ORDER)\b", _Optionen) && (ende == 0 || !char.IsLetterOrDigit(code[ende - 1]) && code[ende - 1] != '_')) break;
+                }
+                grenzen.Add(ende);
+                for (int i = grenzen.Count - 2; i >= 0; i--)
+                {
+                    int von = grenzen[i] + 1;
+                    string spalte = code.Substring(von, grenzen[i + 1] - von);
+                    var zuweisung = Regex.Match(spalte, @"^(\s*)([A-Za-z_]\w*|\[[^\]]+\])\s*=(?![=>])\s*(.+?)(\s*)$", RegexOptions.Singleline);
+                    if (zuweisung.Success)
+                    {
+                        string neu = zuweisung.Groups[1].Value + zuweisung.Groups[3].Value + " AS " + zuweisung.Groups[2].Value + zuweisung.Groups[4].Value;
+                        code = code.Substring(0, von) + neu + code.Substring(von + spalte.Length);
+                    }
+                }
+            }
+            return code;
         }
 
         private static string _SchreibeTopUm(string code)
