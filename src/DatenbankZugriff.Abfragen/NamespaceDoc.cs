@@ -1,0 +1,9 @@
+namespace DatenbankZugriff.Abfragen
+{
+    /// <summary>
+    /// Namensraum DatenbankZugriff.Abfragen.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
