@@ -2150,3 +2150,17 @@ CREATE TABLE dbo.bkor (
     bkor_redu_kz tinyint,
     bkor_kalkverlust_kz tinyint
 );
+
+CREATE TABLE dbo.kgwv (
+    kgwv_mandant tinyint,
+    kgwv_key_kund int,
+    kgwv_jahr smallint,
+    kgwv_wert decimal(18, 2)
+);
+
+CREATE TABLE dbo.awal (
+    awal_mandant tinyint,
+    awal_key_kund int,
+    awal_offen decimal(18, 4),
+    awal_menge_offen decimal(18, 4)
+);

@@ -21,6 +21,9 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_DATUM", (object wert) => _AlsDatum(wert)?.Date.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_TEXT_MIT_STIL", (object wert, long stil) => _TextMitStil(wert, stil));
+            verbindung.CreateFunction("TSQL_TEXT", (object wert) => _AlsText(wert));
+            verbindung.CreateFunction("TSQL_DATEPART", (string teil, object wert) => _AlsDatum(wert) is DateTime datum ? (long?)_Datumsteil(teil, datum) : null);
+            verbindung.CreateFunction("TSQL_DATEADD", (string teil, long anzahl, object wert) => _AlsDatum(wert) is DateTime datum ? _Addiere(teil, anzahl, datum).ToString(DatumsFormat, CultureInfo.InvariantCulture) : null);
         }
 
         /// <summary>Position (ab 1) des ersten Treffers eines LIKE-Musters wie in SQL Server, 0 ohne Treffer.</summary>
@@ -54,12 +57,57 @@ namespace SqlServerStandIn
             return regex.ToString();
         }
 
+        /// <summary>Der Teil eines Datums wie DATEPART in SQL Server (Woche und Wochentag mit Sonntag als erstem Tag).</summary>
+        private static long _Datumsteil(string teil, DateTime datum)
+        {
+            switch (teil.ToLowerInvariant())
+            {
+                case "year": case "yy": case "yyyy": return datum.Year;
+                case "quarter": case "qq": case "q": return (datum.Month - 1) / 3 + 1;
+                case "month": case "mm": case "m": return datum.Month;
+                case "dayofyear": case "dy": case "y": return datum.DayOfYear;
+                case "day": case "dd": case "d": return datum.Day;
+                case "week": case "wk": case "ww": return CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(datum, CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
+                case "weekday": case "dw": return (int)datum.DayOfWeek + 1;
+                case "hour": case "hh": return datum.Hour;
+                case "minute": case "mi": case "n": return datum.Minute;
+                case "second": case "ss": case "s": return datum.Second;
+                case "millisecond": case "ms": return datum.Millisecond;
+                default: throw new ArgumentException("DATEPART: " + teil);
+            }
+        }
+
+        private static DateTime _Addiere(string teil, long anzahl, DateTime datum)
+        {
+            switch (teil.ToLowerInvariant())
+            {
+                case "year": case "yy": case "yyyy": return datum.AddYears((int)anzahl);
+                case "quarter": case "qq": case "q": return datum.AddMonths(3 * (int)anzahl);
+                case "month": case "mm": case "m": return datum.AddMonths((int)anzahl);
+                case "dayofyear": case "dy": case "y": case "day": case "dd": case "d": case "weekday": case "dw": return datum.AddDays(anzahl);
+                case "week": case "wk": case "ww": return datum.AddDays(7 * anzahl);
+                case "hour": case "hh": return datum.AddHours(anzahl);
+                case "minute": case "mi": case "n": return datum.AddMinutes(anzahl);
+                case "second": case "ss": case "s": return datum.AddSeconds(anzahl);
+                case "millisecond": case "ms": return datum.AddMilliseconds(anzahl);
+                default: throw new ArgumentException("DATEADD: " + teil);
+            }
+        }
+
         private static DateTime? _AlsDatum(object wert)
         {
             if (wert == null || wert is DBNull) return null;
             string text = Convert.ToString(wert, CultureInfo.InvariantCulture);
             if (DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var kompakt)) return kompakt;
             return DateTime.Parse(text, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Ein Wert als Text wie CONVERT(VARCHAR, …): eine ganze Dezimalzahl ohne Nachkommastellen.</summary>
+        private static string _AlsText(object wert)
+        {
+            if (wert == null || wert is DBNull) return null;
+            if (wert is double zahl && zahl == Math.Floor(zahl) && Math.Abs(zahl) < 1e15) return ((long)zahl).ToString(CultureInfo.InvariantCulture);
+            return Convert.ToString(wert, CultureInfo.InvariantCulture);
         }
 
         private static string _TextMitStil(object wert, long stil)

@@ -29,6 +29,8 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"(?<![\w@\[#])(##?[A-Za-z_]\w*)", "[$1]");
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
+            code = Regex.Replace(code, @"\b(DATEPART|DATEADD)\s*\(\s*(\w+)\s*,", "TSQL_$1('$2',", _Optionen);
+            code = Regex.Replace(code, @"\b(n?varchar|varbinary)\s*\(\s*max\s*\)", "$1", _Optionen);
             code = _SchreibeConvertUm(code);
             code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
@@ -182,7 +184,7 @@ namespace SqlServerStandIn
                     case "date":
                         ersatz = "TSQL_DATUM(" + ausdruck + ")"; break;
                     default:
-                        ersatz = stil == null ? "CAST(" + ausdruck + " AS TEXT)" : "TSQL_TEXT_MIT_STIL(" + ausdruck + ", " + stil + ")"; break;
+                        ersatz = stil == null ? "TSQL_TEXT(" + ausdruck + ")" : "TSQL_TEXT_MIT_STIL(" + ausdruck + ", " + stil + ")"; break;
                 }
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(Math.Min(ende + 1, code.Length));
             }

@@ -129,7 +129,7 @@ namespace ElvoNex.Datenzugriff
                                                       _PlatzhalterParameterKundNotiz4);
 
             _SqlSelectDubletten = _DefiniereSqlSelectDublettenStatement(_PlatzhalterKundKurz);
-            _SqlDelete = @"DELETE FROM dbo.kund WHERE kund_mandant = @Mandant   AND kund_key_kund = @KundKeyKund";
+            _SqlDelete = @"DELETE FROM dbo.kund WHERE kund_mandant = @Mandant   AND kund_kund = @KundKund";
             _SqlDeleteFuerFilter = @"DELETE FROM dbo.kund WHERE kund_mandant = @Mandant";
         }
 
