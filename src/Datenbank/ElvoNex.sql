@@ -1140,7 +1140,70 @@ CREATE TABLE dbo.lief (
     lief_mbw decimal(18, 4),
     lief_deldat datetime,
     lief_retouren_konditionen varchar(60),
-    lief_mit_vertrauenslimit bit
+    lief_mit_vertrauenslimit bit,
+    lief_land varchar(3),
+    lief_spr varchar(3),
+    lief_verein varchar(6),
+    lief_konz decimal(10, 0),
+    lief_memo varchar(2000),
+    lief_mime decimal(18, 4),
+    lief_miwe decimal(18, 4),
+    lief_vpe1 decimal(18, 4),
+    lief_vpe2 decimal(18, 4),
+    lief_vpe3 decimal(18, 4),
+    lief_vpe4 decimal(18, 4),
+    lief_vpe5 decimal(18, 4),
+    lief_vpe6 decimal(18, 4),
+    lief_kunr varchar(20),
+    lief_ust_ident varchar(20),
+    lief_aufs decimal(18, 4),
+    lief_retz bit,
+    lief_risiko varchar(3),
+    lief_lbed varchar(6),
+    lief_zbed varchar(6),
+    lief_passwort varchar(30),
+    lief_liefver_nr decimal(10, 0),
+    lief_liefzis_nr varchar(20),
+    lief_editor smallint,
+    lief_editdat datetime,
+    lief_direktliefer bit,
+    lief_Anlagedatum datetime,
+    lief_deleditor smallint,
+    lief_praemie varchar(3),
+    lief_praedat datetime,
+    lief_Panel_offen_Datum_ab datetime,
+    lief_Panel_offen_Datum_bis datetime,
+    lief_EDI_Artikelanlage bit,
+    lief_edi_bemerkungsfeld tinyint,
+    lief_edi_teilnahme bit,
+    lief_edi_modbest_tausch bit,
+    lief_edi_transferart tinyint,
+    lief_edi_server1 varchar(100),
+    lief_edi_server2 varchar(100),
+    lief_edi_login varchar(50),
+    lief_edi_password_private varchar(255),
+    lief_edi_password_public varchar(255),
+    lief_edi_format varchar(20),
+    lief_edi_pfad_order varchar(255),
+    lief_edi_pfad_kataloge varchar(255),
+    lief_edi_pfad_bilder varchar(255),
+    lief_Valuta int,
+    lief_farbe_uebernehmen tinyint,
+    lief_edi_keine_zuordnung varchar(255),
+    lief_EDEM_Abse decimal(18, 4),
+    lief_EDEM_Empf decimal(18, 4),
+    lief_gh bit,
+    lief_trademark varchar(4),
+    lief_rechkontrol_aktiv bit,
+    lief_vertrauenslimit decimal(18, 4),
+    lief_ansart_retoure smallint,
+    lief_retouren_filialweise bit,
+    lief_retouren_mwst smallint,
+    lief_key_lief_bevorzugt int,
+    lief_ek_abwicklung varchar(20),
+    lief_edi_abrufart bit,
+    lief_key_mkto_versand int,
+    lief_key_mkto_abruf int
 );
 
 CREATE TABLE dbo.mebe (
@@ -1937,7 +2000,9 @@ CREATE TABLE dbo.bpag (
     bpag_eing_menge decimal(18, 4),
     bpag_liefzeit datetime,
     bpag_statusWE tinyint,
-    bpag_editdat datetime
+    bpag_editdat datetime,
+    bpag_ek decimal(18, 4),
+    bpag_vk_soll_brutto decimal(18, 4)
 );
 
 CREATE TABLE dbo.bpar (
@@ -1952,7 +2017,18 @@ CREATE TABLE dbo.bkop (
     bkop_mandant tinyint,
     bkop_bestnr int,
     bkop_Auftragsnr varchar(20),
-    bkop_Auftrag_Lief varchar(20)
+    bkop_Auftrag_Lief varchar(20),
+    bkop_key_lief int,
+    bkop_memo varchar(4000),
+    bkop_beig varchar(6),
+    bkop_editdat datetime,
+    bkop_vk_update bit,
+    bkop_key_fili_Lieferort int,
+    bkop_key_vert int,
+    bkop_key_saison smallint,
+    bkop_filialauftrag bit,
+    bkop_vorl_auftrag bit,
+    bkop_statusWE tinyint
 );
 
 CREATE TABLE dbo.webe (
@@ -2148,4 +2224,18 @@ CREATE TABLE dbo.fein (
     fein_editor smallint,
     fein_editdat datetime,
     fein_listentyp varchar(30)
+);
+
+CREATE TABLE dbo.kgwv (
+    kgwv_mandant tinyint,
+    kgwv_key_kund int,
+    kgwv_jahr smallint,
+    kgwv_wert decimal(18, 2)
+);
+
+CREATE TABLE dbo.awal (
+    awal_mandant tinyint,
+    awal_key_kund int,
+    awal_offen decimal(18, 4),
+    awal_menge_offen decimal(18, 4)
 );
