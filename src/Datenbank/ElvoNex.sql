@@ -445,3 +445,28 @@ CREATE TABLE dbo.benu (
     benu_userid smallint,
     benu_login varchar(30)
 );
+
+CREATE TABLE dbo.mkto (
+    mkto_mandant tinyint,
+    mkto_key_mkto int,
+    mkto_mkto varchar(6),
+    mkto_bez varchar(60),
+    mkto_name varchar(100),
+    mkto_adresse varchar(500),
+    mkto_server varchar(100),
+    mkto_port int,
+    mkto_login varchar(500),
+    mkto_passwort varchar(500),
+    mkto_client_id varchar(500),
+    mkto_ssl_tls tinyint,
+    mkto_mailserververbindungsart tinyint,
+    mkto_loeschen bit,
+    mkto_format varchar(30),
+    mkto_editor smallint,
+    mkto_editdat datetime,
+    mkto_empfaenger varchar(500),
+    mkto_kopie_adresse varchar(500),
+    mkto_token varchar(max),
+    mkto_token_ablaufdatum datetime,
+    mkto_session_max_email int
+);

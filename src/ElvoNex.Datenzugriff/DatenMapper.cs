@@ -348,6 +348,11 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public virtual void Speichere(ServerParameter serverParameter, T element)
         {
+            _SpeichereElement(serverParameter, element);
+        }
+
+        private void _SpeichereElement(ServerParameter serverParameter, T element)
+        {
             _PruefeServerParameter(serverParameter);
             _Initialisiere();
             _PruefeSchluesselFelderUndMelde(element);
@@ -372,12 +377,16 @@ namespace ElvoNex.Datenzugriff
             }
         }
 
+        /// <summary>
+        /// Speichert die Elemente wie die Basis ein einzelnes, ohne die Überschreibungen von <see cref="Speichere"/>
+        /// (die Unterklassen bereiten die Elemente in ihrem SpeichereListe selbst vor); bricht beim ersten Fehler ab.
+        /// </summary>
         public virtual void SpeichereListe(ServerParameter serverParameter, IList<T> elemente)
         {
             var fehler = new FehlerObjekt();
             foreach (T element in elemente)
             {
-                Speichere(serverParameter, element);
+                _SpeichereElement(serverParameter, element);
                 fehler.AddRange(AktuelleFehlermeldungen);
                 if (AktuelleFehlermeldungen != null && AktuelleFehlermeldungen.HatFehler())
                 {

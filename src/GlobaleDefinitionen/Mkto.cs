@@ -27,6 +27,8 @@ namespace GlobaleDefinitionen
 
         public string mkto_passwort { get; set; }
 
+        public string mkto_passwort_entschluesselt { get; set; }
+
         public string mkto_client_id { get; set; }
 
         public byte mkto_ssl_tls { get; set; }

@@ -45,7 +45,7 @@ namespace ElvoNex.Datenzugriff
         {
             _SqlSelectKurzliste = "SELECT mkto_mandant " +
                 "FROM dbo.mkto " +
-                "WHERE mkto_mandant = @MktoMandant";
+                "WHERE mkto_mandant = @Mandant";
 
             _SqlSelectMaxKennzeichen = @"
 SELECT ISNULL(MIN(CONVERT(INT, mkto_mkto)), 0)     
@@ -146,7 +146,6 @@ SELECT ISNULL(MIN(CONVERT(INT, mkto_mkto)), 0)
 
         private Mkto _EntschluesseleVerschluesselteFelderIn(Mkto element)
         {
-            element = _EntschluesseleVerschluesselteFelder(element);
 
             element.mkto_passwort_entschluesselt = _ElvoNexCryptoProvider.Decrypt(element.mkto_passwort);
             element.mkto_token = _ElvoNexCryptoProvider.Decrypt(element.mkto_token);
