@@ -142,8 +142,7 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Setzt die Bedingung der Filterkriterien für den Platzhalter ein oder hängt sie an, mit AND oder,
-        /// wenn das Statement davor noch keine WHERE-Klausel hat, mit WHERE.
+        /// Setzt die Bedingung der Filterkriterien für den Platzhalter ein oder hängt sie an; mit WHERE, wenn davor keines steht, sonst mit AND.
         /// </summary>
         protected virtual string _ErgaenzeStatementUmFilter(string sqlStatement)
         {
