@@ -1472,6 +1472,8 @@ CREATE TABLE dbo.kast (
 
 CREATE TABLE dbo.abes (
     abes_mandant tinyint,
+    abes_m_leihgabe decimal(18, 4),
+    abes_Max_Best decimal(18, 4),
     abes_m_transfer decimal(18, 4),
     abes_key_agru int,
     abes_key_aaus tinyint,
@@ -2089,4 +2091,35 @@ CREATE TABLE dbo.bkor (
     bkor_kalkverlust_netto decimal(18, 4),
     bkor_redu_kz tinyint,
     bkor_kalkverlust_kz tinyint
+);
+
+CREATE TABLE dbo.nosl (
+    nosl_mandant tinyint,
+    nosl_key_lief int,
+    nosl_key_agru int,
+    nosl_key_aaus tinyint
+);
+
+CREATE TABLE dbo.nose (
+    nose_mandant tinyint,
+    nose_key_lief int
+);
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint,
+    arek_key_agru int,
+    arek_key_aaus tinyint,
+    arek_pos_ref tinyint,
+    arek_ab datetime,
+    arek_netto decimal(18, 4)
+);
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint,
+    arvk_key_agru int,
+    arvk_key_aaus tinyint,
+    arvk_pos_ref tinyint,
+    arvk_key_fili int,
+    arvk_ab datetime,
+    arvk_vk_akt decimal(18, 4)
 );

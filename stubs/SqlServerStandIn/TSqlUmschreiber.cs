@@ -23,6 +23,7 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
             code = EntferneSchema(code);
+            code = _QualifiziereJoinBedingungen(code);
             code = Regex.Replace(code, @"\bOBJECT_ID\s*\(\s*(" + _Marke + @"\d+" + _Marke + @")\s*\)", "(SELECT rowid FROM sqlite_master WHERE name = TSQL_OBJEKTNAME($1))", _Optionen);
             code = Regex.Replace(code, @"\bsysobjects\b", "(SELECT rowid AS id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS xtype FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
@@ -273,6 +274,32 @@ namespace SqlServerStandIn
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(bis);
                 ab = treffer.Index + ersatz.Length;
             }
+        }
+
+        private static readonly Regex _JoinTabelle = new Regex(@"\b(FROM|JOIN)\s+\[?([A-Za-z_]\w*)\]?(?:\s+(?:AS\s+)?(?!(?:ON|WHERE|LEFT|RIGHT|INNER|OUTER|CROSS|FULL|JOIN|GROUP|ORDER|HAVING|UNION|WITH|SET)\b)([A-Za-z_]\w*))?(\s+ON\b)?", _Optionen);
+        private static readonly Regex _EndeDerJoinBedingung = new Regex(@"\b(?:LEFT|RIGHT|INNER|CROSS|FULL|JOIN|WHERE|GROUP|ORDER|HAVING|UNION)\b", _Optionen);
+
+        /// <summary>
+        /// In SQL Server sieht die ON-Bedingung eines Joins nur die Tabellen davor, SQLite alle der FROM-Klausel.
+        /// Kommt eine Tabelle mehrfach vor, werden die unqualifizierten Spalten (tabelle_…) in der ON-Bedingung
+        /// ihres Joins deshalb mit dieser Tabelle bzw. ihrem Alias qualifiziert.
+        /// </summary>
+        private static string _QualifiziereJoinBedingungen(string code)
+        {
+            var treffer = _JoinTabelle.Matches(code).Cast<Match>().ToList();
+            var mehrfach = treffer.GroupBy(t => t.Groups[2].Value, StringComparer.OrdinalIgnoreCase).Where(g => g.Count() > 1).Select(g => g.Key).ToList();
+            foreach (Match join in treffer.Where(t => t.Groups[4].Success && mehrfach.Contains(t.Groups[2].Value, StringComparer.OrdinalIgnoreCase)).Reverse())
+            {
+                int start = join.Index + join.Length;
+                int ende = _EndeDerEbene(code, start);
+                var naechstes = _EndeDerJoinBedingung.Match(code.Substring(start, ende - start));
+                if (naechstes.Success) ende = start + naechstes.Index;
+                string tabelle = join.Groups[2].Value;
+                string name = join.Groups[3].Success ? join.Groups[3].Value : tabelle;
+                string bedingung = Regex.Replace(code.Substring(start, ende - start), @"(?<![.\w@\[])\b(" + Regex.Escape(tabelle) + @"_\w+)", name + ".$1", _Optionen);
+                code = code.Substring(0, start) + bedingung + code.Substring(ende);
+            }
+            return code;
         }
 
         private static string _SchreibeTopUm(string code)

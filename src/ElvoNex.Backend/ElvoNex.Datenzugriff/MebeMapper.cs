@@ -56,7 +56,7 @@ namespace ElvoNex.Datenzugriff
 		public override System.Collections.ObjectModel.ObservableCollection<GlobaleDefinitionen.Mebe> HoleAlle(
 			GlobaleDefinitionen.ServerParameter parameter)
 		{
-			return _HoleAlleFuerFilter(parameter, new List<GlobaleDefinitionen.Filterkriterium>(), _SqlSelectAeik);
+			return HoleAlleFuerFilter(parameter, new List<GlobaleDefinitionen.Filterkriterium>());
 		}
 
 		public System.Collections.ObjectModel.ObservableCollection<GlobaleDefinitionen.Mebe> HoleDistinct(GlobaleDefinitionen.ServerParameter parameter, IList<GlobaleDefinitionen.Filterkriterium> filterkriterien)
