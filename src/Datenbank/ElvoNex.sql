@@ -1285,7 +1285,9 @@ CREATE TABLE dbo.abes (
     abes_key_fili int,
     abes_m_bestand decimal(18, 4),
     abes_m_dispo decimal(18, 4),
-    abes_m_verkauft decimal(18, 4)
+    abes_m_verkauft decimal(18, 4),
+    abes_m_leihgabe decimal(18, 4),
+    abes_Max_Best decimal(18, 4)
 );
 
 CREATE TABLE dbo.hoch (
@@ -2122,7 +2124,23 @@ CREATE TABLE dbo.mkto (
     mkto_mkto varchar(10),
     mkto_bez varchar(60),
     mkto_name varchar(60),
-    mkto_mailserververbindungsart tinyint
+    mkto_mailserververbindungsart tinyint,
+    mkto_adresse varchar(500),
+    mkto_server varchar(100),
+    mkto_port int,
+    mkto_login varchar(500),
+    mkto_passwort varchar(500),
+    mkto_client_id varchar(500),
+    mkto_ssl_tls tinyint,
+    mkto_loeschen bit,
+    mkto_format varchar(30),
+    mkto_editor smallint,
+    mkto_editdat datetime,
+    mkto_empfaenger varchar(500),
+    mkto_kopie_adresse varchar(500),
+    mkto_token varchar(max),
+    mkto_token_ablaufdatum datetime,
+    mkto_session_max_email int
 );
 
 CREATE TABLE dbo.dsvr (
@@ -2238,4 +2256,35 @@ CREATE TABLE dbo.awal (
     awal_key_kund int,
     awal_offen decimal(18, 4),
     awal_menge_offen decimal(18, 4)
+);
+
+CREATE TABLE dbo.nosl (
+    nosl_mandant tinyint,
+    nosl_key_lief int,
+    nosl_key_agru int,
+    nosl_key_aaus tinyint
+);
+
+CREATE TABLE dbo.nose (
+    nose_mandant tinyint,
+    nose_key_lief int
+);
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint,
+    arek_key_agru int,
+    arek_key_aaus tinyint,
+    arek_pos_ref tinyint,
+    arek_ab datetime,
+    arek_netto decimal(18, 4)
+);
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint,
+    arvk_key_agru int,
+    arvk_key_aaus tinyint,
+    arvk_pos_ref tinyint,
+    arvk_key_fili int,
+    arvk_ab datetime,
+    arvk_vk_akt decimal(18, 4)
 );
