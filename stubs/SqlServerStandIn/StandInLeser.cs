@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Data.Common;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn
@@ -50,7 +51,7 @@ namespace SqlServerStandIn
             }
             object wert = _Leser.GetValue(ordinal);
             string typname = _Leser.GetDataTypeName(ordinal);
-            Type ziel = _ClrTypFuer(typname);
+            Type ziel = _ClrTypFuer(typname) ?? _ClrTypFuer(_SpaltentypDesAggregats(ordinal));
             if (ziel == null)
             {
                 // Ausdruck ohne deklarierten Typ: SQL Server liefert hier int bzw. decimal.
@@ -69,6 +70,25 @@ namespace SqlServerStandIn
             catch (Exception fehler) when (fehler is FormatException || fehler is InvalidCastException || fehler is OverflowException)
             {
                 return wert;
+            }
+        }
+
+        /// <summary>
+        /// MIN/MAX einer Spalte (auch in ISNULL) haben in SQL Server den Typ der Spalte: ihr deklarierter Typ im Schema.
+        /// </summary>
+        private string _SpaltentypDesAggregats(int ordinal)
+        {
+            var treffer = Regex.Match(_Leser.GetName(ordinal), @"^\s*(?:IFNULL\s*\(\s*)?(?:MIN|MAX)\s*\(\s*(?:\w+\.)?(\w+)\s*\)", RegexOptions.IgnoreCase);
+            if (!treffer.Success)
+            {
+                return null;
+            }
+            using (var abfrage = _Befehl.Connection.CreateCommand())
+            {
+                abfrage.Transaction = _Befehl.Transaction;
+                abfrage.CommandText = "SELECT p.type FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table' AND p.name = @spalte COLLATE NOCASE LIMIT 1";
+                abfrage.Parameters.AddWithValue("@spalte", treffer.Groups[1].Value);
+                return abfrage.ExecuteScalar() as string;
             }
         }
 
