@@ -51,7 +51,7 @@ namespace SqlServerStandIn
             }
             object wert = _Leser.GetValue(ordinal);
             string typname = _Leser.GetDataTypeName(ordinal);
-            Type ziel = _ClrTypFuer(typname) ?? _ClrTypFuer(_SpaltentypDesAggregats(ordinal));
+            Type ziel = _ClrTypFuer(typname) ?? _TypDesArguments(ordinal);
             if (ziel == null)
             {
                 // Ausdruck ohne deklarierten Typ: SQL Server liefert hier int bzw. decimal.
@@ -74,21 +74,21 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
-        /// MIN/MAX einer Spalte (auch in ISNULL) haben in SQL Server den Typ der Spalte: ihr deklarierter Typ im Schema.
+        /// SQL Server gibt MIN, MAX und ISNULL den Typ ihres Arguments: ISNULL(MIN(spalte), 0) hat den Typ der Spalte.
         /// </summary>
-        private string _SpaltentypDesAggregats(int ordinal)
+        private Type _TypDesArguments(int ordinal)
         {
             var treffer = Regex.Match(_Leser.GetName(ordinal), @"^\s*(?:IFNULL\s*\(\s*)?(?:MIN|MAX)\s*\(\s*(?:\w+\.)?(\w+)\s*\)", RegexOptions.IgnoreCase);
             if (!treffer.Success)
             {
                 return null;
             }
-            using (var abfrage = _Befehl.Connection.CreateCommand())
+            using (var befehl = _Befehl.Connection.CreateCommand())
             {
-                abfrage.Transaction = _Befehl.Transaction;
-                abfrage.CommandText = "SELECT p.type FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table' AND p.name = @spalte COLLATE NOCASE LIMIT 1";
-                abfrage.Parameters.AddWithValue("@spalte", treffer.Groups[1].Value);
-                return abfrage.ExecuteScalar() as string;
+                befehl.Transaction = _Befehl.Transaction;
+                befehl.CommandText = "SELECT p.type FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table' AND p.name = @spalte COLLATE NOCASE LIMIT 1";
+                befehl.Parameters.AddWithValue("@spalte", treffer.Groups[1].Value);
+                return _ClrTypFuer(befehl.ExecuteScalar() as string);
             }
         }
 

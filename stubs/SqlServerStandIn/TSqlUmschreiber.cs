@@ -17,16 +17,20 @@ namespace SqlServerStandIn
         {
             var literale = new List<string>();
             string code = _Maskiere(sql, literale);
+            code = _SchreibeVariablenUm(code);
 
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
-            code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
+            code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
             code = EntferneSchema(code);
+            code = Regex.Replace(code, @"\bOBJECT_ID\s*\(\s*(" + _Marke + @"\d+" + _Marke + @")\s*\)", "(SELECT rowid FROM sqlite_master WHERE name = TSQL_OBJEKTNAME($1))", _Optionen);
+            code = Regex.Replace(code, @"\bsysobjects\b", "(SELECT rowid AS id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS xtype FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
-            code = Regex.Replace(code, @"(?<![\w@\[])(##?[A-Za-z_]\w*)", "[$1]");
+            code = Regex.Replace(code, @"(?<![\w@\[#])(##?[A-Za-z_]\w*)", "[$1]");
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
             code = _SchreibeConvertUm(code);
+            code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
             code = Regex.Replace(code, "(" + _Marke + @"\d+" + _Marke + @")\s*\+", "$1 ||");
             code = Regex.Replace(code, @"\+\s*(?=" + _Marke + @"\d+" + _Marke + ")", "|| ");
@@ -40,12 +44,56 @@ namespace SqlServerStandIn
             return _Demaskiere(code, literale);
         }
 
-        /// <summary>Schreibt das Schema um: Zeichenkettenspalten vergleichen wie in SQL Server ohne Beachtung der Groß-/Kleinschreibung.</summary>
+        /// <summary>
+        /// Zerlegt "IF bedingung anweisung [ELSE anweisung]" (nicht IF … DROP TABLE) in Bedingung und Zweige,
+        /// damit der Befehl die Bedingung auswerten und den gewählten Zweig ausführen kann.
+        /// </summary>
+        public static bool ZerlegeBedingteAnweisung(string sql, out string bedingung, out string dann, out string sonst)
+        {
+            bedingung = dann = sonst = null;
+            var literale = new List<string>();
+            string code = _Maskiere(sql ?? string.Empty, literale);
+            var kopf = Regex.Match(code, @"^\s*IF\b", _Optionen);
+            if (!kopf.Success) return false;
+            var wort = new Regex(@"\G\b(SELECT|INSERT|UPDATE|DELETE|DROP|BEGIN|CASE|END|ELSE)\b", _Optionen);
+            int tiefe = 0, caseTiefe = 0, dannStart = -1, sonstStart = -1;
+            for (int i = kopf.Length; i < code.Length && sonstStart < 0; i++)
+            {
+                char zeichen = code[i];
+                if (zeichen == '(') { tiefe++; continue; }
+                if (zeichen == ')') { tiefe--; continue; }
+                if (i > 0 && (char.IsLetterOrDigit(code[i - 1]) || code[i - 1] == '_' || code[i - 1] == '@')) continue;
+                var treffer = wort.Match(code, i);
+                if (!treffer.Success) continue;
+                string schluessel = treffer.Value.ToUpperInvariant();
+                if (schluessel == "CASE") caseTiefe++;
+                else if (schluessel == "END") caseTiefe--;
+                else if (tiefe == 0 && dannStart < 0 && schluessel != "ELSE")
+                {
+                    if (schluessel == "DROP" || schluessel == "BEGIN") return false;
+                    dannStart = i;
+                }
+                else if (tiefe == 0 && caseTiefe == 0 && dannStart >= 0 && schluessel == "ELSE") sonstStart = i;
+                i += treffer.Length - 1;
+            }
+            if (dannStart < 0) return false;
+            int dannEnde = sonstStart < 0 ? code.Length : sonstStart;
+            bedingung = _Demaskiere(code.Substring(kopf.Length, dannStart - kopf.Length), literale).Trim();
+            dann = _Demaskiere(code.Substring(dannStart, dannEnde - dannStart), literale).Trim();
+            sonst = sonstStart < 0 ? string.Empty : _Demaskiere(code.Substring(sonstStart + 4), literale).Trim();
+            return true;
+        }
+
+        /// <summary>
+        /// Schreibt das Schema um: Zeichenkettenspalten vergleichen wie in SQL Server ohne Beachtung der Groß-/Kleinschreibung;
+        /// eine IDENTITY-Spalte zählt wie in SQL Server selbst hoch.
+        /// </summary>
         public static string SchreibeSchemaUm(string schema)
         {
             string code = Regex.Replace(schema, @"^\s*GO\s*$", "", _Optionen | RegexOptions.Multiline);
             code = SchreibeUm(code);
             code = Regex.Replace(code, @"\(\s*max\s*\)", "", _Optionen);
+            code = Regex.Replace(code, @"\b(?:big|small|tiny)?int\s+IDENTITY\s*(\(\s*\d+\s*,\s*\d+\s*\))?", "INTEGER PRIMARY KEY AUTOINCREMENT", _Optionen);
             return Regex.Replace(code, @"\b(n?varchar|n?char|n?text)\b(\s*\(\s*(\d+|max)\s*\))?", "$0 COLLATE NOCASE", _Optionen);
         }
 
@@ -136,6 +184,94 @@ namespace SqlServerStandIn
                         ersatz = stil == null ? "CAST(" + ausdruck + " AS TEXT)" : "TSQL_TEXT_MIT_STIL(" + ausdruck + ", " + stil + ")"; break;
                 }
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(Math.Min(ende + 1, code.Length));
+            }
+        }
+
+        private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP)\b|SET\s+@)", _Optionen);
+
+        /// <summary>
+        /// Lokale Variablen eines Batches (DECLARE @x typ, SELECT @x = …, SET @x = …) als einzeilige temporäre Tabellen;
+        /// jede Anweisung beginnt dabei auf einer eigenen Zeile.
+        /// </summary>
+        private static string _SchreibeVariablenUm(string code)
+        {
+            var deklarationen = Regex.Matches(code, @"\bDECLARE\s+((?:@\w+\s+\w+(?:\s*\([^)]*\))?\s*,?\s*)+)", _Optionen);
+            if (deklarationen.Count == 0)
+            {
+                return code;
+            }
+            var variablen = new List<string>();
+            foreach (Match deklaration in deklarationen)
+            {
+                variablen.AddRange(Regex.Matches(deklaration.Groups[1].Value, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value));
+            }
+
+            var anweisungen = new List<StringBuilder>();
+            int tiefe = 0;
+            foreach (string zeile in code.Split('\n'))
+            {
+                if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) || anweisungen.Count == 0)
+                {
+                    anweisungen.Add(new StringBuilder());
+                }
+                anweisungen[anweisungen.Count - 1].Append(zeile).Append('\n');
+                tiefe += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
+            }
+
+            var ergebnis = new StringBuilder();
+            foreach (string anweisung in anweisungen.Select(a => a.ToString().Trim()).Where(a => a.Length > 0))
+            {
+                var zuweisung = Regex.Match(anweisung, @"^(SELECT|SET)\s+@(\w+)\s*=(?!=)(.*)$", _Optionen | RegexOptions.Singleline);
+                string text;
+                if (Regex.IsMatch(anweisung, @"^DECLARE\b", _Optionen))
+                {
+                    text = string.Concat(Regex.Matches(anweisung, @"@(\w+)").Cast<Match>().Select(m =>
+                        "DROP TABLE IF EXISTS temp.[__var_" + m.Groups[1].Value + "]; CREATE TEMP TABLE [__var_" + m.Groups[1].Value + "] (v); INSERT INTO [__var_" + m.Groups[1].Value + "] VALUES (NULL); "));
+                }
+                else if (zuweisung.Success && variablen.Contains(zuweisung.Groups[2].Value, StringComparer.OrdinalIgnoreCase))
+                {
+                    string ausdruck = _ErsetzeVariablen(zuweisung.Groups[3].Value, variablen);
+                    string wert = zuweisung.Groups[1].Value.Equals("SET", StringComparison.OrdinalIgnoreCase) ? ausdruck : "SELECT " + ausdruck;
+                    text = "UPDATE [__var_" + zuweisung.Groups[2].Value + "] SET v = (" + wert + "); ";
+                }
+                else
+                {
+                    text = _ErsetzeVariablen(anweisung, variablen) + "; ";
+                }
+                ergebnis.Append(text).Append('\n');
+            }
+            return ergebnis.ToString();
+        }
+
+        private static string _ErsetzeVariablen(string code, List<string> variablen)
+        {
+            return Regex.Replace(code, @"(?<![@\w])@(\w+)\b", m => variablen.Contains(m.Groups[1].Value, StringComparer.OrdinalIgnoreCase) ? "(SELECT v FROM [__var_" + m.Groups[1].Value + "])" : m.Value);
+        }
+
+        /// <summary>Schreibt die erste Spalte der Form "SELECT [TOP n] name = ausdruck" in "ausdruck AS name" um.</summary>
+        private static string _SchreibeAliasZuweisungUm(string code)
+        {
+            var zuweisung = new Regex(@"\bSELECT(\s+DISTINCT)?(\s+TOP\s*(?:\(\s*[^)]+?\s*\)|\d+|@\w+))?\s+([A-Za-z_]\w*)\s*=(?!=)", _Optionen);
+            int ab = 0;
+            while (true)
+            {
+                var treffer = zuweisung.Match(code, ab);
+                if (!treffer.Success) return code;
+                int start = treffer.Index + treffer.Length;
+                var kommas = new List<int>();
+                int ende = _EndeDerEbene(code, start, kommas);
+                var from = new Regex(@"\bFROM\b", _Optionen).Match(code.Substring(start, ende - start));
+                int tiefe = 0, bis = ende;
+                for (int i = start; i < ende; i++)
+                {
+                    if (code[i] == '(') tiefe++;
+                    else if (code[i] == ')') tiefe--;
+                    else if (tiefe == 0 && (code[i] == ',' || from.Success && i == start + from.Index)) { bis = i; break; }
+                }
+                string kopf = code.Substring(treffer.Index, treffer.Groups[3].Index - treffer.Index);
+                string ersatz = kopf + code.Substring(start, bis - start).Trim() + " AS " + treffer.Groups[3].Value + " ";
+                code = code.Substring(0, treffer.Index) + ersatz + code.Substring(bis);
+                ab = treffer.Index + ersatz.Length;
             }
         }
 
