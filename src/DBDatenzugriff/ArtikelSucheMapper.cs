@@ -181,6 +181,7 @@ SELECT <<PlatzhalterSelectTop>> agru_mandant, agru_key_agru, aaus_key_aaus, agru
         public override ObservableCollection<ArtikelSuche> HoleSuchergebnis(ServerParameter serverParameter, string suchText, int maximaleAnzahlTreffer, string filter = "")
         {
             _PruefeServerParameter(serverParameter);
+            _SqlSelectSuchergebnis = GetSqlSelectSuche(_SqlBedingungViaArtikelnummer);
 
             suchText = _ErmittleArtikelnummerAus(suchText);
 

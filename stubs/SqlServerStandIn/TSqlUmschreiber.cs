@@ -29,6 +29,7 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
             code = _SchreibeConvertUm(code);
+            code = _QualifiziereJoinSpalten(code);
             code = _SchreibeTopUm(code);
             code = Regex.Replace(code, "(" + _Marke + @"\d+" + _Marke + @")\s*\+", "$1 ||");
             code = Regex.Replace(code, @"\+\s*(?=" + _Marke + @"\d+" + _Marke + ")", "|| ");
@@ -178,6 +179,30 @@ namespace SqlServerStandIn
                         ersatz = stil == null ? "CAST(" + ausdruck + " AS TEXT)" : "TSQL_TEXT_MIT_STIL(" + ausdruck + ", " + stil + ")"; break;
                 }
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(Math.Min(ende + 1, code.Length));
+            }
+        }
+
+        /// <summary>
+        /// In SQL Server sieht die ON-Bedingung eines Joins nur die bis dahin verbundenen Tabellen, SQLite alle:
+        /// Spalten der verbundenen Tabelle (Präfix "tabelle_") werden darin mit ihrem Alias bzw. Namen qualifiziert.
+        /// </summary>
+        private static string _QualifiziereJoinSpalten(string code)
+        {
+            var join = new Regex(@"\bJOIN\s+(\w+)(?:\s+(?:AS\s+)?(?!ON\b)(\w+))?\s+ON\b", _Optionen);
+            var ende = new Regex(@"\b(?:LEFT|RIGHT|INNER|OUTER|CROSS|FULL|JOIN|WHERE|GROUP|ORDER|HAVING|UNION)\b|[();]", _Optionen);
+            int start = 0;
+            while (true)
+            {
+                var treffer = join.Match(code, start);
+                if (!treffer.Success) return code;
+                string tabelle = treffer.Groups[1].Value;
+                string name = treffer.Groups[2].Success ? treffer.Groups[2].Value : tabelle;
+                int von = treffer.Index + treffer.Length;
+                var schluss = ende.Match(code, von);
+                int bis = schluss.Success ? schluss.Index : code.Length;
+                string bedingung = Regex.Replace(code.Substring(von, bis - von), @"(?<![\w.@])(" + Regex.Escape(tabelle) + @"_\w+)", name + ".$1", _Optionen);
+                code = code.Substring(0, von) + bedingung + code.Substring(bis);
+                start = von + bedingung.Length;
             }
         }
 
