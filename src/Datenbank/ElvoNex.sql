@@ -640,3 +640,16 @@ CREATE TABLE dbo.mwst (
     mwst_ab datetime,
     mwst_proz decimal(5, 2)
 );
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_bonnr int,
+    kabp_bonpos int,
+    kabp_anr varchar(30),
+    kabp_bezeichnung varchar(60),
+    kabp_menge int,
+    kabp_vkist_gesamt decimal(18, 4),
+    kabp_editdat datetime
+);

@@ -225,5 +225,59 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(("02", "12", "10", "1", "Gelände", "Laufen", "Schuhe", "Trail"), (gelaende.Funt, gelaende.Fhpt, gelaende.Ferl, gelaende.Fkat, gelaende.FhptBez, gelaende.FerlBez, gelaende.FkatBez, gelaende.FuntBez));
             Assert.Equal(new[] { "01", "02" }, laufen.Select(f => f.Funt));
         }
+        [Fact]
+        public void Kundensuche_nach_Nummer_Name_und_Filter_mit_Ansprechpartnern()
+        {
+            TestDatenbank.Neue();
+            Fuehre(
+                "INSERT dbo.kund (kund_mandant, kund_key_kund, kund_kund, kund_kurz) VALUES (1, 1, 1001, 'Meier')",
+                "INSERT dbo.kund (kund_mandant, kund_key_kund, kund_kund, kund_kurz) VALUES (1, 2, 1002, 'Schulz')",
+                "INSERT dbo.kund (kund_mandant, kund_key_kund, kund_kund, kund_kurz, kund_deldat) VALUES (1, 3, 1003, 'Meyer', '2020-01-01')",
+                "INSERT dbo.kund (kund_mandant, kund_key_kund, kund_kund, kund_kurz) VALUES (2, 4, 1004, 'Meier')",
+                "INSERT dbo.adre (adre_mandant, adre_key_adre, adre_typ, adre_ansart, adre_name1, adre_ort) VALUES (1, 1, 2, 1, 'Hans Meier', 'Köln')",
+                "INSERT dbo.adre (adre_mandant, adre_key_adre, adre_typ, adre_ansart, adre_name1, adre_ort) VALUES (1, 2, 2, 1, 'Eva Schulz', 'Bonn')",
+                "INSERT dbo.adre (adre_mandant, adre_key_adre, adre_typ, adre_ansart, adre_name1, adre_ort) VALUES (1, 2, 2, 2, 'Lager Meier', 'Köln')",
+                "INSERT dbo.kdap (kdap_mandant, kdap_key_kund, kdap_key_kdap, kdap_name) VALUES (1, 2, 1, 'Anna')",
+                "INSERT dbo.kdap (kdap_mandant, kdap_key_kund, kdap_key_kdap, kdap_name) VALUES (1, 2, 2, 'Bert')",
+                "INSERT dbo.kdap (kdap_mandant, kdap_key_kund, kdap_key_kdap, kdap_name, kdap_deldat) VALUES (1, 2, 3, 'Cleo', '2020-01-01')");
+            var mapper = new KundSucheMapper();
+            var sp = TestDatenbank.Parameter;
+            var koeln = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "adre_ort", "Köln") };
+
+            Assert.Equal(new[] { 1001m }, mapper.HoleSuchergebnis(sp, "*Meier", 10).Select(k => k.kund_kund));
+            Assert.Equal(new[] { "Meier", "Schulz" }, mapper.HoleSuchergebnis(sp, "100?", 10).Select(k => k.kdap_name));
+            Assert.Equal(new[] { 1001m }, mapper.HoleAlleFuerFilter(sp, koeln).Select(k => k.kund_kund));
+            Assert.Equal(new[] { "Anna", "Bert" }, mapper.HoleKundenFuerFilter(sp, new List<Filterkriterium>(), 10, true).Select(k => k.kdap_name));
+            Assert.Equal(new[] { "Meier" }, mapper.HoleKundenFuerFilter(sp, new List<Filterkriterium>(), 1, false).Select(k => k.kdap_name));
+            mapper.AendereSqlSelectAlleEigenschaft(1);
+            Assert.Equal(new[] { 1001m }, mapper.HoleAlle(sp).Select(k => k.kund_kund));
+
+            mapper.SucheKundenMitAllenAdressen();
+            Assert.Equal(new[] { 1001m, 1002m }, mapper.HoleSuchergebnis(sp, "*Meier", 10).Select(k => k.kund_kund));
+            Assert.Equal(new[] { 1001m, 1002m }, mapper.HoleKundenFuerFilter(sp, koeln, 10, false).Select(k => k.kund_kund));
+        }
+
+        [Fact]
+        public void Kassenbonsuche_nach_Positionen_und_Belegen()
+        {
+            TestDatenbank.Neue();
+            Fuehre(
+                "INSERT dbo.kabp (kabp_mandant, kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos, kabp_anr, kabp_bezeichnung, kabp_menge, kabp_vkist_gesamt, kabp_editdat) VALUES (1, 3, 1, 4711, 1, 'A100', 'Jacke', 1, 99.5, '2026-12-01 10:00:00')",
+                "INSERT dbo.kabp (kabp_mandant, kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos, kabp_anr, kabp_bezeichnung, kabp_menge, kabp_vkist_gesamt, kabp_editdat) VALUES (1, 3, 1, 4711, 2, 'B200', 'Schal', 2, 20, '2026-12-01 10:01:00')",
+                "INSERT dbo.kabp (kabp_mandant, kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos, kabp_anr, kabp_bezeichnung, kabp_menge, kabp_vkist_gesamt, kabp_editdat) VALUES (1, 3, 1, 4712, 1, 'A100', 'Jacke', 1, 99.5, '2026-12-02 09:00:00')",
+                "INSERT dbo.kabp (kabp_mandant, kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos, kabp_anr, kabp_bezeichnung, kabp_menge, kabp_vkist_gesamt, kabp_editdat) VALUES (2, 3, 1, 4711, 1, 'A100', 'Jacke', 1, 10, '2026-12-01 10:00:00')");
+
+            var jacken = new KabpSucheMapper().HoleAlleFuerSuchText(TestDatenbank.Parameter, "Jack*");
+            var bon = new KabpSucheMapper().HoleAlleFuerSuchText(TestDatenbank.Parameter, "4711");
+            var belege = new BelegSucheMapper().HoleSuchergebnis(TestDatenbank.Parameter, "471*", 10);
+
+            Assert.Equal(new[] { 4711, 4712 }, jacken.Select(p => p.kabp_bonnr));
+            Assert.Equal(new[] { "A100", "B200" }, bon.Select(p => p.kabp_anr));
+            Assert.Equal((2, 20m), (bon[1].kabp_menge.Value, bon[1].kabp_vkist_gesamt.Value));
+            Assert.Equal(new[] { 119.5m, 99.5m }, belege.Select(b => b.kabp_vkist_gesamt.Value));
+            Assert.Equal(new System.DateTime(2026, 12, 1, 10, 0, 0), belege[0].kabp_editdat);
+            Assert.Single(new BelegSucheMapper().HoleSuchergebnis(TestDatenbank.Parameter, "471*", 1));
+        }
     }
 }
+
