@@ -11,7 +11,7 @@ namespace ElvoNex.Datenzugriff
 
         public string SqlSelectSuchergebnis()
         {
-            return "SELECT TOP {0} fili_fili, fili_kurz FROM dbo.fili WHERE fili_mandant = @Mandant AND fili_deldat IS NULL AND fili_fili <> 0 AND (fili_fili LIKE @SuchText OR  fili_kurz LIKE @SuchText) ORDER BY fili_fili";
+            return "SELECT TOP {0} fili_key_fili, fili_fili, fili_kurz FROM dbo.fili WHERE fili_mandant = @Mandant AND fili_deldat IS NULL AND fili_fili <> 0 AND (fili_fili LIKE @SuchText OR  fili_kurz LIKE @SuchText) ORDER BY fili_fili";
         }
 
         public IAbbildung ErzeugeDatenObjektAus(IDataRecord datensatz)

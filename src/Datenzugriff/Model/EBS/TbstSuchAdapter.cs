@@ -17,7 +17,7 @@ namespace ElvoNex.Datenzugriff
         public string SqlSelectSuchergebnis()
         {
             var sql = @"
-SELECT TOP {0} [tbst_key_tbst],  [tbst_schluessel], [tbst_schluessel], [tbst_kuerzel], [tbst_bezeichnung], [tbst_kennzeichen]
+SELECT TOP {0} [tbst_key_tbst],  [tbst_schluessel], [tbst_kategorie], [tbst_kuerzel], [tbst_bezeichnung], [tbst_kennzeichen]
   FROM dbo.tbst
  WHERE ([tbst_kuerzel] LIKE @SuchText 
     OR [tbst_bezeichnung] LIKE @SuchText)

@@ -15,7 +15,7 @@ namespace ElvoNex.Datenzugriff
 
 		public string SqlSelectSuchergebnis()
 		{
-			return @"SELECT TOP {0} land_land, land_bez, land_iso 
+			return @"SELECT TOP {0} land_land, land_bez, land_iso, land_landnr 
                      FROM dbo.land 
                     WHERE land_mandant = @Mandant 
                       AND (land_land LIKE @SuchText

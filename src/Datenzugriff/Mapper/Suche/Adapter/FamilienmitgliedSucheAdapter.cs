@@ -9,7 +9,7 @@ namespace ElvoNex.Datenzugriff
 
         public string SqlSelectSuchergebnis()
         {
-            return "SELECT TOP {0} kund_kund, kund_kurz FROM dbo.kund WHERE kund_mandant = @Mandant AND kund_deldat IS NULL AND (kund_kund LIKE @SuchText OR  kund_kurz LIKE @SuchText) ORDER BY kund_kund";
+            return "SELECT TOP {0} kund_key_kund, kund_kund, kund_kurz FROM dbo.kund WHERE kund_mandant = @Mandant AND kund_deldat IS NULL AND (kund_kund LIKE @SuchText OR  kund_kurz LIKE @SuchText) ORDER BY kund_kund";
         }
 
         public IAbbildung ErzeugeDatenObjektAus(IDataRecord datensatz)

@@ -10,7 +10,7 @@ namespace ElvoNex.Datenzugriff
 
         public string SqlSelectSuchergebnis()
         {
-            return @"SELECT TOP {0} guta_nummer, guta_Bez FROM dbo.guta WHERE guta_mandant = @Mandant  AND (guta_nummer LIKE @SuchText OR guta_Bez LIKE @SuchText) ORDER BY guta_nummer";
+            return @"SELECT TOP {0} guta_key_guta, guta_nummer, guta_Bez FROM dbo.guta WHERE guta_mandant = @Mandant  AND (guta_nummer LIKE @SuchText OR guta_Bez LIKE @SuchText) ORDER BY guta_nummer";
         }
 
         public IAbbildung ErzeugeDatenObjektAus(IDataRecord datensatz)
