@@ -2288,3 +2288,16 @@ CREATE TABLE dbo.arvk (
     arvk_ab datetime,
     arvk_vk_akt decimal(18, 4)
 );
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_bonnr int,
+    kabp_bonpos int,
+    kabp_anr varchar(30),
+    kabp_bezeichnung varchar(60),
+    kabp_menge int,
+    kabp_vkist_gesamt decimal(18, 4),
+    kabp_editdat datetime
+);
