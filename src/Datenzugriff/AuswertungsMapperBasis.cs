@@ -148,7 +148,7 @@ namespace ElvoNex.Datenzugriff
 
         protected string _ErmittleFeldnameBezeichnung(int ebene)
         {
-            if (_Gruppierungsebenen != null && _Gruppierungsebenen.Count > ebene)
+            if (_Gruppierungsebenen != null && _Gruppierungsebenen.Count >= ebene)
             {
                 return _Gruppierungsebenen[ebene - 1].SpaltennameFuerBezeichnung;
             }
@@ -157,7 +157,7 @@ namespace ElvoNex.Datenzugriff
 
         protected string _ErmittleFeldnameKennzeichen(int ebene)
         {
-            if (_Gruppierungsebenen != null && _Gruppierungsebenen.Count > ebene)
+            if (_Gruppierungsebenen != null && _Gruppierungsebenen.Count >= ebene)
             {
                 return _Gruppierungsebenen[ebene - 1].SpaltennameFuerKennzeichen;
             }

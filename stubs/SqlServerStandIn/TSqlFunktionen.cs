@@ -19,6 +19,9 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_DATUM", (object wert) => _AlsDatum(wert)?.Date.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_TEXT_MIT_STIL", (object wert, long stil) => _TextMitStil(wert, stil));
+            verbindung.CreateFunction("YEAR", (object wert) => _AlsDatum(wert)?.Year);
+            verbindung.CreateFunction("MONTH", (object wert) => _AlsDatum(wert)?.Month);
+            verbindung.CreateFunction("DATEDIFF", (string einheit, object von, object bis) => _Datumsdifferenz(einheit, _AlsDatum(von), _AlsDatum(bis)));
         }
 
         /// <summary>Position (ab 1) des ersten Treffers eines LIKE-Musters wie in SQL Server, 0 ohne Treffer.</summary>
@@ -58,6 +61,19 @@ namespace SqlServerStandIn
             string text = Convert.ToString(wert, CultureInfo.InvariantCulture);
             if (DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var kompakt)) return kompakt;
             return DateTime.Parse(text, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Anzahl der überschrittenen Grenzen der Einheit zwischen zwei Zeitpunkten, wie DATEDIFF in SQL Server.</summary>
+        private static long? _Datumsdifferenz(string einheit, DateTime? von, DateTime? bis)
+        {
+            if (von == null || bis == null) return null;
+            switch (einheit.ToUpperInvariant())
+            {
+                case "DAY": case "DD": case "D": return (long)(bis.Value.Date - von.Value.Date).TotalDays;
+                case "MONTH": case "MM": case "M": return (bis.Value.Year - von.Value.Year) * 12L + bis.Value.Month - von.Value.Month;
+                case "YEAR": case "YY": case "YYYY": return bis.Value.Year - von.Value.Year;
+                default: throw new NotSupportedException("DATEDIFF " + einheit);
+            }
         }
 
         private static string _TextMitStil(object wert, long stil)
