@@ -7,7 +7,7 @@ using Xunit;
 namespace ElvoNex.Datenzugriff.Tests
 {
     /// <summary>
-    /// Weitere Stammdaten-Mapper B–F: Bute, Furn, Fobe, Bero, Bldi.
+    /// Weitere Stammdaten-Mapper B–F: Bute, Furn, Fobe, Bero, Bldi, Einstellung, Diku, Etgr, Easy, Fein.
     /// </summary>
     public class StammdatenBisFMapperTests
     {
@@ -135,6 +135,110 @@ namespace ElvoNex.Datenzugriff.Tests
 
             mapper.LoescheFuerFilter(P, kurve5);
             Assert.Empty(mapper.HoleAlle(P));
+        }
+
+        [Fact]
+        public void Einstellungen_der_Sichtbarkeit_speichern_und_aendern()
+        {
+            TestDatenbank.Neue();
+            var mapper = new EinstellungMapper();
+            mapper.Speichere(P, new Einstellung { einst_mandant = 1, einst_editor = 7, einst_bez = "Kunden", einst_control = "Spalte Name", einst_ist_sichtbar = true, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Einstellung { einst_mandant = 1, einst_editor = 8, einst_bez = "Kunden", einst_control = "Spalte Name", einst_ist_sichtbar = false, Status = ElementStatus.Neu });
+
+            Einstellung von7 = mapper.HoleAlle(P).Single(e => e.einst_editor == 7);
+            Assert.Equal(("Kunden", "Spalte Name", true), (von7.einst_bez, von7.einst_control, von7.einst_ist_sichtbar));
+            von7.einst_ist_sichtbar = false;
+            mapper.Speichere(P, von7);
+
+            Assert.All(mapper.HoleAlle(P), e => Assert.False(e.einst_ist_sichtbar));
+            Assert.Throws<NotSupportedException>(() => mapper.Loesche(P, von7));
+            mapper.Speichere(P, new Einstellung { einst_mandant = 1, einst_editor = 7, einst_bez = " ", einst_control = "x", Status = ElementStatus.Neu });
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            Assert.Equal(2, mapper.HoleAlle(P).Count);
+        }
+
+        [Fact]
+        public void Dispositionskunden_pflegen_und_fuer_Filter_loeschen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new DikuMapper();
+            mapper.Speichere(P, new Diku { diku_mandant = 1, diku_key_diku = 1, diku_bestnr = 500, diku_key_agru = 77, diku_key_aaus = 2, diku_pos_ref = 3, diku_key_kund = 900, diku_ansart = 4, diku_key_kdap = 12, diku_menge = 6, diku_bemerkung = "Abholung", diku_lfdnr = 1, diku_key_fili = 10, diku_anlagedatum = new DateTime(2026, 3, 2), diku_editdat = DateTime.Today, diku_editor = 7, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Diku { diku_mandant = 1, diku_key_diku = 2, diku_bestnr = 501, diku_key_kund = 901, diku_menge = 1, diku_anlagedatum = DateTime.Today, diku_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Diku erster = mapper.HoleAlle(P).Single(d => d.diku_key_diku == 1);
+            Assert.Equal((500, 77, (byte)2, (byte)3, 900, (short)4, (int?)12, 6, "Abholung", 10, new DateTime(2026, 3, 2)), (erster.diku_bestnr, erster.diku_key_agru, erster.diku_key_aaus, erster.diku_pos_ref, erster.diku_key_kund, erster.diku_ansart, erster.diku_key_kdap, erster.diku_menge, erster.diku_bemerkung, erster.diku_key_fili, erster.diku_anlagedatum));
+            Assert.Null(mapper.HoleAlle(P).Single(d => d.diku_key_diku == 2).diku_key_kdap);
+
+            erster.diku_menge = 8;
+            mapper.Speichere(P, erster);
+            Assert.Equal(8, mapper.HoleAlle(P).Single(d => d.diku_key_diku == 1).diku_menge);
+            mapper.LoescheFuerFilter(P, new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "diku_key_kund", 901) });
+            Assert.Single(mapper.HoleKurzliste(P));
+            mapper.Loesche(P, erster);
+            Assert.Empty(mapper.HoleAlle(P));
+        }
+
+        [Fact]
+        public void Etikettengroessen_pflegen_und_Eintrag_pruefen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new EtgrMapper();
+            mapper.Speichere(P, new Etgr { etgr_mandant = 1, etgr_kategorie = "Schuhe", etgr_bez = "Klein", etgr_lfdnr = 1, etgr_groesse = "30x20", etgr_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Etgr { etgr_mandant = 1, etgr_kategorie = "Schuhe", etgr_bez = "Gross", etgr_lfdnr = 2, etgr_groesse = "60x40", etgr_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Assert.True(mapper.PruefeObEtgrEintragExistiert(P, "Schuhe", "Gross"));
+            Assert.False(mapper.PruefeObEtgrEintragExistiert(P, "Textil", "Gross"));
+            var alle = mapper.HoleAlle(P).OrderBy(e => e.etgr_lfdnr).ToList();
+            Assert.Equal(new[] { ("Klein", "30x20"), ("Gross", "60x40") }, alle.Select(e => (e.etgr_bez, e.etgr_groesse)));
+            Assert.NotEqual(alle[0].etgr_key_etgr, alle[1].etgr_key_etgr);
+
+            alle[1].etgr_groesse = "70x50";
+            mapper.Speichere(P, alle[1]);
+            mapper.Loesche(P, alle[0]);
+            Etgr rest = mapper.HoleAlle(P).Single();
+            Assert.Equal(("Gross", "70x50"), (rest.etgr_bez, rest.etgr_groesse));
+            Assert.False(mapper.PruefeObEtgrEintragExistiert(P, "Schuhe", "Klein"));
+        }
+
+        [Fact]
+        public void Easy_Vorgaben_pflegen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new EasyMapper();
+            mapper.Speichere(P, new Easy { easy_mandant = 1, easy_key_easy = 1, easy_bezeichnung = "Damen", easy_warengrp = "100", anteil_standardware_prozent = 60, bestand_aenderung_prozent = -5, vororder_limit_prozent = 80, sortiment_groesse = 12, easy_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Easy { easy_mandant = 1, easy_key_easy = 2, easy_bezeichnung = "Herren", easy_warengrp = "200", easy_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Easy damen = mapper.HoleAlle(P).Single(e => e.easy_key_easy == 1);
+            Assert.Equal(("100", (short)60, (short)-5, (short)80, (short)12), (damen.easy_warengrp, damen.anteil_standardware_prozent, damen.bestand_aenderung_prozent, damen.vororder_limit_prozent, damen.sortiment_groesse));
+            damen.vororder_limit_prozent = 90;
+            mapper.Speichere(P, damen);
+            mapper.Loesche(P, mapper.HoleAlle(P).Single(e => e.easy_key_easy == 2));
+
+            Assert.Single(mapper.HoleKurzliste(P));
+            Assert.Equal((short)90, mapper.HoleAlle(P).Single().vororder_limit_prozent);
+            mapper.Speichere(P, new Easy { easy_mandant = 1, easy_key_easy = 3, easy_bezeichnung = "", Status = ElementStatus.Neu });
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            Assert.Single(mapper.HoleAlle(P));
+        }
+
+        [Fact]
+        public void Filtereingaben_je_Listentyp_pflegen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new FeinMapper();
+            mapper.Speichere(P, new Fein { fein_mandant = 1, fein_key_fein = "agru_bez", fein_listentyp = "Artikel", fein_kategorie = "Stamm", fein_reihenfolge = 1, fein_controltyp = "Text", fein_datentyp = "string", fein_aktiv = true, fein_operator = "Like", fein_resourcekey = "Bezeichnung", fein_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Fein { fein_mandant = 1, fein_key_fein = "agru_bez", fein_listentyp = "Kunde", fein_reihenfolge = 4, fein_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Fein artikel = mapper.HoleAlle(P).Single(f => f.fein_listentyp == "Artikel");
+            Assert.Equal(("Stamm", 1, "Text", "string", true, "Like", "Bezeichnung"), (artikel.fein_kategorie, artikel.fein_reihenfolge, artikel.fein_controltyp, artikel.fein_datentyp, artikel.fein_aktiv, artikel.fein_operator, artikel.fein_resourcekey));
+            artikel.fein_aktiv = false;
+            mapper.Speichere(P, artikel);
+            mapper.Loesche(P, mapper.HoleAlle(P).Single(f => f.fein_listentyp == "Kunde"));
+            Assert.False(mapper.HoleAlle(P).Single().fein_aktiv);
+
+            mapper.Speichere(P, new Fein { fein_mandant = 1, fein_key_fein = "x", fein_listentyp = " ", Status = ElementStatus.Neu });
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            Assert.Single(mapper.HoleKurzliste(P));
         }
     }
 }
