@@ -195,5 +195,29 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.False(opti.HoleBoolWertMitDefault(P, 5011, true));
             Assert.False(opti.HoleBoolWertMitDefault(new ServerParameter { Mandant = 2 }, 5010, true));
         }
+
+        [Fact]
+        public void KundEnc_speichert_verschluesselt_und_findet_Kunden_nach_Nummer_Suchtext_und_verschluesselter_Adresse()
+        {
+            TestDatenbank.Neue();
+            var mapper = new KundEncMapper();
+            mapper.Speichere(P, new Kund { kund_mandant = 1, kund_key_kund = 10, kund_kund = 100, kund_kurz = "Meier", kund_memo = "Stammkunde", kund_kundenkarte = "K-77", kund_ust_ident = "DE123", kund_notiz1 = "Notiz", kund_spr = "DE", Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Kund { kund_mandant = 1, kund_key_kund = 11, kund_kund = 101, kund_kurz = "Schulz", kund_spr = "DE", Status = ElementStatus.Neu });
+            new AdrekMapper().Speichere(P, new Adre { adre_typ = 2, adre_key_adre = 10, adre_ansart = 1, adre_mandant = 1, adre_name1 = "Meier", adre_name2 = "Eva", adre_strasse = "Hafenstr.", adre_hausnummer = "3", adre_plz = "24103", adre_ort = "Kiel", Status = ElementStatus.Neu });
+
+            var gespeichert = TestDatenbank.Lies("SELECT kund_kurz, kund_memo, kund_USt_Ident, kund_spr FROM dbo.kund WHERE kund_key_kund = 10").Single();
+            Assert.Equal((typeof(byte[]), typeof(byte[]), typeof(byte[]), (object)"DE"), (gespeichert["kund_kurz"].GetType(), gespeichert["kund_memo"].GetType(), gespeichert["kund_USt_Ident"].GetType(), gespeichert["kund_spr"]));
+            Kund meier = mapper.HoleAlle(P).Single(k => k.kund_key_kund == 10);
+            Assert.Equal(("Meier", "Stammkunde", "K-77", "DE123", "Notiz", (string)null), (meier.kund_kurz, meier.kund_memo, meier.kund_kundenkarte, meier.kund_ust_ident, meier.kund_notiz1, meier.kund_notiz2));
+            Assert.Equal("Schulz", mapper.HoleKundeFuerKundenNr(P, 101).kund_kurz);
+            Assert.Equal(new[] { "Meier" }, mapper.HoleSuchergebnis(P, "*eie*", 10).Select(k => k.kund_kurz));
+            var adresse = new Adre { adre_name1 = "Meier", adre_name2 = "Eva", adre_strasse = "Hafenstr.", adre_hausnummer = "3", adre_plz = "24103", adre_ort = "Kiel" };
+            Assert.Equal(new[] { 10 }, mapper.ErmittleKundenFuerAdresse(P, adresse).Select(k => k.kund_key_kund));
+
+            meier.kund_kurz = "Meier-Lange";
+            mapper.Speichere(P, meier);
+            mapper.Loesche(P, mapper.HoleAlle(P).Single(k => k.kund_key_kund == 11));
+            Assert.Equal("Meier-Lange", mapper.HoleAlle(P).Single().kund_kurz);
+        }
     }
 }

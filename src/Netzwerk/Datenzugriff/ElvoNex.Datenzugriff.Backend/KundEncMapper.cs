@@ -18,14 +18,14 @@ namespace ElvoNex.Datenzugriff
         private const string _PlatzhalterKundNotiz3 = "CAST(DECRYPTBYKEY(Kund_Notiz3) AS VARCHAR(50))";
         private const string _PlatzhalterKundNotiz4 = "CAST(DECRYPTBYKEY(Kund_Notiz4) AS VARCHAR(50))";
 
-        private const string _PlatzhalterParameterKundKurz = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KundKurz)";
-        private const string _PlatzhalterParameterKundMemo = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KundMemo)";
-        private const string _PlatzhalterParameterKundKundenkarte = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KundKundenkarte)";
-        private const string _PlatzhalterParameterKundUstIdent = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KundUStIdent)";
-        private const string _PlatzhalterParameterKundNotiz1 = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KundNotiz1)";
-        private const string _PlatzhalterParameterKundNotiz2 = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KundNotiz2)";
-        private const string _PlatzhalterParameterKundNotiz3 = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KundNotiz3)";
-        private const string _PlatzhalterParameterKundNotiz4 = "ENCRYPTBYKEY(Key_Guid('KEY_EBG_DSGVO'), @KundNotiz4)";
+        private const string _PlatzhalterParameterKundKurz = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KundKurz)";
+        private const string _PlatzhalterParameterKundMemo = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KundMemo)";
+        private const string _PlatzhalterParameterKundKundenkarte = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KundKundenkarte)";
+        private const string _PlatzhalterParameterKundUstIdent = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KundUStIdent)";
+        private const string _PlatzhalterParameterKundNotiz1 = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KundNotiz1)";
+        private const string _PlatzhalterParameterKundNotiz2 = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KundNotiz2)";
+        private const string _PlatzhalterParameterKundNotiz3 = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KundNotiz3)";
+        private const string _PlatzhalterParameterKundNotiz4 = "ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), @KundNotiz4)";
 
         private const string _PlatzhalterAdreName1 = "CAST(DECRYPTBYKEY(adre_name1) AS varchar(60))";
         private const string _PlatzhalterAdreName2 = "CAST(DECRYPTBYKEY(adre_name2) AS varchar(60))";
