@@ -29,6 +29,12 @@ namespace ElvoNex.Datenzugriff
             get { return "kund_kurz"; }
         }
 
+        /// <summary>Tabelle der Adressen.</summary>
+        protected virtual string _TabelleAdre
+        {
+            get { return "adre"; }
+        }
+
         /// <summary>Ausdruck des Namens der Adresse.</summary>
         protected virtual string _SpalteAdreName1
         {
@@ -60,12 +66,12 @@ namespace ElvoNex.Datenzugriff
             return string.Format(@"
 SELECT DISTINCT {0} kund_mandant, kund_key_kund, kund_kund, {1} AS kdap_name
   FROM dbo.kund
-  LEFT JOIN dbo.adre ON adre_mandant = kund_mandant AND adre_key_adre = kund_key_kund AND adre_typ = 2{2}
+  LEFT JOIN dbo.{5} ON adre_mandant = kund_mandant AND adre_key_adre = kund_key_kund AND adre_typ = 2{2}
   {3}
  WHERE kund_mandant = @Mandant
    AND kund_deldat IS NULL
    {4}
- ORDER BY kund_kund, kdap_name", top, name, _PlatzhalterAdressart, joinAnsprechpartner, _PlatzhalterWhere);
+ ORDER BY kund_kund, kdap_name", top, name, _PlatzhalterAdressart, joinAnsprechpartner, _PlatzhalterWhere, _TabelleAdre);
         }
 
         protected override string _PasseStatementAn(string statement)

@@ -219,5 +219,38 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Loesche(P, mapper.HoleAlle(P).Single(k => k.kund_key_kund == 11));
             Assert.Equal("Meier-Lange", mapper.HoleAlle(P).Single().kund_kurz);
         }
+
+        [Fact]
+        public void KundSucheEnc_sucht_in_entschluesselter_Kurzbezeichnung_Adresse_und_Ansprechpartnern()
+        {
+            TestDatenbank.Neue();
+            var kunden = new KundEncMapper();
+            kunden.Speichere(P, new Kund { kund_mandant = 1, kund_key_kund = 1, kund_kund = 1001, kund_kurz = "Meier", Status = ElementStatus.Neu });
+            kunden.Speichere(P, new Kund { kund_mandant = 1, kund_key_kund = 2, kund_kund = 1002, kund_kurz = "Schulz", Status = ElementStatus.Neu });
+            var adressen = new AdrekMapper();
+            adressen.Speichere(P, new Adre { adre_typ = 2, adre_key_adre = 1, adre_ansart = 1, adre_mandant = 1, adre_name1 = "Meier", adre_ort = "Köln", Status = ElementStatus.Neu });
+            adressen.Speichere(P, new Adre { adre_typ = 2, adre_key_adre = 2, adre_ansart = 1, adre_mandant = 1, adre_name1 = "Schulz", adre_ort = "Kiel", Status = ElementStatus.Neu });
+            adressen.Speichere(P, new Adre { adre_typ = 2, adre_key_adre = 2, adre_ansart = 2, adre_mandant = 1, adre_name1 = "Meier-Schulz", adre_ort = "Köln", Status = ElementStatus.Neu });
+            new KdapEncMapper().Speichere(P, new Kdap { kdap_mandant = 1, kdap_key_kund = 2, kdap_key_kdap = 1, kdap_name = "Anna", Status = ElementStatus.Neu });
+            var mapper = new KundSucheEncMapper();
+            var koeln = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "CAST(DECRYPTBYKEY(adre_ort) AS char(30))", "Köln") };
+
+            Assert.Equal(new[] { 1001m }, mapper.HoleSuchergebnis(P, "*Meier", 10).Select(k => k.kund_kund));
+            Assert.Equal(new[] { "Meier", "Schulz" }, mapper.HoleSuchergebnis(P, "100?", 10).Select(k => k.kdap_name));
+            Assert.Equal(new[] { 1001m }, mapper.HoleAlleFuerFilter(P, koeln).Select(k => k.kund_kund));
+            Assert.Equal(new[] { "Anna" }, mapper.HoleKundenFuerFilter(P, new List<Filterkriterium>(), 10, true).Select(k => k.kdap_name));
+            mapper.SucheKundenMitAllenAdressen();
+            Assert.Equal(new[] { 1001m, 1002m }, mapper.HoleSuchergebnis(P, "*Meier*", 10).Select(k => k.kund_kund));
+        }
+
+        [Fact]
+        public void KabpSucheEnc_und_BelegSucheEnc_suchen_bei_geoeffnetem_Schluessel()
+        {
+            TestDatenbank.Neue();
+            TestDatenbank.Fuehre("INSERT dbo.kabp (kabp_mandant, kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos, kabp_anr, kabp_bezeichnung, kabp_menge, kabp_vkist_gesamt) VALUES (1, 3, 1, 4711, 1, 'A100', 'Jacke', 1, 99.5), (1, 3, 1, 4711, 2, 'B200', 'Schal', 2, 20), (1, 3, 1, 4812, 1, 'A100', 'Jacke', 1, 99.5)");
+
+            Assert.Equal(new[] { 4711, 4812 }, new KabpSucheEncMapper().HoleAlleFuerSuchText(P, "Jack*").Select(p => p.kabp_bonnr));
+            Assert.Equal(new[] { 119.5m }, new BelegSucheEncMapper().HoleSuchergebnis(P, "47*", 10).Select(b => b.kabp_vkist_gesamt.Value));
+        }
     }
 }
