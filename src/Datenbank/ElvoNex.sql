@@ -2164,3 +2164,27 @@ CREATE TABLE dbo.awal (
     awal_offen decimal(18, 4),
     awal_menge_offen decimal(18, 4)
 );
+
+CREATE TABLE dbo.impr (
+    impr_mandant tinyint,
+    impr_impexp_nr int,
+    impr_fehler_nr int,
+    impr_datum datetime,
+    impr_status varchar(50),
+    impr_typ tinyint,
+    impr_key_fili int,
+    impr_kasse tinyint,
+    impr_tabelle varchar(10),
+    impr_key_table varchar(100),
+    impr_memo text
+);
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_key_kast int,
+    kabp_bonnr int,
+    kabp_bonpos int,
+    kabp_key_agru int
+);

@@ -35,6 +35,7 @@ namespace SqlServerStandIn
             code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
             code = _SchreibeSpaltenzuweisungenUm(code);
+            code = _SchreibeSelectIntoUm(code);
             code = Regex.Replace(code, "(" + _Marke + @"\d+" + _Marke + @")\s*\+", "$1 ||");
             code = Regex.Replace(code, @"\+\s*(?=" + _Marke + @"\d+" + _Marke + ")", "|| ");
 
@@ -223,6 +224,58 @@ namespace SqlServerStandIn
                 }
             }
             return code;
+        }
+
+        /// <summary>
+        /// Schreibt "SELECT … INTO tabelle FROM …" in "CREATE TABLE tabelle AS SELECT … FROM …" um und trennt die
+        /// Anweisungen eines solchen Batches, die auf eigenen Zeilen beginnen, durch Semikolons.
+        /// </summary>
+        private static string _SchreibeSelectIntoUm(string code)
+        {
+            var into = new Regex(@"\bINTO\s+(\[[^\]]+\]|\w+)\s+(?=FROM\b)", _Optionen);
+            bool umgeschrieben = false;
+            for (var treffer = into.Match(code); treffer.Success; treffer = into.Match(code, treffer.Index + 1))
+            {
+                int tiefe = 0;
+                int select = -1;
+                for (int i = treffer.Index - 1; i >= 0 && select < 0; i--)
+                {
+                    if (code[i] == ')') tiefe++;
+                    else if (code[i] == '(') { if (tiefe == 0) break; tiefe--; }
+                    else if (tiefe == 0 && Regex.IsMatch(code.Substring(i), @"^SELECT\b", _Optionen) && (i == 0 || !char.IsLetterOrDigit(code[i - 1]) && code[i - 1] != '_')) select = i;
+                }
+                if (select < 0 || Regex.IsMatch(code.Substring(0, select), @"\bINSERT\s+INTO\s+\S+\s*(\([^)]*\))?\s*$", _Optionen))
+                {
+                    continue;
+                }
+                code = code.Substring(0, select) + "CREATE TABLE " + treffer.Groups[1].Value + " AS " + code.Substring(select, treffer.Index - select) + code.Substring(treffer.Index + treffer.Length);
+                umgeschrieben = true;
+            }
+            if (!umgeschrieben)
+            {
+                return code;
+            }
+            var zeilen = code.Split('\n');
+            var ergebnis = new StringBuilder();
+            int klammern = 0;
+            string vorige = string.Empty;
+            var anweisung = new StringBuilder();
+            foreach (string zeile in zeilen)
+            {
+                bool neueAnweisung = klammern == 0 && vorige.Length > 0 && Regex.IsMatch(zeile, @"^\s*(SELECT|INSERT|UPDATE|DELETE|DROP|CREATE)\b", _Optionen)
+                                     && !Regex.IsMatch(vorige, @"\b(UNION(\s+ALL)?|EXCEPT|INTERSECT|AS)\s*$|[(,;]\s*$", _Optionen)
+                                     && !(Regex.IsMatch(anweisung.ToString(), @"^\s*INSERT\b(?![\s\S]*\b(SELECT|VALUES)\b)", _Optionen) && Regex.IsMatch(zeile, @"^\s*SELECT\b", _Optionen));
+                if (neueAnweisung)
+                {
+                    ergebnis.Append(";\n");
+                    anweisung.Clear();
+                }
+                anweisung.Append(zeile).Append('\n');
+                ergebnis.Append(zeile).Append('\n');
+                klammern += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
+                if (zeile.Trim().Length > 0) vorige = zeile.TrimEnd();
+            }
+            return ergebnis.ToString().TrimEnd('\n');
         }
 
         private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP)\b|SET\s+@)", _Optionen);
