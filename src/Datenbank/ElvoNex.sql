@@ -2188,3 +2188,12 @@ CREATE TABLE dbo.kabp (
     kabp_bonpos int,
     kabp_key_agru int
 );
+
+CREATE TABLE dbo.iszu (
+    iszu_id tinyint,
+    iszu_benutzer varchar(255),
+    iszu_passwort varchar(255),
+    iszu_url1 varchar(255),
+    iszu_url2 varchar(255),
+    iszu_url3 varchar(255)
+);
