@@ -256,7 +256,9 @@ CREATE TABLE dbo.abes (
     abes_key_fili int,
     abes_m_bestand decimal(18, 4),
     abes_m_dispo decimal(18, 4),
-    abes_m_verkauft decimal(18, 4)
+    abes_m_verkauft decimal(18, 4),
+    abes_m_leihgabe decimal(18, 4),
+    abes_Max_Best decimal(18, 4)
 );
 
 CREATE TABLE dbo.hoch (
@@ -2035,7 +2037,9 @@ CREATE TABLE dbo.brei (
     brei_mandant tinyint,
     brei_key_brei int,
     brei_brei varchar(10),
-    brei_bez varchar(60)
+    brei_bez varchar(60),
+    brei_editor smallint,
+    brei_editdat datetime
 );
 
 CREATE TABLE dbo.inst (
@@ -2085,7 +2089,10 @@ CREATE TABLE dbo.etgr (
     etgr_kategorie varchar(10),
     etgr_bez varchar(60),
     etgr_lfdnr tinyint,
-    etgr_groesse varchar(10)
+    etgr_groesse varchar(10),
+    etgr_key_etgr int IDENTITY(1, 1),
+    etgr_editor smallint,
+    etgr_editdat datetime
 );
 
 CREATE TABLE dbo.mkto (
@@ -2094,7 +2101,23 @@ CREATE TABLE dbo.mkto (
     mkto_mkto varchar(10),
     mkto_bez varchar(60),
     mkto_name varchar(60),
-    mkto_mailserververbindungsart tinyint
+    mkto_mailserververbindungsart tinyint,
+    mkto_adresse varchar(500),
+    mkto_server varchar(100),
+    mkto_port int,
+    mkto_login varchar(500),
+    mkto_passwort varchar(500),
+    mkto_client_id varchar(500),
+    mkto_ssl_tls tinyint,
+    mkto_loeschen bit,
+    mkto_format varchar(30),
+    mkto_editor smallint,
+    mkto_editdat datetime,
+    mkto_empfaenger varchar(500),
+    mkto_kopie_adresse varchar(500),
+    mkto_token varchar(max),
+    mkto_token_ablaufdatum datetime,
+    mkto_session_max_email int
 );
 
 CREATE TABLE dbo.dsvr (
@@ -2186,7 +2209,12 @@ CREATE TABLE dbo.kabp (
     kabp_key_kast int,
     kabp_bonnr int,
     kabp_bonpos int,
-    kabp_key_agru int
+    kabp_key_agru int,
+    kabp_anr varchar(30),
+    kabp_bezeichnung varchar(60),
+    kabp_menge int,
+    kabp_vkist_gesamt decimal(18, 4),
+    kabp_editdat datetime
 );
 
 CREATE TABLE dbo.iszu (
@@ -2196,4 +2224,105 @@ CREATE TABLE dbo.iszu (
     iszu_url1 varchar(255),
     iszu_url2 varchar(255),
     iszu_url3 varchar(255)
+);
+
+CREATE TABLE dbo.einst (
+    einst_bez varchar(100),
+    einst_control varchar(100),
+    einst_editor smallint,
+    einst_mandant tinyint,
+    einst_ist_sichtbar bit
+);
+
+CREATE TABLE dbo.cein (
+    cein_mandant tinyint,
+    cein_userid smallint,
+    cein_formular varchar(100),
+    cein_konstante varchar(100),
+    cein_lfdnr tinyint,
+    cein_kategorie varchar(100),
+    cein_reihenfolge int,
+    cein_aktiv bit,
+    cein_konfiguration varchar(max),
+    cein_inhalt varchar(max),
+    cein_editor smallint,
+    cein_editdat datetime
+);
+
+CREATE TABLE dbo.diku (
+    diku_mandant tinyint,
+    diku_key_diku int,
+    diku_bestnr int,
+    diku_key_agru int,
+    diku_key_aaus tinyint,
+    diku_pos_ref tinyint,
+    diku_key_kund int,
+    diku_ansart smallint,
+    diku_key_kdap int,
+    diku_Menge int,
+    diku_Bemerkung varchar(255),
+    diku_lfdnr smallint,
+    diku_key_fili int,
+    diku_anlagedatum datetime,
+    diku_editdat datetime,
+    diku_editor smallint
+);
+
+CREATE TABLE dbo.easy (
+    easy_key_easy int,
+    easy_bezeichnung varchar(60),
+    easy_warengrp varchar(10),
+    anteil_standardware_prozent smallint,
+    bestand_aenderung_prozent smallint,
+    vororder_limit_prozent smallint,
+    sortiment_groesse smallint,
+    easy_mandant tinyint,
+    easy_editor smallint,
+    easy_editdat datetime
+);
+
+CREATE TABLE dbo.fein (
+    fein_mandant tinyint,
+    fein_key_fein varchar(60),
+    fein_kategorie varchar(60),
+    fein_reihenfolge int,
+    fein_controltyp varchar(60),
+    fein_datentyp varchar(30),
+    fein_aktiv bit,
+    fein_operator varchar(30),
+    fein_resourcekey varchar(100),
+    fein_editor smallint,
+    fein_editdat datetime,
+    fein_listentyp varchar(30)
+);
+
+CREATE TABLE dbo.nosl (
+    nosl_mandant tinyint,
+    nosl_key_lief int,
+    nosl_key_agru int,
+    nosl_key_aaus tinyint
+);
+
+CREATE TABLE dbo.nose (
+    nose_mandant tinyint,
+    nose_key_lief int
+);
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint,
+    arek_key_agru int,
+    arek_key_aaus tinyint,
+    arek_pos_ref tinyint,
+    arek_ab datetime,
+    arek_netto decimal(18, 4)
+);
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint,
+    arvk_key_agru int,
+    arvk_key_aaus tinyint,
+    arvk_pos_ref tinyint,
+    arvk_key_fili int,
+    arvk_ab datetime,
+    arvk_vk_akt decimal(18, 4)
 );

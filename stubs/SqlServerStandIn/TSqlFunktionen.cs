@@ -1,6 +1,7 @@
 // Stand-in für SQL Server: die T-SQL-Funktionen der Bibliothek, als SQLite-Funktionen registriert.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
@@ -15,8 +16,12 @@ namespace SqlServerStandIn
         {
             verbindung.CreateFunction("GETDATE", () => DateTime.Now.ToString(DatumsFormat, CultureInfo.InvariantCulture), false);
             verbindung.CreateFunction("LEFT", (string text, long anzahl) => text == null ? null : text.Substring(0, (int)Math.Min(Math.Max(anzahl, 0), text.Length)));
+            verbindung.CreateFunction("RIGHT", (string text, long anzahl) => text == null ? null : text.Substring(text.Length - (int)Math.Min(Math.Max(anzahl, 0), text.Length)));
+            verbindung.CreateFunction("REPLICATE", (string text, long anzahl) => text == null ? null : string.Concat(Enumerable.Repeat(text, (int)Math.Max(anzahl, 0))));
             verbindung.CreateFunction("LEN", (string text) => text == null ? (int?)null : text.TrimEnd(' ').Length);
             verbindung.CreateFunction("PATINDEX", (string muster, string text) => text == null || muster == null ? (int?)null : Patindex(muster, text));
+            verbindung.CreateFunction("CHARINDEX", (string gesucht, string text) => text == null || gesucht == null ? (int?)null : Charindex(gesucht, text, 1));
+            verbindung.CreateFunction("CHARINDEX", (string gesucht, string text, long start) => text == null || gesucht == null ? (int?)null : Charindex(gesucht, text, start));
             verbindung.CreateFunction("TSQL_OBJEKTNAME", (string name) => name == null ? null : TSqlUmschreiber.EntferneSchema(name.Trim()).Trim('[', ']'));
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_DATUM", (object wert) => _AlsDatum(wert)?.Date.ToString(DatumsFormat, CultureInfo.InvariantCulture));
@@ -24,6 +29,9 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("TSQL_TEXT", (object wert) => _AlsText(wert));
             verbindung.CreateFunction("TSQL_DATEPART", (string teil, object wert) => _AlsDatum(wert) is DateTime datum ? (long?)_Datumsteil(teil, datum) : null);
             verbindung.CreateFunction("TSQL_DATEADD", (string teil, long anzahl, object wert) => _AlsDatum(wert) is DateTime datum ? _Addiere(teil, anzahl, datum).ToString(DatumsFormat, CultureInfo.InvariantCulture) : null);
+            verbindung.CreateFunction("YEAR", (object wert) => _AlsDatum(wert)?.Year);
+            verbindung.CreateFunction("MONTH", (object wert) => _AlsDatum(wert)?.Month);
+            verbindung.CreateFunction("DATEDIFF", (string einheit, object von, object bis) => _Datumsdifferenz(einheit, _AlsDatum(von), _AlsDatum(bis)));
         }
 
         /// <summary>Position (ab 1) des ersten Treffers eines LIKE-Musters wie in SQL Server, 0 ohne Treffer.</summary>
@@ -35,6 +43,17 @@ namespace SqlServerStandIn
             string regex = (vorn ? "" : "^") + LikeAlsRegex(kern) + (hinten ? "" : "$");
             var treffer = Regex.Match(text, regex, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             return treffer.Success ? treffer.Index + 1 : 0;
+        }
+
+        /// <summary>Position (ab 1) eines Textes in einem anderen ab einer Startposition wie CHARINDEX in SQL Server, 0 ohne Treffer.</summary>
+        internal static int Charindex(string gesucht, string text, long start)
+        {
+            if (gesucht.Length == 0)
+            {
+                return 0;
+            }
+            int ab = start < 1 ? 0 : (int)Math.Min(start - 1, text.Length);
+            return text.IndexOf(gesucht, ab, StringComparison.OrdinalIgnoreCase) + 1;
         }
 
         internal static string LikeAlsRegex(string muster)
@@ -108,6 +127,19 @@ namespace SqlServerStandIn
             if (wert == null || wert is DBNull) return null;
             if (wert is double zahl && zahl == Math.Floor(zahl) && Math.Abs(zahl) < 1e15) return ((long)zahl).ToString(CultureInfo.InvariantCulture);
             return Convert.ToString(wert, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Anzahl der überschrittenen Grenzen der Einheit zwischen zwei Zeitpunkten, wie DATEDIFF in SQL Server.</summary>
+        private static long? _Datumsdifferenz(string einheit, DateTime? von, DateTime? bis)
+        {
+            if (von == null || bis == null) return null;
+            switch (einheit.ToUpperInvariant())
+            {
+                case "DAY": case "DD": case "D": return (long)(bis.Value.Date - von.Value.Date).TotalDays;
+                case "MONTH": case "MM": case "M": return (bis.Value.Year - von.Value.Year) * 12L + bis.Value.Month - von.Value.Month;
+                case "YEAR": case "YY": case "YYYY": return bis.Value.Year - von.Value.Year;
+                default: throw new NotSupportedException("DATEDIFF " + einheit);
+            }
         }
 
         private static string _TextMitStil(object wert, long stil)

@@ -22,20 +22,26 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
+            code = Regex.Replace(code, @"\bCOLLATE\s+database_default\b", "COLLATE NOCASE", _Optionen);
             code = EntferneSchema(code);
+            code = _QualifiziereJoinBedingungen(code);
             code = Regex.Replace(code, @"\bOBJECT_ID\s*\(\s*(" + _Marke + @"\d+" + _Marke + @")\s*\)", "(SELECT rowid FROM sqlite_master WHERE name = TSQL_OBJEKTNAME($1))", _Optionen);
             code = Regex.Replace(code, @"\bsysobjects\b", "(SELECT rowid AS id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS xtype FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
             code = Regex.Replace(code, @"(?<![\w@\[#])(##?[A-Za-z_]\w*)", "[$1]");
+            code = Regex.Replace(code, @"\bSELECT\s+((?:(?!\bSELECT\b|\bINTO\b|;).)*?)\s+INTO\s+(\[[^\]]+\]|\w+)\s+(?=FROM\b)", "CREATE TABLE $2 AS SELECT $1 ", _Optionen | RegexOptions.Singleline);
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
+            code = _SchreibeTextverkettungUm(code);
             code = Regex.Replace(code, @"\b(DATEPART|DATEADD)\s*\(\s*(\w+)\s*,", "TSQL_$1('$2',", _Optionen);
             code = Regex.Replace(code, @"\b(n?varchar|varbinary)\s*\(\s*max\s*\)", "$1", _Optionen);
+            code = Regex.Replace(code, @"\bDATEDIFF\s*\(\s*(\w+)\s*,", "DATEDIFF('$1',", _Optionen);
             code = _SchreibeConvertUm(code);
+            code = _QualifiziereJoinSpalten(code);
             code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
             code = _SchreibeSpaltenzuweisungenUm(code);
-            code = _SchreibeSelectIntoUm(code);
+            code = _TrenneAnweisungenNachSelectInto(code);
             code = Regex.Replace(code, "(" + _Marke + @"\d+" + _Marke + @")\s*\+", "$1 ||");
             code = Regex.Replace(code, @"\+\s*(?=" + _Marke + @"\d+" + _Marke + ")", "|| ");
 
@@ -227,31 +233,12 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
-        /// Schreibt "SELECT … INTO tabelle FROM …" in "CREATE TABLE tabelle AS SELECT … FROM …" um und trennt die
-        /// Anweisungen eines solchen Batches, die auf eigenen Zeilen beginnen, durch Semikolons.
+        /// Trennt die Anweisungen eines Batches mit einem SELECT … INTO (umgeschrieben in CREATE TABLE … AS SELECT),
+        /// die auf eigenen Zeilen beginnen, durch Semikolons.
         /// </summary>
-        private static string _SchreibeSelectIntoUm(string code)
+        private static string _TrenneAnweisungenNachSelectInto(string code)
         {
-            var into = new Regex(@"\bINTO\s+(\[[^\]]+\]|\w+)\s+(?=FROM\b)", _Optionen);
-            bool umgeschrieben = false;
-            for (var treffer = into.Match(code); treffer.Success; treffer = into.Match(code, treffer.Index + 1))
-            {
-                int tiefe = 0;
-                int select = -1;
-                for (int i = treffer.Index - 1; i >= 0 && select < 0; i--)
-                {
-                    if (code[i] == ')') tiefe++;
-                    else if (code[i] == '(') { if (tiefe == 0) break; tiefe--; }
-                    else if (tiefe == 0 && Regex.IsMatch(code.Substring(i), @"^SELECT\b", _Optionen) && (i == 0 || !char.IsLetterOrDigit(code[i - 1]) && code[i - 1] != '_')) select = i;
-                }
-                if (select < 0 || Regex.IsMatch(code.Substring(0, select), @"\bINSERT\s+INTO\s+\S+\s*(\([^)]*\))?\s*$", _Optionen))
-                {
-                    continue;
-                }
-                code = code.Substring(0, select) + "CREATE TABLE " + treffer.Groups[1].Value + " AS " + code.Substring(select, treffer.Index - select) + code.Substring(treffer.Index + treffer.Length);
-                umgeschrieben = true;
-            }
-            if (!umgeschrieben)
+            if (!Regex.IsMatch(code, @"\bCREATE\s+TABLE\s+\S+\s+AS\s+SELECT\b", _Optionen))
             {
                 return code;
             }
@@ -278,6 +265,30 @@ namespace SqlServerStandIn
             return ergebnis.ToString().TrimEnd('\n');
         }
 
+        /// <summary>
+        /// In SQL Server sieht die ON-Bedingung eines Joins nur die bis dahin verbundenen Tabellen, SQLite alle:
+        /// Spalten der verbundenen Tabelle (Präfix "tabelle_") werden darin mit ihrem Alias bzw. Namen qualifiziert.
+        /// </summary>
+        private static string _QualifiziereJoinSpalten(string code)
+        {
+            var join = new Regex(@"\bJOIN\s+(\w+)(?:\s+(?:AS\s+)?(?!ON\b)(\w+))?\s+ON\b", _Optionen);
+            var ende = new Regex(@"\b(?:LEFT|RIGHT|INNER|OUTER|CROSS|FULL|JOIN|WHERE|GROUP|ORDER|HAVING|UNION)\b|[();]", _Optionen);
+            int start = 0;
+            while (true)
+            {
+                var treffer = join.Match(code, start);
+                if (!treffer.Success) return code;
+                string tabelle = treffer.Groups[1].Value;
+                string name = treffer.Groups[2].Success ? treffer.Groups[2].Value : tabelle;
+                int von = treffer.Index + treffer.Length;
+                var schluss = ende.Match(code, von);
+                int bis = schluss.Success ? schluss.Index : code.Length;
+                string bedingung = Regex.Replace(code.Substring(von, bis - von), @"(?<![\w.@])(" + Regex.Escape(tabelle) + @"_\w+)", name + ".$1", _Optionen);
+                code = code.Substring(0, von) + bedingung + code.Substring(bis);
+                start = von + bedingung.Length;
+            }
+        }
+
         private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP)\b|SET\s+@)", _Optionen);
 
         /// <summary>
@@ -297,21 +308,54 @@ namespace SqlServerStandIn
                 variablen.AddRange(Regex.Matches(deklaration.Groups[1].Value, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value));
             }
 
-            var anweisungen = new List<StringBuilder>();
+            // Jede Anweisung ist eine Liste von Teilen; IF hat die Teile Bedingung, Dann- und Sonst-Anweisung.
+            var anweisungen = new List<List<StringBuilder>>();
             int tiefe = 0;
+            int erwarteteTeile = 0;
             foreach (string zeile in code.Split('\n'))
             {
-                if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) || anweisungen.Count == 0)
+                string rest = zeile;
+                if (tiefe == 0 && Regex.IsMatch(zeile, @"^\s*IF\b", _Optionen))
                 {
-                    anweisungen.Add(new StringBuilder());
+                    anweisungen.Add(new List<StringBuilder> { new StringBuilder() });
+                    rest = Regex.Replace(zeile, @"^\s*IF\b", "", _Optionen);
+                    erwarteteTeile = 1;
                 }
-                anweisungen[anweisungen.Count - 1].Append(zeile).Append('\n');
+                else if (tiefe == 0 && erwarteteTeile == 0 && anweisungen.Count > 0 && anweisungen[anweisungen.Count - 1].Count == 2 && Regex.IsMatch(zeile, @"^\s*ELSE\b", _Optionen))
+                {
+                    rest = Regex.Replace(zeile, @"^\s*ELSE\b", "", _Optionen);
+                    erwarteteTeile = 1;
+                }
+                else if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) || anweisungen.Count == 0)
+                {
+                    if (erwarteteTeile > 0)
+                    {
+                        anweisungen[anweisungen.Count - 1].Add(new StringBuilder());
+                        erwarteteTeile--;
+                    }
+                    else
+                    {
+                        anweisungen.Add(new List<StringBuilder> { new StringBuilder() });
+                    }
+                }
+                List<StringBuilder> teile = anweisungen[anweisungen.Count - 1];
+                teile[teile.Count - 1].Append(rest).Append('\n');
                 tiefe += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
             }
 
             var ergebnis = new StringBuilder();
-            foreach (string anweisung in anweisungen.Select(a => a.ToString().Trim()).Where(a => a.Length > 0))
+            foreach (List<StringBuilder> teile in anweisungen)
             {
+                string anweisung = teile[0].ToString().Trim();
+                if (teile.Count > 1)
+                {
+                    ergebnis.Append(_SchreibeBedingungUm(teile.Select(t => _ErsetzeVariablen(t.ToString().Trim(), variablen)).ToList())).Append('\n');
+                    continue;
+                }
+                if (anweisung.Length == 0)
+                {
+                    continue;
+                }
                 var zuweisung = Regex.Match(anweisung, @"^(SELECT|SET)\s+@(\w+)\s*=(?!=)(.*)$", _Optionen | RegexOptions.Singleline);
                 string text;
                 if (Regex.IsMatch(anweisung, @"^DECLARE\b", _Optionen))
@@ -332,6 +376,39 @@ namespace SqlServerStandIn
                 ergebnis.Append(text).Append('\n');
             }
             return ergebnis.ToString();
+        }
+
+        private const string _Textfunktionen = @"\b(?:SUBSTRING|LEFT|RIGHT|REPLICATE|RTRIM|LTRIM|UPPER|LOWER)\s*\(";
+
+        /// <summary>+ vor oder nach dem Aufruf einer Textfunktion verkettet Zeichenketten (||).</summary>
+        private static string _SchreibeTextverkettungUm(string code)
+        {
+            code = Regex.Replace(code, @"\+\s*(?=" + _Textfunktionen + ")", "|| ", _Optionen);
+            foreach (Match aufruf in Regex.Matches(code, _Textfunktionen, _Optionen).Cast<Match>().Reverse())
+            {
+                int ende = _EndeDerEbene(code, aufruf.Index + aufruf.Length);
+                var plus = new Regex(@"\G\s*\+").Match(code, Math.Min(ende + 1, code.Length));
+                if (ende < code.Length && plus.Success)
+                {
+                    code = code.Substring(0, plus.Index) + " ||" + code.Substring(plus.Index + plus.Length);
+                }
+            }
+            return code;
+        }
+
+        /// <summary>IF bedingung SELECT … [ELSE SELECT …]: die Zeilen der Abfrage, deren Zweig die Bedingung wählt.</summary>
+        private static string _SchreibeBedingungUm(List<string> teile)
+        {
+            if (teile.Skip(1).Any(t => !Regex.IsMatch(t, @"^SELECT\b", _Optionen)))
+            {
+                return "IF " + teile[0] + " " + teile[1] + (teile.Count > 2 ? " ELSE " + teile[2] : string.Empty) + "; ";
+            }
+            string ergebnis = "SELECT * FROM (" + teile[1] + ") WHERE COALESCE((" + teile[0] + "), 0)";
+            if (teile.Count > 2)
+            {
+                ergebnis += " UNION ALL SELECT * FROM (" + teile[2] + ") WHERE NOT COALESCE((" + teile[0] + "), 0)";
+            }
+            return ergebnis + "; ";
         }
 
         private static string _ErsetzeVariablen(string code, List<string> variablen)
@@ -364,6 +441,32 @@ namespace SqlServerStandIn
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(bis);
                 ab = treffer.Index + ersatz.Length;
             }
+        }
+
+        private static readonly Regex _JoinTabelle = new Regex(@"\b(FROM|JOIN)\s+\[?([A-Za-z_]\w*)\]?(?:\s+(?:AS\s+)?(?!(?:ON|WHERE|LEFT|RIGHT|INNER|OUTER|CROSS|FULL|JOIN|GROUP|ORDER|HAVING|UNION|WITH|SET)\b)([A-Za-z_]\w*))?(\s+ON\b)?", _Optionen);
+        private static readonly Regex _EndeDerJoinBedingung = new Regex(@"\b(?:LEFT|RIGHT|INNER|CROSS|FULL|JOIN|WHERE|GROUP|ORDER|HAVING|UNION)\b", _Optionen);
+
+        /// <summary>
+        /// In SQL Server sieht die ON-Bedingung eines Joins nur die Tabellen davor, SQLite alle der FROM-Klausel.
+        /// Kommt eine Tabelle mehrfach vor, werden die unqualifizierten Spalten (tabelle_…) in der ON-Bedingung
+        /// ihres Joins deshalb mit dieser Tabelle bzw. ihrem Alias qualifiziert.
+        /// </summary>
+        private static string _QualifiziereJoinBedingungen(string code)
+        {
+            var treffer = _JoinTabelle.Matches(code).Cast<Match>().ToList();
+            var mehrfach = treffer.GroupBy(t => t.Groups[2].Value, StringComparer.OrdinalIgnoreCase).Where(g => g.Count() > 1).Select(g => g.Key).ToList();
+            foreach (Match join in treffer.Where(t => t.Groups[4].Success && mehrfach.Contains(t.Groups[2].Value, StringComparer.OrdinalIgnoreCase)).Reverse())
+            {
+                int start = join.Index + join.Length;
+                int ende = _EndeDerEbene(code, start);
+                var naechstes = _EndeDerJoinBedingung.Match(code.Substring(start, ende - start));
+                if (naechstes.Success) ende = start + naechstes.Index;
+                string tabelle = join.Groups[2].Value;
+                string name = join.Groups[3].Success ? join.Groups[3].Value : tabelle;
+                string bedingung = Regex.Replace(code.Substring(start, ende - start), @"(?<![.\w@\[])\b(" + Regex.Escape(tabelle) + @"_\w+)", name + ".$1", _Optionen);
+                code = code.Substring(0, start) + bedingung + code.Substring(ende);
+            }
+            return code;
         }
 
         private static string _SchreibeTopUm(string code)

@@ -1,9 +1,9 @@
 namespace ElvoNex.Resourcen.Texte
 {
     /// <summary>
-    /// Namensraum der Texte.
+    /// Namensraum ElvoNex.Resourcen.Texte.
     /// </summary>
-    internal static class Texte
+    internal static class NamespaceDoc
     {
     }
 }

@@ -1,9 +1,0 @@
-namespace ElvoNex.Datenzugriff.Basis
-{
-    /// <summary>
-    /// Namensraum der Basis des Datenzugriffs.
-    /// </summary>
-    internal static class DatenzugriffBasis
-    {
-    }
-}
