@@ -27,5 +27,14 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Loesche(TestDatenbank.Parameter, mapper.HoleAlle(TestDatenbank.Parameter).Single(l => l.lfkn_key_lief == 6));
             Assert.Equal("K-200", mapper.HoleAlle(TestDatenbank.Parameter).Single().lfkn_kundennummer);
         }
+
+        [Fact]
+        public void Filialen_des_Lieferanten_sind_leer_wenn_die_Abfrage_scheitert()
+        {
+            TestDatenbank.Neue();
+            TestDatenbank.Fuehre("DROP TABLE dbo.fili");
+
+            Assert.Empty(new LfknMapper().HoleFilialenFuerLieferant(TestDatenbank.Parameter, 5));
+        }
     }
 }
