@@ -45,6 +45,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal("srv1", mapper.HoleFuerBenutzer(_Parameter, "H01meier").Single().isvr_servername);
             Assert.Equal("db2", mapper.HoleFuerBenutzer(_Parameter, "H0207").Single().isvr_datenbankname);
             Assert.Empty(mapper.HoleFuerBenutzer(_Parameter, "H02"));
+            var filter = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Like, "isvr_servername", "%2") };
+            Assert.Equal("H0207", mapper.HoleAlleFuerFilter(_Parameter, filter).Single().isvr_haendlerid);
 
             Isvr erster = mapper.HoleAlle(_Parameter).Single(i => i.isvr_haendlerid == "H01");
             erster.isvr_servername = "srv9";

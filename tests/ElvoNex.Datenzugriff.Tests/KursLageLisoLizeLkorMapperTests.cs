@@ -38,6 +38,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { ("GBP", 0.8m), ("USD", 1.1m) }, mapper.HoleKursZuWaehrung(_Parameter, "EUR").OrderBy(k => k.kurs_waerin).Select(k => (k.kurs_waerin, k.kurs_kurs)));
             var saison = mapper.HoleSaisonkurseZuWaehrungen(_Parameter, new[] { "EUR", "USD", "USD", null }, 5);
             Assert.Equal(new[] { (1.05m, 5) }, saison.Select(k => (k.kurs_kurs, k.KeySaison)));
+            TestDatenbank.Fuehre("INSERT dbo.sais (sais_mandant, sais_key_saison, sais_jzkz, sais_von, sais_bis) VALUES (1, 6, 3, '2000-01-01 00:00:00.000', '2000-12-31 00:00:00.000'), (1, 7, 1, '" + heute.AddDays(-10).ToString("yyyy-MM-dd") + " 00:00:00.000', '" + heute.AddDays(30).ToString("yyyy-MM-dd") + " 00:00:00.000')");
+            Assert.Equal(new[] { 1.1m }, mapper.HoleSaisonkurseZuWaehrungen(_Parameter, new[] { "EUR", "USD" }, 6).Select(k => k.kurs_kurs));
             var ohneSaison = mapper.HoleSaisonkurseZuWaehrungen(_Parameter, new[] { "EUR", "USD" }, 0);
             Assert.Equal(new[] { 0.9m, 1.1m }, ohneSaison.Select(k => k.kurs_kurs).OrderBy(k => k));
 
