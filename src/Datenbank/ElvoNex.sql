@@ -1222,7 +1222,9 @@ CREATE TABLE dbo.abes (
     abes_key_fili int,
     abes_m_bestand decimal(18, 4),
     abes_m_dispo decimal(18, 4),
-    abes_m_verkauft decimal(18, 4)
+    abes_m_verkauft decimal(18, 4),
+    abes_m_leihgabe decimal(18, 4),
+    abes_m_reserviert decimal(18, 4)
 );
 
 CREATE TABLE dbo.hoch (
@@ -2148,4 +2150,50 @@ CREATE TABLE dbo.fein (
     fein_editor smallint,
     fein_editdat datetime,
     fein_listentyp varchar(30)
+);
+
+CREATE TABLE dbo.awal (
+    awal_mandant tinyint,
+    awal_key_fili int,
+    awal_menge int,
+    awal_offen bit
+);
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant tinyint,
+    bebw_key_fili int,
+    bebw_menge int
+);
+
+CREATE TABLE dbo.blgk (
+    blgk_mandant tinyint,
+    blgk_key_fili int,
+    blgk_status tinyint
+);
+
+CREATE TABLE dbo.isti (
+    isti_mandant tinyint,
+    isti_key_isti int,
+    isti_status tinyint
+);
+
+CREATE TABLE dbo.iber (
+    iber_mandant tinyint,
+    iber_key_iber int,
+    iber_key_isti int,
+    iber_status tinyint
+);
+
+CREATE TABLE dbo.ifil (
+    ifil_mandant tinyint,
+    ifil_key_isti int,
+    ifil_key_iber int,
+    ifil_key_fili int
+);
+
+CREATE TABLE dbo.retk (
+    retk_mandant tinyint,
+    retk_key_retk int,
+    retk_key_fili int,
+    retk_statusRe tinyint
 );
