@@ -2197,3 +2197,7 @@ CREATE TABLE dbo.retk (
     retk_key_fili int,
     retk_statusRe tinyint
 );
+
+CREATE TABLE dbo.dean (
+    dean_mandant tinyint
+);

@@ -81,5 +81,25 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
             Assert.Empty(mapper.HoleAlle(P));
         }
+
+        [Fact]
+        public void Filialen_und_Mandanten_gemeinsam_nach_Nummer()
+        {
+            TestDatenbank.Neue();
+            var filialen = new FiliMapper();
+            filialen.Speichere(P, _Filiale(0, 0, "Zentrale", null));
+            filialen.Speichere(P, _Filiale(2, 30, "Lübeck", null));
+            filialen.Speichere(P, _Filiale(1, 10, "Kiel", null));
+            Fili geloescht = _Filiale(3, 20, "Alt", null);
+            geloescht.fili_deldat = DateTime.Today;
+            filialen.Speichere(P, geloescht);
+            TestDatenbank.Fuehre("INSERT dbo.mand (mand_mandant, mand_kurz) VALUES (1, 'Modehaus'), (2, 'Anderer')");
+            TestDatenbank.Fuehre("INSERT dbo.mans (mans_mandant, mans_key_mans) VALUES (1, 1), (2, 1)");
+
+            var liste = new FiliUndMansMapper().HoleFilialenUndMandanten(P);
+
+            Assert.Equal(new[] { ("Modehaus", 0m, (byte)5, 1), ("Kiel", 10m, (byte)3, 1), ("Lübeck", 30m, (byte)3, 2) }, liste.Select(f => (f.fili_kurz, f.fili_fili, f.adre_typ, f.fili_key_fili)));
+            Assert.All(liste, f => Assert.Equal((byte)1, f.fili_mandant));
+        }
     }
 }
