@@ -1140,7 +1140,70 @@ CREATE TABLE dbo.lief (
     lief_mbw decimal(18, 4),
     lief_deldat datetime,
     lief_retouren_konditionen varchar(60),
-    lief_mit_vertrauenslimit bit
+    lief_mit_vertrauenslimit bit,
+    lief_land varchar(3),
+    lief_spr varchar(3),
+    lief_verein varchar(6),
+    lief_konz decimal(10, 0),
+    lief_memo varchar(2000),
+    lief_mime decimal(18, 4),
+    lief_miwe decimal(18, 4),
+    lief_vpe1 decimal(18, 4),
+    lief_vpe2 decimal(18, 4),
+    lief_vpe3 decimal(18, 4),
+    lief_vpe4 decimal(18, 4),
+    lief_vpe5 decimal(18, 4),
+    lief_vpe6 decimal(18, 4),
+    lief_kunr varchar(20),
+    lief_ust_ident varchar(20),
+    lief_aufs decimal(18, 4),
+    lief_retz bit,
+    lief_risiko varchar(3),
+    lief_lbed varchar(6),
+    lief_zbed varchar(6),
+    lief_passwort varchar(30),
+    lief_liefver_nr decimal(10, 0),
+    lief_liefzis_nr varchar(20),
+    lief_editor smallint,
+    lief_editdat datetime,
+    lief_direktliefer bit,
+    lief_Anlagedatum datetime,
+    lief_deleditor smallint,
+    lief_praemie varchar(3),
+    lief_praedat datetime,
+    lief_Panel_offen_Datum_ab datetime,
+    lief_Panel_offen_Datum_bis datetime,
+    lief_EDI_Artikelanlage bit,
+    lief_edi_bemerkungsfeld tinyint,
+    lief_edi_teilnahme bit,
+    lief_edi_modbest_tausch bit,
+    lief_edi_transferart tinyint,
+    lief_edi_server1 varchar(100),
+    lief_edi_server2 varchar(100),
+    lief_edi_login varchar(50),
+    lief_edi_password_private varchar(255),
+    lief_edi_password_public varchar(255),
+    lief_edi_format varchar(20),
+    lief_edi_pfad_order varchar(255),
+    lief_edi_pfad_kataloge varchar(255),
+    lief_edi_pfad_bilder varchar(255),
+    lief_Valuta int,
+    lief_farbe_uebernehmen tinyint,
+    lief_edi_keine_zuordnung varchar(255),
+    lief_EDEM_Abse decimal(18, 4),
+    lief_EDEM_Empf decimal(18, 4),
+    lief_gh bit,
+    lief_trademark varchar(4),
+    lief_rechkontrol_aktiv bit,
+    lief_vertrauenslimit decimal(18, 4),
+    lief_ansart_retoure smallint,
+    lief_retouren_filialweise bit,
+    lief_retouren_mwst smallint,
+    lief_key_lief_bevorzugt int,
+    lief_ek_abwicklung varchar(20),
+    lief_edi_abrufart bit,
+    lief_key_mkto_versand int,
+    lief_key_mkto_abruf int
 );
 
 CREATE TABLE dbo.mebe (
@@ -1224,7 +1287,8 @@ CREATE TABLE dbo.abes (
     abes_m_dispo decimal(18, 4),
     abes_m_verkauft decimal(18, 4),
     abes_m_leihgabe decimal(18, 4),
-    abes_m_reserviert decimal(18, 4)
+    abes_m_reserviert decimal(18, 4),
+    abes_Max_Best decimal(18, 4)
 );
 
 CREATE TABLE dbo.hoch (
@@ -1939,7 +2003,9 @@ CREATE TABLE dbo.bpag (
     bpag_eing_menge decimal(18, 4),
     bpag_liefzeit datetime,
     bpag_statusWE tinyint,
-    bpag_editdat datetime
+    bpag_editdat datetime,
+    bpag_ek decimal(18, 4),
+    bpag_vk_soll_brutto decimal(18, 4)
 );
 
 CREATE TABLE dbo.bpar (
@@ -1954,7 +2020,18 @@ CREATE TABLE dbo.bkop (
     bkop_mandant tinyint,
     bkop_bestnr int,
     bkop_Auftragsnr varchar(20),
-    bkop_Auftrag_Lief varchar(20)
+    bkop_Auftrag_Lief varchar(20),
+    bkop_key_lief int,
+    bkop_memo varchar(4000),
+    bkop_beig varchar(6),
+    bkop_editdat datetime,
+    bkop_vk_update bit,
+    bkop_key_fili_Lieferort int,
+    bkop_key_vert int,
+    bkop_key_saison smallint,
+    bkop_filialauftrag bit,
+    bkop_vorl_auftrag bit,
+    bkop_statusWE tinyint
 );
 
 CREATE TABLE dbo.webe (
@@ -2048,7 +2125,23 @@ CREATE TABLE dbo.mkto (
     mkto_mkto varchar(10),
     mkto_bez varchar(60),
     mkto_name varchar(60),
-    mkto_mailserververbindungsart tinyint
+    mkto_mailserververbindungsart tinyint,
+    mkto_adresse varchar(500),
+    mkto_server varchar(100),
+    mkto_port int,
+    mkto_login varchar(500),
+    mkto_passwort varchar(500),
+    mkto_client_id varchar(500),
+    mkto_ssl_tls tinyint,
+    mkto_loeschen bit,
+    mkto_format varchar(30),
+    mkto_editor smallint,
+    mkto_editdat datetime,
+    mkto_empfaenger varchar(500),
+    mkto_kopie_adresse varchar(500),
+    mkto_token varchar(max),
+    mkto_token_ablaufdatum datetime,
+    mkto_session_max_email int
 );
 
 CREATE TABLE dbo.dsvr (
@@ -2156,7 +2249,9 @@ CREATE TABLE dbo.awal (
     awal_mandant tinyint,
     awal_key_fili int,
     awal_menge int,
-    awal_offen bit
+    awal_offen bit,
+    awal_key_kund int,
+    awal_menge_offen decimal(18, 4)
 );
 
 CREATE TABLE dbo.bebw (
@@ -2200,4 +2295,55 @@ CREATE TABLE dbo.retk (
 
 CREATE TABLE dbo.dean (
     dean_mandant tinyint
+);
+
+CREATE TABLE dbo.kgwv (
+    kgwv_mandant tinyint,
+    kgwv_key_kund int,
+    kgwv_jahr smallint,
+    kgwv_wert decimal(18, 2)
+);
+
+CREATE TABLE dbo.nosl (
+    nosl_mandant tinyint,
+    nosl_key_lief int,
+    nosl_key_agru int,
+    nosl_key_aaus tinyint
+);
+
+CREATE TABLE dbo.nose (
+    nose_mandant tinyint,
+    nose_key_lief int
+);
+
+CREATE TABLE dbo.arek (
+    arek_mandant tinyint,
+    arek_key_agru int,
+    arek_key_aaus tinyint,
+    arek_pos_ref tinyint,
+    arek_ab datetime,
+    arek_netto decimal(18, 4)
+);
+
+CREATE TABLE dbo.arvk (
+    arvk_mandant tinyint,
+    arvk_key_agru int,
+    arvk_key_aaus tinyint,
+    arvk_pos_ref tinyint,
+    arvk_key_fili int,
+    arvk_ab datetime,
+    arvk_vk_akt decimal(18, 4)
+);
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_bonnr int,
+    kabp_bonpos int,
+    kabp_anr varchar(30),
+    kabp_bezeichnung varchar(60),
+    kabp_menge int,
+    kabp_vkist_gesamt decimal(18, 4),
+    kabp_editdat datetime
 );

@@ -1,7 +1,7 @@
-namespace ElvoNex.Backend
+namespace DatenbankZugriff.Abfragen
 {
     /// <summary>
-    /// Namensraum ElvoNex.Backend.
+    /// Namensraum DatenbankZugriff.Abfragen.
     /// </summary>
     internal static class NamespaceDoc
     {
