@@ -2347,3 +2347,14 @@ CREATE TABLE dbo.kabp (
     kabp_vkist_gesamt decimal(18, 4),
     kabp_editdat datetime
 );
+
+CREATE TABLE dbo.ftext (
+    ftext_funt varchar(6),
+    ftext_fhpt varchar(6),
+    ftext_ferl varchar(6),
+    ftext_fkat varchar(6),
+    ftext_mandant tinyint,
+    ftext_Bez varchar(60),
+    ftext_Editor smallint,
+    ftext_Editdat datetime
+);

@@ -8,7 +8,7 @@ namespace ElvoNex.Datenzugriff.Tests
 {
     /// <summary>
     /// Die Fedas-Stufen Kategorie (Fkat), Erlebnis (Ferl), Hauptgruppe (Fhpt) und Untergruppe (Funt): mandantenlos,
-    /// sortiert und eindeutig gelesen, gefiltert ohne WHERE im Statement.
+    /// sortiert und eindeutig gelesen, gefiltert ohne WHERE im Statement; dazu die Texte der Untergruppen (Ftext) je Mandant.
     /// </summary>
     public class StammdatenFedasMapperTests
     {
@@ -96,6 +96,29 @@ namespace ElvoNex.Datenzugriff.Tests
 
             Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
             Assert.Empty(mapper.HoleAlle(P));
+        }
+
+        [Fact]
+        public void Texte_der_Untergruppen_je_Mandant_pflegen()
+        {
+            TestDatenbank.Neue();
+            var mapper = new FtextMapper();
+            mapper.Speichere(P, new Ftext { ftext_mandant = 1, ftext_fkat = "1", ftext_ferl = "1", ftext_fhpt = "10", ftext_funt = "1", ftext_bez = "Sneaker", ftext_editor = 3, ftext_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Ftext { ftext_mandant = 1, ftext_fkat = "1", ftext_ferl = "1", ftext_fhpt = "10", ftext_funt = "2", ftext_bez = "Halbschuh", ftext_editdat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Ftext { ftext_mandant = 2, ftext_fkat = "1", ftext_ferl = "1", ftext_fhpt = "10", ftext_funt = "1", ftext_bez = "fremd", ftext_editdat = DateTime.Today, Status = ElementStatus.Neu });
+
+            Ftext sneaker = mapper.HoleAlle(P).Single(t => t.ftext_funt == "1");
+            Assert.Equal(("Sneaker", (short)3), (sneaker.ftext_bez, sneaker.ftext_editor));
+            sneaker.ftext_bez = "Turnschuh";
+            mapper.Speichere(P, sneaker);
+            mapper.Loesche(P, mapper.HoleAlle(P).Single(t => t.ftext_funt == "2"));
+            Assert.Equal("Turnschuh", mapper.HoleAlle(P).Single().ftext_bez);
+            Assert.Equal("fremd", TestDatenbank.Wert("SELECT ftext_Bez FROM dbo.ftext WHERE ftext_mandant = 2"));
+
+            mapper.Speichere(P, new Ftext { ftext_mandant = 1, ftext_fkat = "1", ftext_ferl = "1", ftext_fhpt = "", ftext_funt = "3", Status = ElementStatus.Neu });
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            mapper.LoescheFuerFilter(P, new List<Filterkriterium>());
+            Assert.Empty(mapper.HoleKurzliste(P));
         }
     }
 }
