@@ -14,5 +14,7 @@ namespace GlobaleDefinitionen
         public string BindingName { get; set; }
 
         public string Anzeigetyp { get; set; }
+
+        public string ResourceKey { get; set; }
     }
 }
