@@ -2358,3 +2358,27 @@ CREATE TABLE dbo.ftext (
     ftext_Editor smallint,
     ftext_Editdat datetime
 );
+
+CREATE TABLE dbo.bank (
+    bank_mandant tinyint,
+    bank_key_bank int,
+    bank_bank int,
+    bank_bez varchar(60),
+    bank_blz varchar(20),
+    bank_konto varchar(255),
+    bank_fibukto varchar(20),
+    bank_memo varchar(max),
+    bank_scheck bit,
+    bank_ueberweis bit,
+    bank_IBank varchar(20),
+    bank_editor smallint,
+    bank_editdat datetime,
+    bank_typ tinyint,
+    bank_DelEditor smallint,
+    bank_DelDat datetime,
+    bank_iban varchar(255),
+    bank_swift_bic varchar(255),
+    bank_kreditkarten_inhaber varchar(60),
+    bank_kreditkarten_nummer varchar(30),
+    bank_kreditkarten_gueltig_bis datetime
+);

@@ -4,8 +4,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using ElvoNex.Datenzugriff.Basis;
 using ElvoNex.Datenzugriff.Implementationen.Verschluesselung;
-using ElvoNex.GlobaleDefinitionen;
-using ElvoNex.GlobaleDefinitionen.Basis;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
