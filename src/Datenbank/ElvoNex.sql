@@ -258,7 +258,8 @@ CREATE TABLE dbo.abes (
     abes_m_dispo decimal(18, 4),
     abes_m_verkauft decimal(18, 4),
     abes_m_leihgabe decimal(18, 4),
-    abes_Max_Best decimal(18, 4)
+    abes_Max_Best decimal(18, 4),
+    abes_m_reserviert decimal(18, 4)
 );
 
 CREATE TABLE dbo.hoch (
@@ -2185,7 +2186,9 @@ CREATE TABLE dbo.awal (
     awal_mandant tinyint,
     awal_key_kund int,
     awal_offen decimal(18, 4),
-    awal_menge_offen decimal(18, 4)
+    awal_menge_offen decimal(18, 4),
+    awal_key_fili int,
+    awal_menge int
 );
 
 CREATE TABLE dbo.impr (
@@ -2325,4 +2328,82 @@ CREATE TABLE dbo.arvk (
     arvk_key_fili int,
     arvk_ab datetime,
     arvk_vk_akt decimal(18, 4)
+);
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant tinyint,
+    bebw_key_fili int,
+    bebw_menge int
+);
+
+CREATE TABLE dbo.blgk (
+    blgk_mandant tinyint,
+    blgk_key_fili int,
+    blgk_status tinyint
+);
+
+CREATE TABLE dbo.isti (
+    isti_mandant tinyint,
+    isti_key_isti int,
+    isti_status tinyint
+);
+
+CREATE TABLE dbo.iber (
+    iber_mandant tinyint,
+    iber_key_iber int,
+    iber_key_isti int,
+    iber_status tinyint
+);
+
+CREATE TABLE dbo.ifil (
+    ifil_mandant tinyint,
+    ifil_key_isti int,
+    ifil_key_iber int,
+    ifil_key_fili int
+);
+
+CREATE TABLE dbo.retk (
+    retk_mandant tinyint,
+    retk_key_retk int,
+    retk_key_fili int,
+    retk_statusRe tinyint
+);
+
+CREATE TABLE dbo.dean (
+    dean_mandant tinyint
+);
+
+CREATE TABLE dbo.ftext (
+    ftext_funt varchar(6),
+    ftext_fhpt varchar(6),
+    ftext_ferl varchar(6),
+    ftext_fkat varchar(6),
+    ftext_mandant tinyint,
+    ftext_Bez varchar(60),
+    ftext_Editor smallint,
+    ftext_Editdat datetime
+);
+
+CREATE TABLE dbo.bank (
+    bank_mandant tinyint,
+    bank_key_bank int,
+    bank_bank int,
+    bank_bez varchar(60),
+    bank_blz varchar(20),
+    bank_konto varchar(255),
+    bank_fibukto varchar(20),
+    bank_memo varchar(max),
+    bank_scheck bit,
+    bank_ueberweis bit,
+    bank_IBank varchar(20),
+    bank_editor smallint,
+    bank_editdat datetime,
+    bank_typ tinyint,
+    bank_DelEditor smallint,
+    bank_DelDat datetime,
+    bank_iban varchar(255),
+    bank_swift_bic varchar(255),
+    bank_kreditkarten_inhaber varchar(60),
+    bank_kreditkarten_nummer varchar(30),
+    bank_kreditkarten_gueltig_bis datetime
 );
