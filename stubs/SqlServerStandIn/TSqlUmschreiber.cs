@@ -17,6 +17,10 @@ namespace SqlServerStandIn
         {
             var literale = new List<string>();
             string code = _Maskiere(sql, literale);
+            code = Regex.Replace(code, @"\bBEGIN\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "SAVEPOINT tsql_transaktion", _Optionen);
+            code = Regex.Replace(code, @"\bCOMMIT\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "RELEASE tsql_transaktion", _Optionen);
+            code = Regex.Replace(code, @"\bROLLBACK\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "ROLLBACK TO tsql_transaktion", _Optionen);
+            code = Regex.Replace(code, @"\b(?:NON)?CLUSTERED\b", "", _Optionen);
             code = _SchreibeVariablenUm(code);
 
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
@@ -191,7 +195,11 @@ namespace SqlServerStandIn
             }
         }
 
-        private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP)\b|SET\s+@)", _Optionen);
+        private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP|SAVEPOINT|RELEASE|ROLLBACK)\b|SET\s+@)", _Optionen);
+        private static readonly Regex _BlockBeginn = new Regex(@"^\s*BEGIN\s*;?\s*$", _Optionen);
+        private static readonly Regex _BlockEnde = new Regex(@"^\s*END\s*;?\s*$", _Optionen);
+        private const char _Block = '\u0002';
+        private static int _Bedingungsnummer;
 
         /// <summary>
         /// Lokale Variablen eines Batches (DECLARE @x typ, SELECT @x = …, SET @x = …) als einzeilige temporäre Tabellen;
@@ -209,14 +217,39 @@ namespace SqlServerStandIn
             {
                 variablen.AddRange(Regex.Matches(deklaration.Groups[1].Value, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value));
             }
+            return string.Concat(_SchreibeAnweisungenUm(code, variablen).Select(a => a + "; \n"));
+        }
 
+        /// <summary>
+        /// Die Anweisungen eines Batches (bzw. eines Blocks BEGIN … END) mit ihren Variablen umgeschrieben, je eine ohne Semikolon.
+        /// </summary>
+        private static List<string> _SchreibeAnweisungenUm(string code, List<string> variablen)
+        {
             // Jede Anweisung ist eine Liste von Teilen; IF hat die Teile Bedingung, Dann- und Sonst-Anweisung.
+            // Ein Teil, der mit BEGIN … END ein Block ist, beginnt mit der Marke _Block.
             var anweisungen = new List<List<StringBuilder>>();
             int tiefe = 0;
             int erwarteteTeile = 0;
+            int blocktiefe = 0;
             foreach (string zeile in code.Split('\n'))
             {
                 string rest = zeile;
+                if (blocktiefe > 0)
+                {
+                    if (tiefe == 0 && _BlockBeginn.IsMatch(zeile)) blocktiefe++;
+                    else if (tiefe == 0 && _BlockEnde.IsMatch(zeile) && --blocktiefe == 0) continue;
+                    List<StringBuilder> block = anweisungen[anweisungen.Count - 1];
+                    block[block.Count - 1].Append(zeile).Append('\n');
+                    tiefe += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
+                    continue;
+                }
+                if (tiefe == 0 && erwarteteTeile > 0 && _BlockBeginn.IsMatch(zeile))
+                {
+                    anweisungen[anweisungen.Count - 1].Add(new StringBuilder().Append(_Block));
+                    erwarteteTeile--;
+                    blocktiefe = 1;
+                    continue;
+                }
                 if (tiefe == 0 && Regex.IsMatch(zeile, @"^\s*IF\b", _Optionen))
                 {
                     anweisungen.Add(new List<StringBuilder> { new StringBuilder() });
@@ -228,7 +261,7 @@ namespace SqlServerStandIn
                     rest = Regex.Replace(zeile, @"^\s*ELSE\b", "", _Optionen);
                     erwarteteTeile = 1;
                 }
-                else if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) || anweisungen.Count == 0)
+                else if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) && !_IstQuelleDesEinfuegens(anweisungen, zeile) || anweisungen.Count == 0)
                 {
                     if (erwarteteTeile > 0)
                     {
@@ -245,13 +278,18 @@ namespace SqlServerStandIn
                 tiefe += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
             }
 
-            var ergebnis = new StringBuilder();
+            var ergebnis = new List<string>();
             foreach (List<StringBuilder> teile in anweisungen)
             {
                 string anweisung = teile[0].ToString().Trim();
+                if (teile.Count > 1 && teile.Skip(1).Any(t => t.Length > 0 && t[0] == _Block))
+                {
+                    ergebnis.AddRange(_SchreibeBlockBedingungUm(teile.Select(t => t.ToString()).ToList(), variablen));
+                    continue;
+                }
                 if (teile.Count > 1)
                 {
-                    ergebnis.Append(_SchreibeBedingungUm(teile.Select(t => _ErsetzeVariablen(t.ToString().Trim(), variablen)).ToList())).Append('\n');
+                    ergebnis.Add(_SchreibeBedingungUm(teile.Select(t => _ErsetzeVariablen(t.ToString().Trim(), variablen)).ToList()).Trim().TrimEnd(';'));
                     continue;
                 }
                 if (anweisung.Length == 0)
@@ -275,9 +313,73 @@ namespace SqlServerStandIn
                 {
                     text = _ErsetzeVariablen(anweisung, variablen) + "; ";
                 }
-                ergebnis.Append(text).Append('\n');
+                ergebnis.Add(text.Trim().TrimEnd(';'));
             }
-            return ergebnis.ToString();
+            return ergebnis;
+        }
+
+        /// <summary>Eine SELECT-Zeile nach "INSERT [INTO] ziel (spalten)" ohne VALUES/SELECT ist dessen Quelle.</summary>
+        private static bool _IstQuelleDesEinfuegens(List<List<StringBuilder>> anweisungen, string zeile)
+        {
+            if (anweisungen.Count == 0 || !Regex.IsMatch(zeile, @"^\s*SELECT\b", _Optionen))
+            {
+                return false;
+            }
+            List<StringBuilder> teile = anweisungen[anweisungen.Count - 1];
+            string bisher = teile[teile.Count - 1].ToString().TrimStart(_Block);
+            return Regex.IsMatch(bisher, @"^\s*INSERT\b", _Optionen) && !Regex.IsMatch(bisher, @"\b(?:VALUES|SELECT)\b", _Optionen);
+        }
+
+        /// <summary>
+        /// IF bedingung BEGIN … END [ELSE BEGIN … END]: die Bedingung wird einmal in eine Variable ausgewertet,
+        /// jede Anweisung der Zweige läuft nur, wenn sie ihren Zweig wählt.
+        /// </summary>
+        private static List<string> _SchreibeBlockBedingungUm(List<string> teile, List<string> variablen)
+        {
+            string name = "[__var___wenn" + System.Threading.Interlocked.Increment(ref _Bedingungsnummer) + "]";
+            var ergebnis = new List<string>
+            {
+                "DROP TABLE IF EXISTS temp." + name,
+                "CREATE TEMP TABLE " + name + " (v)",
+                "INSERT INTO " + name + " VALUES (CASE WHEN " + _ErsetzeVariablen(teile[0].Trim(), variablen) + " THEN 1 ELSE 0 END)"
+            };
+            for (int i = 1; i < teile.Count; i++)
+            {
+                string teil = teile[i].Length > 0 && teile[i][0] == _Block ? teile[i].Substring(1) : teile[i];
+                string waechter = "(SELECT v FROM " + name + ") = " + (i == 1 ? "1" : "0");
+                ergebnis.AddRange(_SchreibeAnweisungenUm(teil, variablen).Select(a => _Bewache(a, waechter)));
+            }
+            return ergebnis;
+        }
+
+        /// <summary>Lässt eine Anweisung nur wirken, wenn der Wächter zutrifft.</summary>
+        private static string _Bewache(string anweisung, string waechter)
+        {
+            if (Regex.IsMatch(anweisung, @"^(?:DROP|CREATE|SAVEPOINT|RELEASE|ROLLBACK)\b", _Optionen))
+            {
+                return anweisung;
+            }
+            var einfuegen = Regex.Match(anweisung, @"^(INSERT\s+(?:INTO\s+)?[^\s(]+\s*(?:\([^)]*\))?)\s*(?:VALUES\s*(.*)|(SELECT\b.*))$", _Optionen | RegexOptions.Singleline);
+            if (einfuegen.Success)
+            {
+                string quelle = einfuegen.Groups[2].Success ? "VALUES " + einfuegen.Groups[2].Value : einfuegen.Groups[3].Value;
+                return einfuegen.Groups[1].Value + " SELECT * FROM (" + quelle + ") WHERE " + waechter;
+            }
+            if (Regex.IsMatch(anweisung, @"^SELECT\b", _Optionen))
+            {
+                return "SELECT * FROM (" + anweisung + ") WHERE " + waechter;
+            }
+            int tiefe = 0;
+            for (int i = 0; i < anweisung.Length; i++)
+            {
+                if (anweisung[i] == '(') tiefe++;
+                else if (anweisung[i] == ')') tiefe--;
+                else if (tiefe == 0 && Regex.IsMatch(anweisung.Substring(i), @"^WHERE\b", _Optionen) && (i == 0 || !char.IsLetterOrDigit(anweisung[i - 1]) && anweisung[i - 1] != '_'))
+                {
+                    return anweisung.Substring(0, i) + "WHERE " + waechter + " AND " + anweisung.Substring(i + 5);
+                }
+            }
+            return anweisung + " WHERE " + waechter;
         }
 
         private const string _Textfunktionen = @"\b(?:SUBSTRING|LEFT|RIGHT|REPLICATE|RTRIM|LTRIM|UPPER|LOWER)\s*\(";

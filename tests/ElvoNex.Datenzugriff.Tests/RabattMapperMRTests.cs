@@ -89,5 +89,34 @@ namespace ElvoNex.Datenzugriff.Tests
             Rabm rabmRest = rabm.HoleAlle(_P).Single();
             Assert.Equal(((byte)2, 50m, 8m, (bool?)null), (rabmRest.rabm_posnr, rabmRest.rabm_abmenge, rabmRest.rabm_rabatt, rabmRest.rabm_aktiv));
         }
+            [Fact]
+        public void RabattPositionen_finden_vorhandenen_Rabattkopf_oder_legen_neuen_an()
+        {
+            TestDatenbank.Neue();
+            var prap = new PrapMapper();
+            new PrakMapper().Speichere(_P, new Prak { prak_key_prak = 4, prak_bez = "Staffel", prak_editdat = new DateTime(2026, 1, 2), Status = ElementStatus.Neu });
+            prap.Speichere(_P, new Prap { prap_key_prak = 4, prap_posnr = 1, prap_bez = "Grund", prap_rabatt = 5m, prap_additiv = false, prap_aktiv = true, Status = ElementStatus.Neu });
+            prap.Speichere(_P, new Prap { prap_key_prak = 4, prap_posnr = 2, prap_bez = "Zusatz", prap_rabatt = 2.5m, prap_additiv = true, prap_aktiv = true, Status = ElementStatus.Neu });
+            var mapper = new RabattPositionsMapper();
+            Func<List<Prap>> liste = () => new List<Prap>
+            {
+                new Prap { prap_posnr = 1, prap_bez = "Grund", prap_rabatt = 5m, prap_additiv = false, prap_aktiv = true },
+                new Prap { prap_posnr = 2, prap_bez = "Zusatz", prap_rabatt = 2.5m, prap_additiv = true, prap_aktiv = true }
+            };
+
+            Assert.Equal(4, mapper.SpeichereRabatte(_P, liste()));
+            Assert.Single(new PrakMapper().HoleAlle(_P));
+
+            List<Prap> anders = liste();
+            anders[1].prap_rabatt = 3m;
+            Assert.Equal(5, mapper.SpeichereRabatte(_P, anders));
+            Prak neu = new PrakMapper().HoleAlleFuerFilter(_P, _Filter("prak_key_prak", 5)).Single();
+            Assert.Equal(("", (short)0), (neu.prak_bez, neu.prak_editor));
+            Assert.Equal(new[] { ((byte)1, 5m), ((byte)2, 3m) }, prap.HoleAlleFuerFilter(_P, _Filter("prap_key_prak", 5)).Select(p => (p.prap_posnr, p.prap_rabatt)));
+
+            Assert.Equal(5, mapper.SpeichereRabatte(_P, anders));
+            Assert.Equal(4, mapper.SpeichereRabatte(_P, liste()));
+            Assert.Equal(2, new PrakMapper().HoleAlle(_P).Count);
+        }
     }
 }
