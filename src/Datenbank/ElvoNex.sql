@@ -57,210 +57,81 @@ CREATE TABLE dbo.opti (
     opti_wert varchar(255)
 );
 
-CREATE TABLE dbo.mand (
-    mand_mandant tinyint,
-    mand_kurz varchar(30),
-    mand_gebe tinyint
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint,
+    fili_key_fili int,
+    fili_spr varchar(3),
+    fili_fili decimal(5, 0),
+    fili_kurz varchar(30),
+    fili_aufs decimal(18, 4),
+    fili_ettyp varchar(3),
+    fili_verein varchar(6),
+    fili_mitg varchar(20),
+    fili_ust_ident varchar(20),
+    fili_memo varchar(max),
+    fili_leitwaer varchar(3),
+    fili_waer varchar(3),
+    fili_ztlg bit,
+    fili_fiagr varchar(6),
+    fili_ges_flaeche decimal(10, 2),
+    fili_ver_flaeche decimal(10, 2),
+    fili_aktiv bit,
+    fili_land varchar(3),
+    fili_hpztlg bit,
+    fili_ztlg_figr varchar(6),
+    fili_editor smallint,
+    fili_editdat datetime,
+    fili_ilnummer varchar(13),
+    fili_direktliefer bit,
+    fili_Steuernummer varchar(20),
+    fili_Betriebsfa varchar(20),
+    fili_praemie varchar(6),
+    fili_praedat datetime,
+    fili_Anlagedatum datetime,
+    fili_deleditor smallint,
+    fili_deldat datetime,
+    fili_Datev_Kost1 varchar(20),
+    fili_Datev_Kost2 varchar(20),
+    fili_figr varchar(6),
+    fili_efnet_status smallint,
+    fili_Etikettendruck bit,
+    fili_deco_relationid decimal(18, 0),
+    fili_deco_storeid decimal(18, 0),
+    fili_deco_gebe tinyint,
+    fili_ansart_retoure smallint,
+    fili_kommissionslager bit,
+    fili_onlinefiliale bit
 );
 
-CREATE TABLE dbo.mans (
-    mans_mandant tinyint,
-    mans_aufs decimal(18, 4),
-    mans_ettyp varchar(10),
-    mans_land varchar(3),
-    mans_spr varchar(3),
-    mans_verein varchar(3),
-    mans_mitg varchar(20),
-    mans_kdwinwa varchar(20),
-    mans_ust_ident varchar(20),
-    mans_memo varchar(max),
-    mans_hauswaer varchar(3),
-    mans_waer2 varchar(3),
-    mans_editor smallint,
-    mans_editdat datetime,
-    mans_ilnummer varchar(13),
-    mans_brief_sitz varchar(60),
-    mans_brief_amtsgericht varchar(60),
-    mans_brief_hr_nummer varchar(30),
-    mans_brief_geschf varchar(100),
-    mans_key_mans int,
-    mans_brief_banknr int,
-    mans_brief_ansart smallint,
-    mans_brief_swiftadresse varchar(30),
-    mans_brief_firmenlogo varchar(255),
-    mans_Steuernummer varchar(30),
-    mans_Betriebsfa varchar(60),
-    mans_Panel_Datum_ab datetime,
-    mans_Panel_Datum_bis datetime,
-    mans_Ende_Geschaeftsjahr varchar(5),
-    mans_VertriebskundenNr varchar(20),
-    mans_deco_concernid decimal(18, 0),
-    mans_edi_kundennr varchar(20),
-    mans_ansart_retoure smallint,
-    mans_gwv_betrag decimal(18, 2),
-    mans_gwv_rabatt_prozent decimal(5, 2),
-    mans_gwv_rabatt_reduziert_prozent decimal(5, 2),
-    mans_gwv_redgru varchar(3)
+CREATE TABLE dbo.waer (
+    waer_mandant tinyint,
+    waer_waer varchar(3),
+    waer_bez varchar(30),
+    waer_einheit decimal(18, 4),
+    waer_dezi decimal(18, 4),
+    waer_rund tinyint,
+    waer_abzug decimal(18, 4),
+    waer_nummer smallint,
+    waer_eu_waer bit,
+    waer_editor smallint,
+    waer_editdat datetime
 );
 
-CREATE TABLE dbo.mapl (
-    mapl_mandant tinyint,
-    mapl_key_mapl int,
-    mapl_bezeichnung varchar(60),
-    mapl_default_aktiv bit
-);
-
-CREATE TABLE dbo.matr (
-    matr_mandant tinyint,
-    matr_matr varchar(3),
-    matr_bez varchar(30),
-    matr_editor smallint,
-    matr_editdat datetime
-);
-
-CREATE TABLE dbo.mebe (
-    mebe_key_aeik int,
-    mebe_key_bero int,
-    mebe_mandant tinyint,
-    mebe_editor smallint,
-    mebe_editdat datetime
-);
-
-CREATE TABLE dbo.mwkz (
-    mwkz_mandant tinyint,
-    mwkz_key_mwkz smallint,
-    mwkz_bez varchar(30),
-    mwkz_mwstkz smallint,
-    mwkz_mwst_typ smallint,
-    mwkz_auswaehlbar bit
-);
-
-CREATE TABLE dbo.mwst (
-    mwst_mandant tinyint,
-    mwst_key_mwkz smallint,
-    mwst_ab datetime,
-    mwst_land varchar(3),
-    mwst_proz decimal(5, 2),
-    mwst_editor smallint,
-    mwst_editdat datetime,
-    mwst_datev_Fibukonto varchar(10)
-);
-
-CREATE TABLE dbo.naen (
-    naen_mandant tinyint,
-    naen_key_naen int,
-    naen_naen varchar(6),
-    naen_bez varchar(60),
-    naen_editor smallint,
-    naen_editdat datetime
-);
-
-CREATE TABLE dbo.nama (
-    nama_mandant tinyint,
-    nama_key_nama int,
-    nama_nama varchar(6),
-    nama_bez varchar(60),
-    nama_editor smallint,
-    nama_editdat datetime
-);
-
-CREATE TABLE dbo.napl (
-    napl_mandant tinyint,
-    napl_key_napl int,
-    napl_napl varchar(6),
-    napl_bez varchar(60),
-    napl_editor smallint,
-    napl_editdat datetime
-);
-
-CREATE TABLE dbo.napr (
-    napr_mandant tinyint,
-    napr_key_napr int,
-    napr_napr varchar(6),
-    napr_bez varchar(60),
-    napr_editor smallint,
-    napr_editdat datetime
-);
-
-CREATE TABLE dbo.nave (
-    nave_mandant tinyint,
-    nave_key_nave int,
-    nave_nave varchar(6),
-    nave_bez varchar(60),
-    nave_editor smallint,
-    nave_editdat datetime
-);
-
-CREATE TABLE dbo.ofar (
-    ofar_mandant tinyint,
-    ofar_key_ofar int,
-    ofar_ofar varchar(6),
-    ofar_bez varchar(60),
-    ofar_editor smallint,
-    ofar_editdat datetime
-);
-
-CREATE TABLE dbo.okat (
-    okat_mandant tinyint,
-    okat_key_okat int,
-    okat_okat varchar(6),
-    okat_bez varchar(60),
-    okat_editor smallint,
-    okat_editdat datetime
-);
-
-CREATE TABLE dbo.omat (
-    omat_mandant tinyint,
-    omat_key_omat int,
-    omat_omat varchar(6),
-    omat_bez varchar(60),
-    omat_editor smallint,
-    omat_editdat datetime
-);
-
-CREATE TABLE dbo.noei (
-    noei_mandant tinyint,
-    noei_eigenschaft varchar(3),
-    noei_bez varchar(30),
-    noei_editor smallint,
-    noei_editdat datetime
-);
-
-CREATE TABLE dbo.pers (
-    pers_mandant tinyint,
-    pers_key_pers int,
-    pers_key_fili int,
-    pers_spr varchar(3),
-    pers_pers decimal(18, 0),
-    pers_kurz varchar(30),
-    pers_userid smallint,
-    pers_geb datetime,
-    pers_arbstd decimal(5, 2),
-    pers_gehalt decimal(18, 2),
-    pers_memo varchar(max),
-    pers_eintr_datum datetime,
-    pers_austr_datum datetime,
-    pers_kassierer bit,
-    pers_editor smallint,
-    pers_editdat datetime,
-    pers_kostfaktor decimal(9, 4),
-    pers_Anlagedatum datetime,
-    pers_deleditor smallint,
-    pers_deldat datetime,
-    pers_praemie varchar(3),
-    pers_praedat datetime,
-    pers_kr_bonstorno bit,
-    pers_kr_ekpreise bit,
-    pers_kr_EditAnmeldung bit,
-    pers_kr_Gutschrift bit,
-    pers_kr_Tagesabschluss bit,
-    pers_kr_Passwort varchar(50),
-    pers_admin_absta bit
+CREATE TABLE dbo.vere (
+    vere_mandant tinyint,
+    vere_verein varchar(6),
+    vere_bez varchar(30),
+    vere_memo varchar(max),
+    vere_Katalogpraefix varchar(3),
+    vere_Katalogersteller bit,
+    vere_editor smallint,
+    vere_editdat datetime,
+    vere_key_lief int
 );
 
 CREATE TABLE dbo.prae (
     prae_mandant tinyint,
-    prae_praemie varchar(3),
+    prae_praemie varchar(6),
     prae_bez varchar(30),
     prae_ab datetime,
     prae_bis datetime,
@@ -271,119 +142,129 @@ CREATE TABLE dbo.prae (
     prae_editdat datetime
 );
 
-CREATE TABLE dbo.prak (
-    prak_key_prak int,
-    prak_Bez varchar(50),
-    prak_editor smallint,
-    prak_editdat datetime
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint,
+    farb_farbe varchar(3),
+    farb_bez varchar(30),
+    farb_zisgrp varchar(6),
+    farb_editor smallint,
+    farb_editdat datetime
 );
 
-CREATE TABLE dbo.prap (
-    prap_key_prak int,
-    prap_posnr tinyint,
-    prap_bez varchar(50),
-    prap_rabatt decimal(5, 2),
-    prap_additiv bit,
-    prap_aktiv bit
+CREATE TABLE dbo.ferg (
+    ferg_mandant tinyint,
+    ferg_key_ferg int,
+    ferg_reihenfolge smallint,
+    ferg_listentyp varchar(30),
+    ferg_bezeichnung varchar(60),
+    ferg_listenreferenz smallint,
+    ferg_editor smallint,
+    ferg_editdat datetime,
+    ferg_sichtbar bit,
+    ferg_istpflichtfeld bit,
+    ferg_bereich varchar(30)
 );
 
-CREATE TABLE dbo.rabf (
-    rabf_posnr tinyint,
-    rabf_typ varchar(1),
-    rabf_key_aaus tinyint,
-    rabf_key_rabk int,
-    rabf_mandant tinyint,
-    rabf_aktiv bit,
-    rabf_bez varchar(50),
-    rabf_rabatt decimal(5, 2),
-    rabf_additiv bit
+CREATE TABLE dbo.bran (
+    bran_mandant tinyint,
+    bran_branche varchar(3),
+    bran_bez varchar(30),
+    bran_zisgrp varchar(6),
+    bran_editor smallint,
+    bran_editdat datetime
 );
 
-CREATE TABLE dbo.rabk (
-    rabk_typ varchar(1),
-    rabk_key_aaus tinyint,
-    rabk_key_rabk int,
-    rabk_mandant tinyint
+CREATE TABLE dbo.bugr (
+    bugr_Grund varchar(3),
+    bugr_mandant tinyint,
+    bugr_Bez varchar(30),
+    bugr_editor smallint,
+    bugr_Editdat datetime
 );
 
-CREATE TABLE dbo.rabm (
-    rabm_posnr tinyint,
-    rabm_typ varchar(1),
-    rabm_key_aaus tinyint,
-    rabm_key_rabk int,
-    rabm_mandant tinyint,
-    rabm_aktiv bit,
-    rabm_abmenge decimal(18, 4),
-    rabm_rabatt decimal(5, 2)
+CREATE TABLE dbo.bute (
+    bute_mandant tinyint,
+    bute_bute varchar(6),
+    bute_bez varchar(30),
+    bute_editor smallint,
+    bute_editdat datetime
 );
 
-CREATE TABLE dbo.redu (
-    redu_mandant tinyint,
-    redu_redgru varchar(3),
-    redu_bez varchar(30),
-    redu_editor smallint,
-    redu_editdat datetime
+CREATE TABLE dbo.erle (
+    erle_mandant tinyint,
+    erle_erlebnis varchar(3),
+    erle_bez varchar(30),
+    erle_zisgrp varchar(6),
+    erle_editor smallint,
+    erle_editdat datetime
 );
 
-CREATE TABLE dbo.reer (
-    reer_mandant tinyint,
-    reer_reer varchar(3),
-    reer_bez varchar(30),
-    reer_memo varchar(max),
-    reer_editor smallint,
-    reer_editdat datetime
+CREATE TABLE dbo.einl (
+    einl_mandant tinyint,
+    einl_key_einl int,
+    einl_einl varchar(6),
+    einl_bez varchar(30),
+    einl_editor smallint,
+    einl_editdat datetime
 );
 
-CREATE TABLE dbo.refn (
-    refn_mandant tinyint,
-    refn_typ smallint,
-    refn_schluessel varchar(50),
-    refn_lfd_nummer int
+CREATE TABLE dbo.form (
+    form_mandant tinyint,
+    form_form varchar(3),
+    form_zisgrp varchar(6),
+    form_bez varchar(30),
+    form_editor smallint,
+    form_editdat datetime
 );
 
-CREATE TABLE dbo.rekl (
-    rekl_mandant tinyint,
-    rekl_reklgru varchar(3),
-    rekl_bez varchar(30),
-    rekl_memo varchar(max),
-    rekl_editor smallint,
-    rekl_editdat datetime,
-    rekl_Typ varchar(1)
+CREATE TABLE dbo.funt (
+    funt_funt varchar(6),
+    funt_fhpt varchar(6),
+    funt_ferl varchar(6),
+    funt_fkat varchar(6),
+    funt_Bez varchar(60),
+    funt_editor smallint,
+    funt_editdat datetime
 );
 
-CREATE TABLE dbo.rela (
-    rela_mandant tinyint,
-    rela_rela varchar(3),
-    rela_editor smallint,
-    rela_bez varchar(30),
-    rela_editdat datetime
+CREATE TABLE dbo.furn (
+    furn_mandant tinyint,
+    furn_furnitur tinyint,
+    furn_bez varchar(30),
+    furn_key_mwkz smallint,
+    furn_praemie varchar(6),
+    furn_praedat datetime,
+    furn_editor smallint,
+    furn_editdat datetime,
+    furn_service bit
 );
 
-CREATE TABLE dbo.rema (
-    rema_mandant tinyint,
-    rema_rema varchar(3),
-    rema_bez varchar(30),
-    rema_memo varchar(max),
-    rema_editor smallint,
-    rema_editdat datetime
+CREATE TABLE dbo.futt (
+    futt_mandant tinyint,
+    futt_futter varchar(3),
+    futt_bez varchar(30),
+    futt_editor smallint,
+    futt_editdat datetime
 );
 
-CREATE TABLE dbo.reva (
-    reva_mandant tinyint,
-    reva_reva varchar(3),
-    reva_bez varchar(30),
-    reva_revk decimal(18, 2),
-    reva_key_mwkz smallint,
-    reva_editor smallint,
-    reva_editdat datetime
+CREATE TABLE dbo.fobe (
+    fobe_key_formular varchar(100),
+    fobe_key_berechtigung varchar(100),
+    fobe_key_bero int,
+    fobe_mandant tinyint,
+    fobe_editor smallint,
+    fobe_edidat datetime
 );
 
-CREATE TABLE dbo.risi (
-    risi_mandant tinyint,
-    risi_risiko varchar(2),
-    risi_bez varchar(30),
-    risi_editor smallint,
-    risi_editdat datetime
+CREATE TABLE dbo.bero (
+    bero_key_bero int,
+    bero_mandant tinyint,
+    bero_bez varchar(60),
+    bero_ist_standard bit,
+    bero_darf_alles bit,
+    bero_darf_merkmale_bearbeiten bit,
+    bero_editor smallint,
+    bero_edidat datetime
 );
 
 CREATE TABLE dbo.robe (
@@ -392,20 +273,34 @@ CREATE TABLE dbo.robe (
     robe_userid smallint
 );
 
-CREATE TABLE dbo.djbv (
-    djbv_mandant tinyint,
-    djbv_key_djbv int,
-    djbv_userid smallint,
-    djbv_status tinyint,
-    djbv_eing_filterkriterien varchar(max),
-    djbv_ausg_filterkriterien varchar(max),
-    djbv_parameter varchar(max),
-    djbv_herkunft varchar(50),
-    djbv_report_typ varchar(50),
-    djbv_report_dateiname varchar(255),
-    djbv_preview_dateiname varchar(255),
-    djbv_anlagedatum datetime,
-    djbv_meldung varchar(max)
+CREATE TABLE dbo.bldi (
+    bldi_mandant tinyint,
+    bldi_key_diku int,
+    bldi_key_blgk int
+);
+
+CREATE TABLE dbo.fkat (
+    fkat_fkat varchar(6),
+    fkat_Bez varchar(60),
+    fkat_editor smallint,
+    fkat_editdat datetime
+);
+
+CREATE TABLE dbo.ferl (
+    ferl_ferl varchar(6),
+    ferl_fkat varchar(6),
+    ferl_Bez varchar(60),
+    ferl_editor smallint,
+    ferl_editdat datetime
+);
+
+CREATE TABLE dbo.fhpt (
+    fhpt_fhpt varchar(6),
+    fhpt_ferl varchar(6),
+    fhpt_fkat varchar(6),
+    fhpt_Bez varchar(60),
+    fhpt_editor smallint,
+    fhpt_editdat datetime
 );
 
 CREATE TABLE dbo.makro (
@@ -459,10 +354,46 @@ CREATE TABLE dbo.grga (
     grga_gg_herkunft varchar(10)
 );
 
+CREATE TABLE dbo.risi (
+    risi_mandant tinyint,
+    risi_risiko varchar(3),
+    risi_bez varchar(30),
+    risi_editor smallint,
+    risi_editdat datetime
+);
+
+CREATE TABLE dbo.mwkz (
+    mwkz_mandant tinyint,
+    mwkz_key_mwkz smallint,
+    mwkz_bez varchar(30),
+    mwkz_mwstkz smallint,
+    mwkz_mwst_typ smallint,
+    mwkz_auswaehlbar bit
+);
+
+CREATE TABLE dbo.mwst (
+    mwst_mandant tinyint,
+    mwst_key_mwkz smallint,
+    mwst_ab datetime,
+    mwst_proz decimal(5, 2),
+    mwst_land varchar(3),
+    mwst_editor smallint,
+    mwst_editdat datetime,
+    mwst_datev_Fibukonto varchar(10)
+);
+
+CREATE TABLE dbo.beig (
+    beig_mandant tinyint,
+    beig_eigenschaft varchar(3),
+    beig_bez varchar(30),
+    beig_editor smallint,
+    beig_editdat datetime
+);
+
 CREATE TABLE dbo.benu (
     benu_userid smallint,
-    benu_login varchar(30),
     benu_recordtyp tinyint,
+    benu_login varchar(30),
     benu_passwort varchar(100),
     benu_editor smallint,
     benu_Editdat datetime,
@@ -477,29 +408,36 @@ CREATE TABLE dbo.benu (
     benu_telefon varchar(30)
 );
 
-CREATE TABLE dbo.mkto (
-    mkto_mandant tinyint,
-    mkto_key_mkto int,
-    mkto_mkto varchar(6),
-    mkto_bez varchar(60),
-    mkto_name varchar(100),
-    mkto_adresse varchar(500),
-    mkto_server varchar(100),
-    mkto_port int,
-    mkto_login varchar(500),
-    mkto_passwort varchar(500),
-    mkto_client_id varchar(500),
-    mkto_ssl_tls tinyint,
-    mkto_mailserververbindungsart tinyint,
-    mkto_loeschen bit,
-    mkto_format varchar(30),
-    mkto_editor smallint,
-    mkto_editdat datetime,
-    mkto_empfaenger varchar(500),
-    mkto_kopie_adresse varchar(500),
-    mkto_token varchar(max),
-    mkto_token_ablaufdatum datetime,
-    mkto_session_max_email int
+CREATE TABLE dbo.einst (
+    einst_bez varchar(100),
+    einst_control varchar(100),
+    einst_editor smallint,
+    einst_mandant tinyint,
+    einst_ist_sichtbar bit
+);
+
+CREATE TABLE dbo.brei (
+    brei_mandant tinyint,
+    brei_key_brei int,
+    brei_brei varchar(6),
+    brei_bez varchar(30),
+    brei_editor smallint,
+    brei_editdat datetime
+);
+
+CREATE TABLE dbo.cein (
+    cein_mandant tinyint,
+    cein_userid smallint,
+    cein_formular varchar(100),
+    cein_konstante varchar(100),
+    cein_lfdnr tinyint,
+    cein_kategorie varchar(100),
+    cein_reihenfolge int,
+    cein_aktiv bit,
+    cein_konfiguration varchar(max),
+    cein_inhalt varchar(max),
+    cein_editor smallint,
+    cein_editdat datetime
 );
 
 CREATE TABLE dbo.guts (
@@ -583,50 +521,36 @@ CREATE TABLE dbo.guta (
     guta_Editdat datetime
 );
 
-CREATE TABLE dbo.fili (
-    fili_mandant tinyint,
-    fili_key_fili int,
-    fili_fili decimal(6, 0),
-    fili_spr varchar(3),
-    fili_kurz varchar(30),
-    fili_aufs decimal(18, 4),
-    fili_ettyp varchar(3),
-    fili_verein varchar(6),
-    fili_mitg varchar(20),
-    fili_ust_ident varchar(20),
-    fili_memo varchar(max),
-    fili_leitwaer varchar(3),
-    fili_waer varchar(3),
-    fili_ztlg bit,
-    fili_fiagr varchar(6),
-    fili_ges_flaeche decimal(10, 2),
-    fili_ver_flaeche decimal(10, 2),
-    fili_aktiv bit,
-    fili_land varchar(3),
-    fili_hpztlg bit,
-    fili_ztlg_figr varchar(6),
-    fili_editor smallint,
-    fili_editdat datetime,
-    fili_ilnummer varchar(13),
-    fili_direktliefer bit,
-    fili_Steuernummer varchar(20),
-    fili_Betriebsfa varchar(20),
-    fili_praemie varchar(6),
-    fili_praedat datetime,
-    fili_Anlagedatum datetime,
-    fili_deleditor smallint,
-    fili_deldat datetime,
-    fili_Datev_Kost1 varchar(20),
-    fili_Datev_Kost2 varchar(20),
-    fili_figr varchar(6),
-    fili_efnet_status smallint,
-    fili_Etikettendruck bit,
-    fili_deco_relationid decimal(18, 0),
-    fili_deco_storeid decimal(18, 0),
-    fili_deco_gebe tinyint,
-    fili_ansart_retoure smallint,
-    fili_kommissionslager bit,
-    fili_onlinefiliale bit
+CREATE TABLE dbo.pers (
+    pers_mandant tinyint,
+    pers_key_pers int,
+    pers_kurz varchar(10),
+    pers_key_fili int,
+    pers_spr varchar(3),
+    pers_pers decimal(18, 0),
+    pers_userid smallint,
+    pers_geb datetime,
+    pers_arbstd decimal(5, 2),
+    pers_gehalt decimal(18, 2),
+    pers_memo varchar(max),
+    pers_eintr_datum datetime,
+    pers_austr_datum datetime,
+    pers_kassierer bit,
+    pers_editor smallint,
+    pers_editdat datetime,
+    pers_kostfaktor decimal(9, 4),
+    pers_Anlagedatum datetime,
+    pers_deleditor smallint,
+    pers_deldat datetime,
+    pers_praemie varchar(3),
+    pers_praedat datetime,
+    pers_kr_bonstorno bit,
+    pers_kr_ekpreise bit,
+    pers_kr_EditAnmeldung bit,
+    pers_kr_Gutschrift bit,
+    pers_kr_Tagesabschluss bit,
+    pers_kr_Passwort varchar(50),
+    pers_admin_absta bit
 );
 
 CREATE TABLE dbo.kund (
@@ -1216,196 +1140,78 @@ CREATE TABLE dbo.lief (
     lief_mbw decimal(18, 4),
     lief_deldat datetime,
     lief_retouren_konditionen varchar(60),
-    lief_mit_vertrauenslimit bit
+    lief_mit_vertrauenslimit bit,
+    lief_land varchar(3),
+    lief_spr varchar(3),
+    lief_verein varchar(6),
+    lief_konz decimal(10, 0),
+    lief_memo varchar(2000),
+    lief_mime decimal(18, 4),
+    lief_miwe decimal(18, 4),
+    lief_vpe1 decimal(18, 4),
+    lief_vpe2 decimal(18, 4),
+    lief_vpe3 decimal(18, 4),
+    lief_vpe4 decimal(18, 4),
+    lief_vpe5 decimal(18, 4),
+    lief_vpe6 decimal(18, 4),
+    lief_kunr varchar(20),
+    lief_ust_ident varchar(20),
+    lief_aufs decimal(18, 4),
+    lief_retz bit,
+    lief_risiko varchar(3),
+    lief_lbed varchar(6),
+    lief_zbed varchar(6),
+    lief_passwort varchar(30),
+    lief_liefver_nr decimal(10, 0),
+    lief_liefzis_nr varchar(20),
+    lief_editor smallint,
+    lief_editdat datetime,
+    lief_direktliefer bit,
+    lief_Anlagedatum datetime,
+    lief_deleditor smallint,
+    lief_praemie varchar(3),
+    lief_praedat datetime,
+    lief_Panel_offen_Datum_ab datetime,
+    lief_Panel_offen_Datum_bis datetime,
+    lief_EDI_Artikelanlage bit,
+    lief_edi_bemerkungsfeld tinyint,
+    lief_edi_teilnahme bit,
+    lief_edi_modbest_tausch bit,
+    lief_edi_transferart tinyint,
+    lief_edi_server1 varchar(100),
+    lief_edi_server2 varchar(100),
+    lief_edi_login varchar(50),
+    lief_edi_password_private varchar(255),
+    lief_edi_password_public varchar(255),
+    lief_edi_format varchar(20),
+    lief_edi_pfad_order varchar(255),
+    lief_edi_pfad_kataloge varchar(255),
+    lief_edi_pfad_bilder varchar(255),
+    lief_Valuta int,
+    lief_farbe_uebernehmen tinyint,
+    lief_edi_keine_zuordnung varchar(255),
+    lief_EDEM_Abse decimal(18, 4),
+    lief_EDEM_Empf decimal(18, 4),
+    lief_gh bit,
+    lief_trademark varchar(4),
+    lief_rechkontrol_aktiv bit,
+    lief_vertrauenslimit decimal(18, 4),
+    lief_ansart_retoure smallint,
+    lief_retouren_filialweise bit,
+    lief_retouren_mwst smallint,
+    lief_key_lief_bevorzugt int,
+    lief_ek_abwicklung varchar(20),
+    lief_edi_abrufart bit,
+    lief_key_mkto_versand int,
+    lief_key_mkto_abruf int
 );
 
-CREATE TABLE dbo.bero (
-    bero_mandant tinyint,
-    bero_key_bero int,
-    bero_darf_alles bit,
-    bero_darf_merkmale_bearbeiten bit,
-    bero_bez varchar(60),
-    bero_ist_standard bit,
-    bero_editor smallint,
-    bero_edidat datetime
-);
-
-CREATE TABLE dbo.waer (
-    waer_mandant tinyint,
-    waer_waer varchar(3),
-    waer_bez varchar(30),
-    waer_einheit decimal(18, 4),
-    waer_dezi decimal(18, 4),
-    waer_rund tinyint,
-    waer_abzug decimal(18, 4),
-    waer_nummer smallint,
-    waer_eu_waer bit,
-    waer_editor smallint,
-    waer_editdat datetime
-);
-
-CREATE TABLE dbo.vere (
-    vere_mandant tinyint,
-    vere_verein varchar(6),
-    vere_bez varchar(30),
-    vere_memo varchar(max),
-    vere_Katalogpraefix varchar(3),
-    vere_Katalogersteller bit,
-    vere_editor smallint,
-    vere_editdat datetime,
-    vere_key_lief int
-);
-
-CREATE TABLE dbo.farb (
-    farb_mandant tinyint,
-    farb_farbe varchar(3),
-    farb_bez varchar(30),
-    farb_zisgrp varchar(6),
-    farb_editor smallint,
-    farb_editdat datetime
-);
-
-CREATE TABLE dbo.ferg (
-    ferg_mandant tinyint,
-    ferg_key_ferg int,
-    ferg_reihenfolge smallint,
-    ferg_listentyp varchar(30),
-    ferg_bezeichnung varchar(60),
-    ferg_listenreferenz smallint,
-    ferg_editor smallint,
-    ferg_editdat datetime,
-    ferg_sichtbar bit,
-    ferg_istpflichtfeld bit,
-    ferg_bereich varchar(30)
-);
-
-CREATE TABLE dbo.bran (
-    bran_mandant tinyint,
-    bran_branche varchar(3),
-    bran_bez varchar(30),
-    bran_zisgrp varchar(6),
-    bran_editor smallint,
-    bran_editdat datetime
-);
-
-CREATE TABLE dbo.bugr (
-    bugr_Grund varchar(3),
-    bugr_mandant tinyint,
-    bugr_Bez varchar(30),
-    bugr_editor smallint,
-    bugr_Editdat datetime
-);
-
-CREATE TABLE dbo.bute (
-    bute_mandant tinyint,
-    bute_bute varchar(6),
-    bute_bez varchar(30),
-    bute_editor smallint,
-    bute_editdat datetime
-);
-
-CREATE TABLE dbo.erle (
-    erle_mandant tinyint,
-    erle_erlebnis varchar(3),
-    erle_bez varchar(30),
-    erle_zisgrp varchar(6),
-    erle_editor smallint,
-    erle_editdat datetime
-);
-
-CREATE TABLE dbo.einl (
-    einl_mandant tinyint,
-    einl_key_einl int,
-    einl_einl varchar(6),
-    einl_bez varchar(30),
-    einl_editor smallint,
-    einl_editdat datetime
-);
-
-CREATE TABLE dbo.form (
-    form_mandant tinyint,
-    form_form varchar(3),
-    form_zisgrp varchar(6),
-    form_bez varchar(30),
-    form_editor smallint,
-    form_editdat datetime
-);
-
-CREATE TABLE dbo.funt (
-    funt_funt varchar(6),
-    funt_fhpt varchar(6),
-    funt_ferl varchar(6),
-    funt_fkat varchar(6),
-    funt_Bez varchar(60),
-    funt_editor smallint,
-    funt_editdat datetime
-);
-
-CREATE TABLE dbo.furn (
-    furn_mandant tinyint,
-    furn_furnitur tinyint,
-    furn_bez varchar(30),
-    furn_key_mwkz smallint,
-    furn_praemie varchar(6),
-    furn_praedat datetime,
-    furn_editor smallint,
-    furn_editdat datetime,
-    furn_service bit
-);
-
-CREATE TABLE dbo.futt (
-    futt_mandant tinyint,
-    futt_futter varchar(3),
-    futt_bez varchar(30),
-    futt_editor smallint,
-    futt_editdat datetime
-);
-
-CREATE TABLE dbo.fobe (
-    fobe_key_formular varchar(100),
-    fobe_key_berechtigung varchar(100),
-    fobe_key_bero int,
-    fobe_mandant tinyint,
-    fobe_editor smallint,
-    fobe_edidat datetime
-);
-
-CREATE TABLE dbo.bldi (
-    bldi_mandant tinyint,
-    bldi_key_diku int,
-    bldi_key_blgk int
-);
-
-CREATE TABLE dbo.fkat (
-    fkat_fkat varchar(6),
-    fkat_Bez varchar(60),
-    fkat_editor smallint,
-    fkat_editdat datetime
-);
-
-CREATE TABLE dbo.ferl (
-    ferl_ferl varchar(6),
-    ferl_fkat varchar(6),
-    ferl_Bez varchar(60),
-    ferl_editor smallint,
-    ferl_editdat datetime
-);
-
-CREATE TABLE dbo.fhpt (
-    fhpt_fhpt varchar(6),
-    fhpt_ferl varchar(6),
-    fhpt_fkat varchar(6),
-    fhpt_Bez varchar(60),
-    fhpt_editor smallint,
-    fhpt_editdat datetime
-);
-
-CREATE TABLE dbo.beig (
-    beig_mandant tinyint,
-    beig_eigenschaft varchar(3),
-    beig_bez varchar(30),
-    beig_editor smallint,
-    beig_editdat datetime
+CREATE TABLE dbo.mebe (
+    mebe_mandant tinyint,
+    mebe_key_aeik int,
+    mebe_key_bero int,
+    mebe_editor smallint,
+    mebe_editdat datetime
 );
 
 CREATE TABLE dbo.gebe (
@@ -1472,8 +1278,6 @@ CREATE TABLE dbo.kast (
 
 CREATE TABLE dbo.abes (
     abes_mandant tinyint,
-    abes_m_leihgabe decimal(18, 4),
-    abes_Max_Best decimal(18, 4),
     abes_m_transfer decimal(18, 4),
     abes_key_agru int,
     abes_key_aaus tinyint,
@@ -1481,7 +1285,9 @@ CREATE TABLE dbo.abes (
     abes_key_fili int,
     abes_m_bestand decimal(18, 4),
     abes_m_dispo decimal(18, 4),
-    abes_m_verkauft decimal(18, 4)
+    abes_m_verkauft decimal(18, 4),
+    abes_m_leihgabe decimal(18, 4),
+    abes_Max_Best decimal(18, 4)
 );
 
 CREATE TABLE dbo.hoch (
@@ -1676,6 +1482,270 @@ CREATE TABLE dbo.lfkn (
     lfkn_editor smallint,
     lfkn_editdat datetime,
     lfkn_anlagedatum datetime
+);
+
+CREATE TABLE dbo.mand (
+    mand_mandant tinyint,
+    mand_kurz varchar(30),
+    mand_gebe tinyint
+);
+
+CREATE TABLE dbo.mans (
+    mans_mandant tinyint,
+    mans_aufs decimal(18, 4),
+    mans_ettyp varchar(10),
+    mans_land varchar(3),
+    mans_spr varchar(3),
+    mans_verein varchar(3),
+    mans_mitg varchar(20),
+    mans_kdwinwa varchar(20),
+    mans_ust_ident varchar(20),
+    mans_memo varchar(max),
+    mans_hauswaer varchar(3),
+    mans_waer2 varchar(3),
+    mans_editor smallint,
+    mans_editdat datetime,
+    mans_ilnummer varchar(13),
+    mans_brief_sitz varchar(60),
+    mans_brief_amtsgericht varchar(60),
+    mans_brief_hr_nummer varchar(30),
+    mans_brief_geschf varchar(100),
+    mans_key_mans int,
+    mans_brief_banknr int,
+    mans_brief_ansart smallint,
+    mans_brief_swiftadresse varchar(30),
+    mans_brief_firmenlogo varchar(255),
+    mans_Steuernummer varchar(30),
+    mans_Betriebsfa varchar(60),
+    mans_Panel_Datum_ab datetime,
+    mans_Panel_Datum_bis datetime,
+    mans_Ende_Geschaeftsjahr varchar(5),
+    mans_VertriebskundenNr varchar(20),
+    mans_deco_concernid decimal(18, 0),
+    mans_edi_kundennr varchar(20),
+    mans_ansart_retoure smallint,
+    mans_gwv_betrag decimal(18, 2),
+    mans_gwv_rabatt_prozent decimal(5, 2),
+    mans_gwv_rabatt_reduziert_prozent decimal(5, 2),
+    mans_gwv_redgru varchar(3)
+);
+
+CREATE TABLE dbo.mapl (
+    mapl_mandant tinyint,
+    mapl_key_mapl int,
+    mapl_bezeichnung varchar(60),
+    mapl_default_aktiv bit
+);
+
+CREATE TABLE dbo.matr (
+    matr_mandant tinyint,
+    matr_matr varchar(3),
+    matr_bez varchar(30),
+    matr_editor smallint,
+    matr_editdat datetime
+);
+
+CREATE TABLE dbo.naen (
+    naen_mandant tinyint,
+    naen_key_naen int,
+    naen_naen varchar(6),
+    naen_bez varchar(60),
+    naen_editor smallint,
+    naen_editdat datetime
+);
+
+CREATE TABLE dbo.nama (
+    nama_mandant tinyint,
+    nama_key_nama int,
+    nama_nama varchar(6),
+    nama_bez varchar(60),
+    nama_editor smallint,
+    nama_editdat datetime
+);
+
+CREATE TABLE dbo.napl (
+    napl_mandant tinyint,
+    napl_key_napl int,
+    napl_napl varchar(6),
+    napl_bez varchar(60),
+    napl_editor smallint,
+    napl_editdat datetime
+);
+
+CREATE TABLE dbo.napr (
+    napr_mandant tinyint,
+    napr_key_napr int,
+    napr_napr varchar(6),
+    napr_bez varchar(60),
+    napr_editor smallint,
+    napr_editdat datetime
+);
+
+CREATE TABLE dbo.nave (
+    nave_mandant tinyint,
+    nave_key_nave int,
+    nave_nave varchar(6),
+    nave_bez varchar(60),
+    nave_editor smallint,
+    nave_editdat datetime
+);
+
+CREATE TABLE dbo.ofar (
+    ofar_mandant tinyint,
+    ofar_key_ofar int,
+    ofar_ofar varchar(6),
+    ofar_bez varchar(60),
+    ofar_editor smallint,
+    ofar_editdat datetime
+);
+
+CREATE TABLE dbo.okat (
+    okat_mandant tinyint,
+    okat_key_okat int,
+    okat_okat varchar(6),
+    okat_bez varchar(60),
+    okat_editor smallint,
+    okat_editdat datetime
+);
+
+CREATE TABLE dbo.omat (
+    omat_mandant tinyint,
+    omat_key_omat int,
+    omat_omat varchar(6),
+    omat_bez varchar(60),
+    omat_editor smallint,
+    omat_editdat datetime
+);
+
+CREATE TABLE dbo.noei (
+    noei_mandant tinyint,
+    noei_eigenschaft varchar(3),
+    noei_bez varchar(30),
+    noei_editor smallint,
+    noei_editdat datetime
+);
+
+CREATE TABLE dbo.prak (
+    prak_key_prak int,
+    prak_Bez varchar(50),
+    prak_editor smallint,
+    prak_editdat datetime
+);
+
+CREATE TABLE dbo.prap (
+    prap_key_prak int,
+    prap_posnr tinyint,
+    prap_bez varchar(50),
+    prap_rabatt decimal(5, 2),
+    prap_additiv bit,
+    prap_aktiv bit
+);
+
+CREATE TABLE dbo.rabf (
+    rabf_posnr tinyint,
+    rabf_typ varchar(1),
+    rabf_key_aaus tinyint,
+    rabf_key_rabk int,
+    rabf_mandant tinyint,
+    rabf_aktiv bit,
+    rabf_bez varchar(50),
+    rabf_rabatt decimal(5, 2),
+    rabf_additiv bit
+);
+
+CREATE TABLE dbo.rabk (
+    rabk_typ varchar(1),
+    rabk_key_aaus tinyint,
+    rabk_key_rabk int,
+    rabk_mandant tinyint
+);
+
+CREATE TABLE dbo.rabm (
+    rabm_posnr tinyint,
+    rabm_typ varchar(1),
+    rabm_key_aaus tinyint,
+    rabm_key_rabk int,
+    rabm_mandant tinyint,
+    rabm_aktiv bit,
+    rabm_abmenge decimal(18, 4),
+    rabm_rabatt decimal(5, 2)
+);
+
+CREATE TABLE dbo.redu (
+    redu_mandant tinyint,
+    redu_redgru varchar(3),
+    redu_bez varchar(30),
+    redu_editor smallint,
+    redu_editdat datetime
+);
+
+CREATE TABLE dbo.reer (
+    reer_mandant tinyint,
+    reer_reer varchar(3),
+    reer_bez varchar(30),
+    reer_memo varchar(max),
+    reer_editor smallint,
+    reer_editdat datetime
+);
+
+CREATE TABLE dbo.refn (
+    refn_mandant tinyint,
+    refn_typ smallint,
+    refn_schluessel varchar(50),
+    refn_lfd_nummer int
+);
+
+CREATE TABLE dbo.rekl (
+    rekl_mandant tinyint,
+    rekl_reklgru varchar(3),
+    rekl_bez varchar(30),
+    rekl_memo varchar(max),
+    rekl_editor smallint,
+    rekl_editdat datetime,
+    rekl_Typ varchar(1)
+);
+
+CREATE TABLE dbo.rela (
+    rela_mandant tinyint,
+    rela_rela varchar(3),
+    rela_editor smallint,
+    rela_bez varchar(30),
+    rela_editdat datetime
+);
+
+CREATE TABLE dbo.rema (
+    rema_mandant tinyint,
+    rema_rema varchar(3),
+    rema_bez varchar(30),
+    rema_memo varchar(max),
+    rema_editor smallint,
+    rema_editdat datetime
+);
+
+CREATE TABLE dbo.reva (
+    reva_mandant tinyint,
+    reva_reva varchar(3),
+    reva_bez varchar(30),
+    reva_revk decimal(18, 2),
+    reva_key_mwkz smallint,
+    reva_editor smallint,
+    reva_editdat datetime
+);
+
+CREATE TABLE dbo.djbv (
+    djbv_mandant tinyint,
+    djbv_key_djbv int,
+    djbv_userid smallint,
+    djbv_status tinyint,
+    djbv_eing_filterkriterien varchar(max),
+    djbv_ausg_filterkriterien varchar(max),
+    djbv_parameter varchar(max),
+    djbv_herkunft varchar(50),
+    djbv_report_typ varchar(50),
+    djbv_report_dateiname varchar(255),
+    djbv_preview_dateiname varchar(255),
+    djbv_anlagedatum datetime,
+    djbv_meldung varchar(max)
 );
 
 CREATE TABLE dbo.scri (
@@ -1932,7 +2002,9 @@ CREATE TABLE dbo.bpag (
     bpag_eing_menge decimal(18, 4),
     bpag_liefzeit datetime,
     bpag_statusWE tinyint,
-    bpag_editdat datetime
+    bpag_editdat datetime,
+    bpag_ek decimal(18, 4),
+    bpag_vk_soll_brutto decimal(18, 4)
 );
 
 CREATE TABLE dbo.bpar (
@@ -1947,7 +2019,18 @@ CREATE TABLE dbo.bkop (
     bkop_mandant tinyint,
     bkop_bestnr int,
     bkop_Auftragsnr varchar(20),
-    bkop_Auftrag_Lief varchar(20)
+    bkop_Auftrag_Lief varchar(20),
+    bkop_key_lief int,
+    bkop_memo varchar(4000),
+    bkop_beig varchar(6),
+    bkop_editdat datetime,
+    bkop_vk_update bit,
+    bkop_key_fili_Lieferort int,
+    bkop_key_vert int,
+    bkop_key_saison smallint,
+    bkop_filialauftrag bit,
+    bkop_vorl_auftrag bit,
+    bkop_statusWE tinyint
 );
 
 CREATE TABLE dbo.webe (
@@ -1980,13 +2063,6 @@ CREATE TABLE dbo.wpar (
     wpar_key_wkop int,
     wpar_key_agru int,
     wpar_key_aaus tinyint
-);
-
-CREATE TABLE dbo.brei (
-    brei_mandant tinyint,
-    brei_key_brei int,
-    brei_brei varchar(10),
-    brei_bez varchar(60)
 );
 
 CREATE TABLE dbo.inst (
@@ -2033,10 +2109,38 @@ CREATE TABLE dbo.tbst (
 
 CREATE TABLE dbo.etgr (
     etgr_mandant tinyint,
+    etgr_key_etgr int IDENTITY(1, 1),
     etgr_kategorie varchar(10),
     etgr_bez varchar(60),
     etgr_lfdnr tinyint,
-    etgr_groesse varchar(10)
+    etgr_groesse varchar(10),
+    etgr_editor smallint,
+    etgr_editdat datetime
+);
+
+CREATE TABLE dbo.mkto (
+    mkto_mandant tinyint,
+    mkto_key_mkto int,
+    mkto_mkto varchar(10),
+    mkto_bez varchar(60),
+    mkto_name varchar(60),
+    mkto_mailserververbindungsart tinyint,
+    mkto_adresse varchar(500),
+    mkto_server varchar(100),
+    mkto_port int,
+    mkto_login varchar(500),
+    mkto_passwort varchar(500),
+    mkto_client_id varchar(500),
+    mkto_ssl_tls tinyint,
+    mkto_loeschen bit,
+    mkto_format varchar(30),
+    mkto_editor smallint,
+    mkto_editdat datetime,
+    mkto_empfaenger varchar(500),
+    mkto_kopie_adresse varchar(500),
+    mkto_token varchar(max),
+    mkto_token_ablaufdatum datetime,
+    mkto_session_max_email int
 );
 
 CREATE TABLE dbo.dsvr (
@@ -2093,6 +2197,67 @@ CREATE TABLE dbo.bkor (
     bkor_kalkverlust_kz tinyint
 );
 
+CREATE TABLE dbo.diku (
+    diku_mandant tinyint,
+    diku_key_diku int,
+    diku_bestnr int,
+    diku_key_agru int,
+    diku_key_aaus tinyint,
+    diku_pos_ref tinyint,
+    diku_key_kund int,
+    diku_ansart smallint,
+    diku_key_kdap int,
+    diku_Menge int,
+    diku_Bemerkung varchar(255),
+    diku_lfdnr smallint,
+    diku_key_fili int,
+    diku_anlagedatum datetime,
+    diku_editdat datetime,
+    diku_editor smallint
+);
+
+CREATE TABLE dbo.easy (
+    easy_key_easy int,
+    easy_bezeichnung varchar(60),
+    easy_warengrp varchar(10),
+    anteil_standardware_prozent smallint,
+    bestand_aenderung_prozent smallint,
+    vororder_limit_prozent smallint,
+    sortiment_groesse smallint,
+    easy_mandant tinyint,
+    easy_editor smallint,
+    easy_editdat datetime
+);
+
+CREATE TABLE dbo.fein (
+    fein_mandant tinyint,
+    fein_key_fein varchar(60),
+    fein_kategorie varchar(60),
+    fein_reihenfolge int,
+    fein_controltyp varchar(60),
+    fein_datentyp varchar(30),
+    fein_aktiv bit,
+    fein_operator varchar(30),
+    fein_resourcekey varchar(100),
+    fein_editor smallint,
+    fein_editdat datetime,
+    fein_listentyp varchar(30)
+);
+
+CREATE TABLE dbo.kgwv (
+    kgwv_mandant tinyint,
+    kgwv_key_kund int,
+    kgwv_jahr smallint,
+    kgwv_wert decimal(18, 2)
+);
+
+CREATE TABLE dbo.awal (
+    awal_mandant tinyint,
+    awal_key_kund int,
+    awal_offen decimal(18, 4),
+    awal_menge_offen decimal(18, 4)
+);
+
 CREATE TABLE dbo.nosl (
     nosl_mandant tinyint,
     nosl_key_lief int,
@@ -2122,4 +2287,17 @@ CREATE TABLE dbo.arvk (
     arvk_key_fili int,
     arvk_ab datetime,
     arvk_vk_akt decimal(18, 4)
+);
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_bonnr int,
+    kabp_bonpos int,
+    kabp_anr varchar(30),
+    kabp_bezeichnung varchar(60),
+    kabp_menge int,
+    kabp_vkist_gesamt decimal(18, 4),
+    kabp_editdat datetime
 );

@@ -1,0 +1,9 @@
+namespace ElvoNex.Basis
+{
+    /// <summary>
+    /// Namensraum ElvoNex.Basis.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
