@@ -29,6 +29,9 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("TSQL_TEXT", (object wert) => _AlsText(wert));
             verbindung.CreateFunction("TSQL_DATEPART", (string teil, object wert) => _AlsDatum(wert) is DateTime datum ? (long?)_Datumsteil(teil, datum) : null);
             verbindung.CreateFunction("TSQL_DATEADD", (string teil, long anzahl, object wert) => _AlsDatum(wert) is DateTime datum ? _Addiere(teil, anzahl, datum).ToString(DatumsFormat, CultureInfo.InvariantCulture) : null);
+            verbindung.CreateFunction("YEAR", (object wert) => _AlsDatum(wert)?.Year);
+            verbindung.CreateFunction("MONTH", (object wert) => _AlsDatum(wert)?.Month);
+            verbindung.CreateFunction("DATEDIFF", (string einheit, object von, object bis) => _Datumsdifferenz(einheit, _AlsDatum(von), _AlsDatum(bis)));
         }
 
         /// <summary>Position (ab 1) des ersten Treffers eines LIKE-Musters wie in SQL Server, 0 ohne Treffer.</summary>
@@ -124,6 +127,19 @@ namespace SqlServerStandIn
             if (wert == null || wert is DBNull) return null;
             if (wert is double zahl && zahl == Math.Floor(zahl) && Math.Abs(zahl) < 1e15) return ((long)zahl).ToString(CultureInfo.InvariantCulture);
             return Convert.ToString(wert, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Anzahl der überschrittenen Grenzen der Einheit zwischen zwei Zeitpunkten, wie DATEDIFF in SQL Server.</summary>
+        private static long? _Datumsdifferenz(string einheit, DateTime? von, DateTime? bis)
+        {
+            if (von == null || bis == null) return null;
+            switch (einheit.ToUpperInvariant())
+            {
+                case "DAY": case "DD": case "D": return (long)(bis.Value.Date - von.Value.Date).TotalDays;
+                case "MONTH": case "MM": case "M": return (bis.Value.Year - von.Value.Year) * 12L + bis.Value.Month - von.Value.Month;
+                case "YEAR": case "YY": case "YYYY": return bis.Value.Year - von.Value.Year;
+                default: throw new NotSupportedException("DATEDIFF " + einheit);
+            }
         }
 
         private static string _TextMitStil(object wert, long stil)

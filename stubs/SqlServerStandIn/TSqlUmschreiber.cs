@@ -38,6 +38,7 @@ namespace SqlServerStandIn
             code = _SchreibeTextverkettungUm(code);
             code = Regex.Replace(code, @"\b(DATEPART|DATEADD)\s*\(\s*(\w+)\s*,", "TSQL_$1('$2',", _Optionen);
             code = Regex.Replace(code, @"\b(n?varchar|varbinary)\s*\(\s*max\s*\)", "$1", _Optionen);
+            code = Regex.Replace(code, @"\bDATEDIFF\s*\(\s*(\w+)\s*,", "DATEDIFF('$1',", _Optionen);
             code = _SchreibeConvertUm(code);
             code = _QualifiziereJoinSpalten(code);
             code = _SchreibeAliasZuweisungUm(code);
