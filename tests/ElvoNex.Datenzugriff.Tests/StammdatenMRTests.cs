@@ -62,6 +62,17 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
+        public void Mandantenbezeichnung_Datenbankfehler_wird_gemeldet()
+        {
+            TestDatenbank.Neue();
+            TestDatenbank.Fuehre("DROP TABLE dbo.mand");
+            var mapper = new MandMapper();
+            mapper.SpeichereMandantenbezeichnung(_P, "Neu");
+            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
+            Assert.StartsWith("Unbekannter Fehler:", mapper.AktuelleFehlermeldungen.Fehlermeldungen.First().Fehlermeldung);
+        }
+
+        [Fact]
         public void Mwkz_speichern_lesen_aendern_loeschen()
         {
             TestDatenbank.Neue();
