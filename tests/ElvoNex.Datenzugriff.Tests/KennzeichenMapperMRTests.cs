@@ -113,8 +113,11 @@ namespace ElvoNex.Datenzugriff.Tests
             _PruefeMapper(redu, "redu", "redu_redgru", false, () => redu.HoleNeuesKennzeichen(TestDatenbank.Parameter));
             var reer = new ReerMapper();
             _PruefeMapper(reer, "reer", "reer_reer", false, () => reer.HoleNeuesKennzeichen(TestDatenbank.Parameter));
+            Assert.Equal(new[] { "5" }, reer.HoleSuchergebnis(TestDatenbank.Parameter, "Geä*", 10).Select(r => r.reer_reer));
+            Assert.Equal(new[] { "1", "5" }, reer.HoleSuchergebnis(TestDatenbank.Parameter, "*", 2).Select(r => r.reer_reer));
             var rekl = new ReklMapper();
             _PruefeMapper(rekl, "rekl", "rekl_reklgru", false, () => rekl.HoleNeuesKennzeichen(TestDatenbank.Parameter));
+            Assert.Equal(new[] { "A1" }, rekl.HoleSuchergebnis(TestDatenbank.Parameter, "A?", 10).Select(r => r.rekl_reklgru));
             var rela = new RelaMapper();
             _PruefeMapper(rela, "rela", "rela_rela", false, () => rela.HoleNeuesKennzeichen(TestDatenbank.Parameter));
             var rema = new RemaMapper();
