@@ -62,6 +62,7 @@ namespace SqlServerStandIn
             if (wert == null || wert is DBNull) return null;
             string text = Convert.ToString(wert, CultureInfo.InvariantCulture);
             if (DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var kompakt)) return kompakt;
+            if (DateTime.TryParseExact(text, new[] { "dd.MM.yyyy", "dd.MM.yyyy HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var deutsch)) return deutsch;
             return DateTime.Parse(text, CultureInfo.InvariantCulture);
         }
 

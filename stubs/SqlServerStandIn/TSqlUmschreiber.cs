@@ -317,31 +317,35 @@ namespace SqlServerStandIn
             return Regex.Replace(code, @"(?<![@\w])@(\w+)\b", m => variablen.Contains(m.Groups[1].Value, StringComparer.OrdinalIgnoreCase) ? "(SELECT v FROM [__var_" + m.Groups[1].Value + "])" : m.Value);
         }
 
-        /// <summary>Schreibt die erste Spalte der Form "SELECT [TOP n] name = ausdruck" in "ausdruck AS name" um.</summary>
+        /// <summary>Schreibt die Spalten der Form "name = ausdruck" einer SELECT-Liste in "ausdruck AS name" um.</summary>
         private static string _SchreibeAliasZuweisungUm(string code)
         {
-            var zuweisung = new Regex(@"\bSELECT(\s+DISTINCT)?(\s+TOP\s*(?:\(\s*[^)]+?\s*\)|\d+|@\w+))?\s+([A-Za-z_]\w*)\s*=(?!=)", _Optionen);
-            int ab = 0;
-            while (true)
+            var select = new Regex(@"\bSELECT(\s+DISTINCT)?(\s+TOP\s*(?:\(\s*[^)]+?\s*\)|\d+|@\w+))?\s+", _Optionen);
+            var zuweisung = new Regex(@"\G\s*([A-Za-z_]\w*)\s*=(?![=<>])", _Optionen);
+            var from = new Regex(@"\GFROM\b", _Optionen);
+            foreach (Match treffer in select.Matches(code).Cast<Match>().Reverse())
             {
-                var treffer = zuweisung.Match(code, ab);
-                if (!treffer.Success) return code;
                 int start = treffer.Index + treffer.Length;
-                var kommas = new List<int>();
-                int ende = _EndeDerEbene(code, start, kommas);
-                var from = new Regex(@"\bFROM\b", _Optionen).Match(code.Substring(start, ende - start));
-                int tiefe = 0, bis = ende;
+                int ende = _EndeDerEbene(code, start);
+                var spaltenanfaenge = new List<int> { start };
+                int tiefe = 0, listenende = ende;
                 for (int i = start; i < ende; i++)
                 {
                     if (code[i] == '(') tiefe++;
                     else if (code[i] == ')') tiefe--;
-                    else if (tiefe == 0 && (code[i] == ',' || from.Success && i == start + from.Index)) { bis = i; break; }
+                    else if (tiefe == 0 && code[i] == ',') spaltenanfaenge.Add(i + 1);
+                    else if (tiefe == 0 && (i == 0 || !char.IsLetterOrDigit(code[i - 1]) && code[i - 1] != '_') && from.IsMatch(code, i)) { listenende = i; break; }
                 }
-                string kopf = code.Substring(treffer.Index, treffer.Groups[3].Index - treffer.Index);
-                string ersatz = kopf + code.Substring(start, bis - start).Trim() + " AS " + treffer.Groups[3].Value + " ";
-                code = code.Substring(0, treffer.Index) + ersatz + code.Substring(bis);
-                ab = treffer.Index + ersatz.Length;
+                for (int k = spaltenanfaenge.Count - 1; k >= 0; k--)
+                {
+                    int spaltenende = k + 1 < spaltenanfaenge.Count ? spaltenanfaenge[k + 1] - 1 : listenende;
+                    var alias = zuweisung.Match(code, spaltenanfaenge[k]);
+                    if (!alias.Success || alias.Index + alias.Length > spaltenende) continue;
+                    string ausdruck = code.Substring(alias.Index + alias.Length, spaltenende - alias.Index - alias.Length).Trim();
+                    code = code.Substring(0, spaltenanfaenge[k]) + " " + ausdruck + " AS " + alias.Groups[1].Value + " " + code.Substring(spaltenende);
+                }
             }
+            return code;
         }
 
         private static string _SchreibeTopUm(string code)
