@@ -58,6 +58,8 @@ namespace ElvoNex.Resourcen
             { "MWKZ_BEZ", "Bezeichnung MwSt.-Kennzeichen" },
             { "MWKZ_KEY", "MwSt.-Kennzeichen" },
             { "MwstSatz", "MwSt.-Satz" },
+            { "NegativerBestandNachVerkauf", "Der Bestand wird durch den Verkauf negativ: " },
+            { "NegativerUmsatzNachRuecknahme", "Der Umsatz wird durch die Rücknahme negativ: " },
             { "Nein", "Nein" },
             { "Nummer", "Nummer" },
             { "Onlineshop", "Onlineshop" },

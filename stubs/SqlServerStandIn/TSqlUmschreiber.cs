@@ -22,6 +22,8 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
+            code = Regex.Replace(code, @"^\s*IF\s+(EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\))\s*BEGIN\s+(SELECT\b.*?);?\s*END\s*;?\s*$", "SELECT * FROM ($2) WHERE $1", _Optionen | RegexOptions.Singleline);
+            code = Regex.Replace(code, @"\bsys\.objects\b", "(SELECT rowid AS object_id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS type FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\bCOLLATE\s+database_default\b", "COLLATE NOCASE", _Optionen);
             code = EntferneSchema(code);
             code = Regex.Replace(code, @"\bOBJECT_ID\s*\(\s*(" + _Marke + @"\d+" + _Marke + @")\s*\)", "(SELECT rowid FROM sqlite_master WHERE name = TSQL_OBJEKTNAME($1))", _Optionen);

@@ -73,9 +73,10 @@ namespace ElvoNex.Datenzugriff.Tests
             FehlerObjekt zuViel = mapper.PruefeBuchung(TestDatenbank.Parameter, new Umsatz { KeyAgru = 100, KeyAaus = 1, PosRef = 1, KeyFili = 10, Menge = 4 });
             Assert.True(zuViel.HatFehler());
             Assert.Equal("100,1,1,10", zuViel.EingefuegterSchluessel);
-            Assert.Contains("KeyAgru 100, KeyAaus 1, PosRef 1, KeyFili 10", zuViel.ToString());
+            Assert.Contains("Der Bestand wird durch den Verkauf negativ: KeyAgru 100, KeyAaus 1, PosRef 1, KeyFili 10", zuViel.ToString());
             Assert.False(mapper.PruefeBuchung(TestDatenbank.Parameter, new Umsatz { KeyAgru = 100, KeyAaus = 1, PosRef = 1, KeyFili = 10, Menge = -2 }).HatFehler());
-            Assert.True(mapper.PruefeBuchung(TestDatenbank.Parameter, new Umsatz { KeyAgru = 100, KeyAaus = 1, PosRef = 1, KeyFili = 10, Menge = -3 }).HatFehler());
+            FehlerObjekt zuVielZurueck = mapper.PruefeBuchung(TestDatenbank.Parameter, new Umsatz { KeyAgru = 100, KeyAaus = 1, PosRef = 1, KeyFili = 10, Menge = -3 });
+            Assert.Contains("Der Umsatz wird durch die Rücknahme negativ: KeyAgru 100", zuVielZurueck.ToString());
             Assert.False(mapper.PruefeBuchung(TestDatenbank.Parameter, new Umsatz { KeyAgru = 100, KeyAaus = 1, PosRef = 1, KeyFili = 10, Menge = 0 }).HatFehler());
         }
 

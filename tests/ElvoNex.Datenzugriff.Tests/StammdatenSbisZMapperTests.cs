@@ -195,8 +195,15 @@ namespace ElvoNex.Datenzugriff.Tests
             erste.versionipos_versionsdatum = new DateTime(2026, 1, 15);
             version.Speichere(TestDatenbank.Parameter, erste);
             Assert.Equal(new DateTime(2026, 1, 15), version.HoleKurzliste(TestDatenbank.Parameter).Single(v => v.versionipos_unterversion == 1201).versionipos_versionsdatum);
+            Versionipos aktuell = version.HoleAktuelleVersion(TestDatenbank.Parameter);
+            Assert.Equal(((short)1202, "04.12.02.1"), (aktuell.versionipos_unterversion, aktuell.Version));
             version.Loesche(TestDatenbank.Parameter, erste);
             Assert.Equal((short)1202, version.HoleAlle(TestDatenbank.Parameter).Single().versionipos_unterversion);
+            Assert.Equal((short)0, version.HoleAktuelleDbIposVersion(TestDatenbank.Parameter).versiondbipos_Hauptversion);
+            Assert.True(version.AktuelleFehlermeldungen.HatFehler());
+            TestDatenbank.Fuehre("INSERT dbo.versionDBIPOS (versiondbipos_Hauptversion, versiondbipos_Unterversion, versiondbipos_Buildnummer, versiondbipos_Revision, versiondbipos_date) VALUES (5, 1, 2, 3, '2026-01-01 00:00:00.000'), (5, 2, 7, 9, '2026-03-01 00:00:00.000')");
+            VersionDbIpos db = version.HoleAktuelleDbIposVersion(TestDatenbank.Parameter);
+            Assert.Equal(((short)5, (short)2, (short)7, (short)9), (db.versiondbipos_Hauptversion, db.versiondbipos_Unterversion, db.versiondbipos_Buildnummer, db.versiondbipos_Revision));
 
             var sybe = new SybeMapper();
             sybe.Speichere(TestDatenbank.Parameter, new Sybe { sybe_key_berechtigung = "KASSE", sybe_key_bero = 1, sybe_mandant = 1, sybe_art = 2, sybe_editor = 7, sybe_edidat = _Datum, Status = ElementStatus.Neu });
