@@ -82,12 +82,48 @@ namespace SqlServerStandIn
             var namen = _Parameter.Liste.Select(p => _NameMitAt(p.ParameterName)).ToList();
             var befehl = _Sqlite.CreateCommand();
             befehl.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
-            befehl.CommandText = TSqlUmschreiber.SchreibeUm(anweisung, namen);
+            befehl.CommandText = TSqlUmschreiber.SchreibeUm(_SetzeTabellenfunktionenEin(anweisung, befehl.Transaction), namen);
             foreach (var parameter in _Parameter.Liste)
             {
                 befehl.Parameters.AddWithValue(_NameMitAt(parameter.ParameterName), WandleFuerSqlite(parameter.Value));
             }
             return befehl;
+        }
+
+        /// <summary>
+        /// Tabellenwertfunktionen ("FROM name()") liegen wie die Prozeduren nur in der echten Datenbank: eine registrierte
+        /// liefert ihre Zeilen in eine temporäre Tabelle, die an ihre Stelle tritt; eine nicht registrierte bleibt stehen.
+        /// </summary>
+        private string _SetzeTabellenfunktionenEin(string anweisung, SqliteTransaction transaktion)
+        {
+            return Regex.Replace(anweisung, @"\bFROM\s+((?:\[?dbo\]?\.)?\[?(\w+)\]?)\s*\(\s*\)", treffer =>
+            {
+                var funktion = SqlServerStandInFabrik.ProzedurFuer(treffer.Groups[1].Value);
+                if (funktion == null)
+                {
+                    return treffer.Value;
+                }
+                DataTable zeilen = funktion(_Sqlite, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase));
+                string tabelle = "[__funktion_" + treffer.Groups[2].Value + "]";
+                var spalten = zeilen.Columns.Cast<DataColumn>().Select(c => "[" + c.ColumnName + "]").ToList();
+                using (var befehl = _Sqlite.CreateCommand())
+                {
+                    befehl.Transaction = transaktion;
+                    befehl.CommandText = "DROP TABLE IF EXISTS temp." + tabelle + "; CREATE TEMP TABLE " + tabelle + " (" + string.Join(", ", spalten) + ");";
+                    befehl.ExecuteNonQuery();
+                    befehl.CommandText = "INSERT INTO " + tabelle + " VALUES (" + string.Join(", ", spalten.Select((c, i) => "@w" + i)) + ")";
+                    foreach (DataRow zeile in zeilen.Rows)
+                    {
+                        befehl.Parameters.Clear();
+                        for (int i = 0; i < spalten.Count; i++)
+                        {
+                            befehl.Parameters.AddWithValue("@w" + i, WandleFuerSqlite(zeile[i] is DBNull ? null : zeile[i]));
+                        }
+                        befehl.ExecuteNonQuery();
+                    }
+                }
+                return "FROM " + tabelle;
+            }, RegexOptions.IgnoreCase);
         }
 
         private DbDataReader _FuehreProzedurAus()

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Data;
 using GlobaleDefinitionen;
+using SqlServerStandIn;
 using Xunit;
 
 namespace ElvoNex.Datenzugriff.Tests
@@ -114,6 +116,36 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal("Einkaufsverbund", vere.HoleAlle(TestDatenbank.Parameter).Single().vere_bez);
             vere.Loesche(TestDatenbank.Parameter, verbund);
             Assert.Empty(vere.HoleAlle(TestDatenbank.Parameter));
+        }
+
+        [Fact]
+        public void Saisons_im_Suchbereich_der_Optionen_mit_Jahreszeitbezeichnung()
+        {
+            TestDatenbank.Neue();
+            TestDatenbank.Fuehre("INSERT dbo.jzkz (jzkz_mandant, jzkz_jzkz, jzkz_bez) VALUES (1, 1, 'Frühjahr/Sommer'), (1, 2, 'Herbst/Winter')");
+            var mapper = new SaisMapper();
+            foreach (var (key, jzkz) in new[] { (25, (byte)1), (26, (byte)2), (27, (byte)1) })
+            {
+                mapper.Speichere(TestDatenbank.Parameter, new Sais { sais_mandant = 1, sais_key_saison = (short)key, sais_saison = 1, sais_bez = "S" + key, sais_jzkz = jzkz, sais_von = _Datum, sais_bis = _Datum, sais_editdat = _Datum, Status = ElementStatus.Neu });
+            }
+            SqlServerStandInFabrik.RegistriereProzedur("FRD_Bestimme_Schluessel_der_Saisons_im_Suchbereich", (verbindung, parameter) =>
+            {
+                var schluessel = new DataTable();
+                schluessel.Columns.Add("KeySais", typeof(short));
+                schluessel.Rows.Add((short)26);
+                schluessel.Rows.Add((short)27);
+                return schluessel;
+            });
+            try
+            {
+                var saisons = mapper.ErmittleSaisonsNachOptionen(TestDatenbank.Parameter).OrderBy(s => s.sais_key_saison);
+
+                Assert.Equal(new[] { ("S26", "Herbst/Winter"), ("S27", "Frühjahr/Sommer") }, saisons.Select(s => (s.sais_bez, s.jzkz_bez)));
+            }
+            finally
+            {
+                SqlServerStandInFabrik.EntferneProzeduren();
+            }
         }
 
         [Fact]
