@@ -20,10 +20,18 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("REPLICATE", (string text, long anzahl) => text == null ? null : string.Concat(Enumerable.Repeat(text, (int)Math.Max(anzahl, 0))));
             verbindung.CreateFunction("LEN", (string text) => text == null ? (int?)null : text.TrimEnd(' ').Length);
             verbindung.CreateFunction("PATINDEX", (string muster, string text) => text == null || muster == null ? (int?)null : Patindex(muster, text));
+            verbindung.CreateFunction("CHARINDEX", (string gesucht, string text) => text == null || gesucht == null ? (int?)null : Charindex(gesucht, text, 1));
+            verbindung.CreateFunction("CHARINDEX", (string gesucht, string text, long start) => text == null || gesucht == null ? (int?)null : Charindex(gesucht, text, start));
             verbindung.CreateFunction("TSQL_OBJEKTNAME", (string name) => name == null ? null : TSqlUmschreiber.EntferneSchema(name.Trim()).Trim('[', ']'));
             verbindung.CreateFunction("TSQL_DATUMZEIT", (object wert) => _AlsDatum(wert)?.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_DATUM", (object wert) => _AlsDatum(wert)?.Date.ToString(DatumsFormat, CultureInfo.InvariantCulture));
             verbindung.CreateFunction("TSQL_TEXT_MIT_STIL", (object wert, long stil) => _TextMitStil(wert, stil));
+            verbindung.CreateFunction("TSQL_TEXT", (object wert) => _AlsText(wert));
+            verbindung.CreateFunction("TSQL_DATEPART", (string teil, object wert) => _AlsDatum(wert) is DateTime datum ? (long?)_Datumsteil(teil, datum) : null);
+            verbindung.CreateFunction("TSQL_DATEADD", (string teil, long anzahl, object wert) => _AlsDatum(wert) is DateTime datum ? _Addiere(teil, anzahl, datum).ToString(DatumsFormat, CultureInfo.InvariantCulture) : null);
+            verbindung.CreateFunction("YEAR", (object wert) => _AlsDatum(wert)?.Year);
+            verbindung.CreateFunction("MONTH", (object wert) => _AlsDatum(wert)?.Month);
+            verbindung.CreateFunction("DATEDIFF", (string einheit, object von, object bis) => _Datumsdifferenz(einheit, _AlsDatum(von), _AlsDatum(bis)));
         }
 
         /// <summary>Position (ab 1) des ersten Treffers eines LIKE-Musters wie in SQL Server, 0 ohne Treffer.</summary>
@@ -35,6 +43,17 @@ namespace SqlServerStandIn
             string regex = (vorn ? "" : "^") + LikeAlsRegex(kern) + (hinten ? "" : "$");
             var treffer = Regex.Match(text, regex, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             return treffer.Success ? treffer.Index + 1 : 0;
+        }
+
+        /// <summary>Position (ab 1) eines Textes in einem anderen ab einer Startposition wie CHARINDEX in SQL Server, 0 ohne Treffer.</summary>
+        internal static int Charindex(string gesucht, string text, long start)
+        {
+            if (gesucht.Length == 0)
+            {
+                return 0;
+            }
+            int ab = start < 1 ? 0 : (int)Math.Min(start - 1, text.Length);
+            return text.IndexOf(gesucht, ab, StringComparison.OrdinalIgnoreCase) + 1;
         }
 
         internal static string LikeAlsRegex(string muster)
@@ -57,6 +76,43 @@ namespace SqlServerStandIn
             return regex.ToString();
         }
 
+        /// <summary>Der Teil eines Datums wie DATEPART in SQL Server (Woche und Wochentag mit Sonntag als erstem Tag).</summary>
+        private static long _Datumsteil(string teil, DateTime datum)
+        {
+            switch (teil.ToLowerInvariant())
+            {
+                case "year": case "yy": case "yyyy": return datum.Year;
+                case "quarter": case "qq": case "q": return (datum.Month - 1) / 3 + 1;
+                case "month": case "mm": case "m": return datum.Month;
+                case "dayofyear": case "dy": case "y": return datum.DayOfYear;
+                case "day": case "dd": case "d": return datum.Day;
+                case "week": case "wk": case "ww": return CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(datum, CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
+                case "weekday": case "dw": return (int)datum.DayOfWeek + 1;
+                case "hour": case "hh": return datum.Hour;
+                case "minute": case "mi": case "n": return datum.Minute;
+                case "second": case "ss": case "s": return datum.Second;
+                case "millisecond": case "ms": return datum.Millisecond;
+                default: throw new ArgumentException("DATEPART: " + teil);
+            }
+        }
+
+        private static DateTime _Addiere(string teil, long anzahl, DateTime datum)
+        {
+            switch (teil.ToLowerInvariant())
+            {
+                case "year": case "yy": case "yyyy": return datum.AddYears((int)anzahl);
+                case "quarter": case "qq": case "q": return datum.AddMonths(3 * (int)anzahl);
+                case "month": case "mm": case "m": return datum.AddMonths((int)anzahl);
+                case "dayofyear": case "dy": case "y": case "day": case "dd": case "d": case "weekday": case "dw": return datum.AddDays(anzahl);
+                case "week": case "wk": case "ww": return datum.AddDays(7 * anzahl);
+                case "hour": case "hh": return datum.AddHours(anzahl);
+                case "minute": case "mi": case "n": return datum.AddMinutes(anzahl);
+                case "second": case "ss": case "s": return datum.AddSeconds(anzahl);
+                case "millisecond": case "ms": return datum.AddMilliseconds(anzahl);
+                default: throw new ArgumentException("DATEADD: " + teil);
+            }
+        }
+
         private static DateTime? _AlsDatum(object wert)
         {
             if (wert == null || wert is DBNull) return null;
@@ -64,6 +120,27 @@ namespace SqlServerStandIn
             if (DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var kompakt)) return kompakt;
             if (DateTime.TryParseExact(text, new[] { "dd.MM.yyyy", "dd.MM.yyyy HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var deutsch)) return deutsch;
             return DateTime.Parse(text, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Ein Wert als Text wie CONVERT(VARCHAR, …): eine ganze Dezimalzahl ohne Nachkommastellen.</summary>
+        private static string _AlsText(object wert)
+        {
+            if (wert == null || wert is DBNull) return null;
+            if (wert is double zahl && zahl == Math.Floor(zahl) && Math.Abs(zahl) < 1e15) return ((long)zahl).ToString(CultureInfo.InvariantCulture);
+            return Convert.ToString(wert, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Anzahl der überschrittenen Grenzen der Einheit zwischen zwei Zeitpunkten, wie DATEDIFF in SQL Server.</summary>
+        private static long? _Datumsdifferenz(string einheit, DateTime? von, DateTime? bis)
+        {
+            if (von == null || bis == null) return null;
+            switch (einheit.ToUpperInvariant())
+            {
+                case "DAY": case "DD": case "D": return (long)(bis.Value.Date - von.Value.Date).TotalDays;
+                case "MONTH": case "MM": case "M": return (bis.Value.Year - von.Value.Year) * 12L + bis.Value.Month - von.Value.Month;
+                case "YEAR": case "YY": case "YYYY": return bis.Value.Year - von.Value.Year;
+                default: throw new NotSupportedException("DATEDIFF " + einheit);
+            }
         }
 
         private static string _TextMitStil(object wert, long stil)

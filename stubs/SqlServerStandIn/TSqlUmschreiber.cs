@@ -26,6 +26,7 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bsys\.objects\b", "(SELECT rowid AS object_id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS type FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\bCOLLATE\s+database_default\b", "COLLATE NOCASE", _Optionen);
             code = EntferneSchema(code);
+            code = _QualifiziereJoinBedingungen(code);
             code = Regex.Replace(code, @"\bOBJECT_ID\s*\(\s*(" + _Marke + @"\d+" + _Marke + @")\s*\)", "(SELECT rowid FROM sqlite_master WHERE name = TSQL_OBJEKTNAME($1))", _Optionen);
             code = Regex.Replace(code, @"\bsysobjects\b", "(SELECT rowid AS id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS xtype FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
@@ -34,9 +35,14 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", _Optionen);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
             code = _SchreibeTextverkettungUm(code);
+            code = Regex.Replace(code, @"\b(DATEPART|DATEADD)\s*\(\s*(\w+)\s*,", "TSQL_$1('$2',", _Optionen);
+            code = Regex.Replace(code, @"\b(n?varchar|varbinary)\s*\(\s*max\s*\)", "$1", _Optionen);
+            code = Regex.Replace(code, @"\bDATEDIFF\s*\(\s*(\w+)\s*,", "DATEDIFF('$1',", _Optionen);
             code = _SchreibeConvertUm(code);
+            code = _QualifiziereJoinSpalten(code);
             code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
+            code = _SchreibeSpaltenzuweisungenUm(code);
             code = Regex.Replace(code, "(" + _Marke + @"\d+" + _Marke + @")\s*\+", "$1 ||");
             code = Regex.Replace(code, @"\+\s*(?=" + _Marke + @"\d+" + _Marke + ")", "|| ");
 
@@ -186,9 +192,68 @@ namespace SqlServerStandIn
                     case "date":
                         ersatz = "TSQL_DATUM(" + ausdruck + ")"; break;
                     default:
-                        ersatz = stil == null ? "CAST(" + ausdruck + " AS TEXT)" : "TSQL_TEXT_MIT_STIL(" + ausdruck + ", " + stil + ")"; break;
+                        ersatz = stil == null ? "TSQL_TEXT(" + ausdruck + ")" : "TSQL_TEXT_MIT_STIL(" + ausdruck + ", " + stil + ")"; break;
                 }
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(Math.Min(ende + 1, code.Length));
+            }
+        }
+
+        /// <summary>Schreibt die Spaltenzuweisung "alias = ausdruck" in der Spaltenliste eines SELECT in "ausdruck AS alias" um.</summary>
+        private static string _SchreibeSpaltenzuweisungenUm(string code)
+        {
+            var selects = Regex.Matches(code, @"\bSELECT\b(\s+DISTINCT\b)?", _Optionen).Cast<Match>().Reverse().ToList();
+            foreach (Match select in selects)
+            {
+                int start = select.Index + select.Length;
+                var grenzen = new List<int> { start - 1 };
+                int tiefe = 0;
+                int ende = start;
+                for (; ende < code.Length; ende++)
+                {
+                    char zeichen = code[ende];
+                    if (zeichen == '(') tiefe++;
+                    else if (zeichen == ')') { if (tiefe == 0) break; tiefe--; }
+                    else if (tiefe == 0 && zeichen == ';') break;
+                    else if (tiefe == 0 && zeichen == ',') grenzen.Add(ende);
+                    else if (tiefe == 0 && Regex.IsMatch(code.Substring(ende), @"^\b(FROM|INTO|WHERE|UNION|GROUP|ORDER)\b", _Optionen) && (ende == 0 || !char.IsLetterOrDigit(code[ende - 1]) && code[ende - 1] != '_')) break;
+                }
+                grenzen.Add(ende);
+                for (int i = grenzen.Count - 2; i >= 0; i--)
+                {
+                    int von = grenzen[i] + 1;
+                    string spalte = code.Substring(von, grenzen[i + 1] - von);
+                    var zuweisung = Regex.Match(spalte, @"^(\s*)([A-Za-z_]\w*|\[[^\]]+\])\s*=(?![=>])\s*(.+?)(\s*)$", RegexOptions.Singleline);
+                    if (zuweisung.Success)
+                    {
+                        string neu = zuweisung.Groups[1].Value + zuweisung.Groups[3].Value + " AS " + zuweisung.Groups[2].Value + zuweisung.Groups[4].Value;
+                        code = code.Substring(0, von) + neu + code.Substring(von + spalte.Length);
+                    }
+                }
+            }
+            return code;
+        }
+
+        /// <summary>
+        /// In SQL Server sieht die ON-Bedingung eines Joins nur die bis dahin verbundenen Tabellen, SQLite alle:
+        /// Spalten der verbundenen Tabelle (Präfix "tabelle_") werden darin mit ihrem Alias bzw. Namen qualifiziert.
+        /// </summary>
+        private static string _QualifiziereJoinSpalten(string code)
+        {
+            var join = new Regex(@"\bJOIN\s+(\w+)(?:\s+(?:AS\s+)?(?!ON\b)(\w+))?\s+ON\b", _Optionen);
+            var ende = new Regex(@"\b(?:LEFT|RIGHT|INNER|OUTER|CROSS|FULL|JOIN|WHERE|GROUP|ORDER|HAVING|UNION)\b|[();]", _Optionen);
+            int start = 0;
+            while (true)
+            {
+                var treffer = join.Match(code, start);
+                if (!treffer.Success) return code;
+                string tabelle = treffer.Groups[1].Value;
+                string name = treffer.Groups[2].Success ? treffer.Groups[2].Value : tabelle;
+                int von = treffer.Index + treffer.Length;
+                var schluss = ende.Match(code, von);
+                int bis = schluss.Success ? schluss.Index : code.Length;
+                string bedingung = Regex.Replace(code.Substring(von, bis - von), @"(?<![\w.@])(" + Regex.Escape(tabelle) + @"_\w+)", name + ".$1", _Optionen);
+                code = code.Substring(0, von) + bedingung + code.Substring(bis);
+                start = von + bedingung.Length;
             }
         }
 
@@ -346,6 +411,32 @@ namespace SqlServerStandIn
                     string ausdruck = code.Substring(alias.Index + alias.Length, spaltenende - alias.Index - alias.Length).Trim();
                     code = code.Substring(0, spaltenanfaenge[k]) + " " + ausdruck + " AS " + alias.Groups[1].Value + " " + code.Substring(spaltenende);
                 }
+            }
+            return code;
+        }
+
+        private static readonly Regex _JoinTabelle = new Regex(@"\b(FROM|JOIN)\s+\[?([A-Za-z_]\w*)\]?(?:\s+(?:AS\s+)?(?!(?:ON|WHERE|LEFT|RIGHT|INNER|OUTER|CROSS|FULL|JOIN|GROUP|ORDER|HAVING|UNION|WITH|SET)\b)([A-Za-z_]\w*))?(\s+ON\b)?", _Optionen);
+        private static readonly Regex _EndeDerJoinBedingung = new Regex(@"\b(?:LEFT|RIGHT|INNER|CROSS|FULL|JOIN|WHERE|GROUP|ORDER|HAVING|UNION)\b", _Optionen);
+
+        /// <summary>
+        /// In SQL Server sieht die ON-Bedingung eines Joins nur die Tabellen davor, SQLite alle der FROM-Klausel.
+        /// Kommt eine Tabelle mehrfach vor, werden die unqualifizierten Spalten (tabelle_…) in der ON-Bedingung
+        /// ihres Joins deshalb mit dieser Tabelle bzw. ihrem Alias qualifiziert.
+        /// </summary>
+        private static string _QualifiziereJoinBedingungen(string code)
+        {
+            var treffer = _JoinTabelle.Matches(code).Cast<Match>().ToList();
+            var mehrfach = treffer.GroupBy(t => t.Groups[2].Value, StringComparer.OrdinalIgnoreCase).Where(g => g.Count() > 1).Select(g => g.Key).ToList();
+            foreach (Match join in treffer.Where(t => t.Groups[4].Success && mehrfach.Contains(t.Groups[2].Value, StringComparer.OrdinalIgnoreCase)).Reverse())
+            {
+                int start = join.Index + join.Length;
+                int ende = _EndeDerEbene(code, start);
+                var naechstes = _EndeDerJoinBedingung.Match(code.Substring(start, ende - start));
+                if (naechstes.Success) ende = start + naechstes.Index;
+                string tabelle = join.Groups[2].Value;
+                string name = join.Groups[3].Success ? join.Groups[3].Value : tabelle;
+                string bedingung = Regex.Replace(code.Substring(start, ende - start), @"(?<![.\w@\[])\b(" + Regex.Escape(tabelle) + @"_\w+)", name + ".$1", _Optionen);
+                code = code.Substring(0, start) + bedingung + code.Substring(ende);
             }
             return code;
         }
