@@ -1,9 +1,7 @@
-using System;
-
 namespace GlobaleDefinitionen
 {
     /// <summary>
-    /// Eine Zeile der Tabelle sammeldruckartikel.
+    /// Ein Artikel des Sammeldrucks mit Position, Filiale und den Mengen aus Auftrag und Wareneingang.
     /// </summary>
     public class SammeldruckArtikel : IAbbildung
     {

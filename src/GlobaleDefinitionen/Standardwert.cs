@@ -1,9 +1,7 @@
-using System;
-
 namespace GlobaleDefinitionen
 {
     /// <summary>
-    /// Eine Zeile der Tabelle standardwert.
+    /// Eine Zeile der Tabelle stand: der gespeicherte Standardwert eines Steuerelements.
     /// </summary>
     public class Standardwert : IAbbildung
     {
