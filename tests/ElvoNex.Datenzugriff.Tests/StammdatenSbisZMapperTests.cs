@@ -213,7 +213,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var usvr = new UsvrMapper();
             usvr.Speichere(TestDatenbank.Parameter, new Usvr { usvr_login = "anna", usvr_passwort = "geheim", usvr_haendlerid = "H1", usvr_domainlogin = "DOM\\anna", Status = ElementStatus.Neu });
             usvr.Speichere(TestDatenbank.Parameter, new Usvr { usvr_login = "bert", usvr_passwort = "x", Status = ElementStatus.Neu });
-            Usvr anna = usvr.HoleAlle(TestDatenbank.Parameter).Single(u => u.usvr_login == "anna");
+            Usvr anna = usvr.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("usvr_login", "anna")).Single();
             Assert.Equal(("geheim", "H1", "DOM\\anna"), (anna.usvr_passwort, anna.usvr_haendlerid, anna.usvr_domainlogin));
             anna.usvr_passwort = "neu";
             usvr.Speichere(TestDatenbank.Parameter, anna);
@@ -230,7 +230,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Versionipos aktuell = version.HoleAktuelleVersion(TestDatenbank.Parameter);
             Assert.Equal(((short)1202, "04.12.02.1"), (aktuell.versionipos_unterversion, aktuell.Version));
             version.Loesche(TestDatenbank.Parameter, erste);
-            Assert.Equal((short)1202, version.HoleAlle(TestDatenbank.Parameter).Single().versionipos_unterversion);
+            Assert.Equal((short)1202, version.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("versionipos_hauptversion", 4)).Single().versionipos_unterversion);
             Assert.Equal((short)0, version.HoleAktuelleDbIposVersion(TestDatenbank.Parameter).versiondbipos_Hauptversion);
             Assert.True(version.AktuelleFehlermeldungen.HatFehler());
             TestDatenbank.Fuehre("INSERT dbo.versionDBIPOS (versiondbipos_Hauptversion, versiondbipos_Unterversion, versiondbipos_Buildnummer, versiondbipos_Revision, versiondbipos_date) VALUES (5, 1, 2, 3, '2026-01-01 00:00:00.000'), (5, 2, 7, 9, '2026-03-01 00:00:00.000')");

@@ -78,7 +78,7 @@ namespace ElvoNex.Datenzugriff.Tests
             trmk.Speichere(TestDatenbank.Parameter, new Trmk { trmk_trademark = "8", trmk_mandant = 1, trmk_bez = "Marke Acht", trmk_editor = 1, trmk_editdat = _Datum, Status = ElementStatus.Neu });
             trmk.Speichere(TestDatenbank.Parameter, new Trmk { trmk_trademark = "XY", trmk_mandant = 1, trmk_bez = "Buchstaben", trmk_editor = 1, trmk_editdat = _Datum, Status = ElementStatus.Neu });
             Assert.Equal("9", trmk.ErzeugeEinenNeuenTrmkKey(TestDatenbank.Parameter));
-            Trmk acht = trmk.HoleAlle(TestDatenbank.Parameter).Single(t => t.trmk_trademark == "8");
+            Trmk acht = trmk.HoleAlleFuerFilter(TestDatenbank.Parameter, new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Like, "trmk_Bez", "%Acht") }).Single();
             Assert.Equal(("Marke Acht", (byte)1, _Datum), (acht.trmk_bez, acht.trmk_mandant, acht.trmk_editdat));
             acht.trmk_bez = "Acht";
             trmk.Speichere(TestDatenbank.Parameter, acht);
