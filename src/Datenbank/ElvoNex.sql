@@ -2051,6 +2051,7 @@ CREATE TABLE dbo.bkor (
     bkor_key_agru int,
     bkor_key_aaus tinyint,
     bkor_key_fili int,
+    bkor_key_fili2 int,
     bkor_key_saison_agru smallint,
     bkor_budat datetime,
     bkor_buchart smallint,

@@ -122,7 +122,7 @@ VALUES (@Mandant, @Agru, @Aaus, @Fili, 1, @Budat, @Buchart, @Art, @Menge, @EkB, 
         /// <summary>
         /// Führt das Statement eines Vorgangs aus, das seine Summen je Gruppe in die Ergebnistabelle schreibt.
         /// </summary>
-        public static void FuelleAus(IAuswertungsvorgang vorgang, string zielspalten, string quellspalten, string groupBy, IList<Filterkriterium> filter = null)
+        public static void FuelleAus(IAuswertungsvorgang vorgang, string zielspalten, string quellspalten, string groupBy, IList<Filterkriterium> filter = null, string joins = "")
         {
             vorgang.SetzeZeitraumFilter();
             var parameter = new Dictionary<string, object>(vorgang.LiesZeitraumParameter()) { { "@Mandant", TestDatenbank.Parameter.Mandant } };
@@ -142,7 +142,7 @@ VALUES (@Mandant, @Agru, @Aaus, @Fili, 1, @Budat, @Buchart, @Art, @Menge, @EkB, 
                 "INSERT INTO dbo.[" + Tabelle + "] ",
                 "(" + zielspalten + ", " + vorgang.ErmittleErgebnisspaltenliste() + ")" + Environment.NewLine,
                 "SELECT " + quellspalten + ", " + vorgang.ErmittleSelectFuerInsert() + Environment.NewLine,
-                "FROM dbo.bkor" + Environment.NewLine,
+                "FROM dbo.bkor" + joins + Environment.NewLine,
                 where + Environment.NewLine,
                 "GROUP BY " + groupBy + Environment.NewLine,
                 vorgang.HavingBeruecksichtigen ? vorgang.ErmittleHavingKlausel() : string.Empty,

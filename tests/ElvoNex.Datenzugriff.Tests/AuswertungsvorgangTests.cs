@@ -71,6 +71,21 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
+        public void Filter_auf_verbundene_Tabellen_nutzt_die_Joins_zu_bkor()
+        {
+            Buche();
+            TestDatenbank.Fuehre("INSERT dbo.attr (attr_mandant, attr_key_agru, attr_key_aaus, attr_farb_bez) VALUES (1, 10, 1, 'blau'), (1, 11, 1, 'rot'), (1, 12, 1, 'rot')");
+            IAuswertungsvorgang vorgang = Vorgang(SpaltenlistenTyp.Verkaufswerte, AuswertungsvorgangTyp.Verkaufswerte, "v_", Zeitraum);
+            LegeTabelleAn("data_key_fili int", vorgang);
+
+            FuelleAus(vorgang, "data_key_fili", "bkor_key_fili", "bkor_key_fili",
+                new List<Filterkriterium> { new Filterkriterium { Tabellenfeld = "attr_farb_bez", Operator = Operator.Gleich, Wert = "rot" } },
+                new FilterJoinsBkor()["attr"]);
+
+            Assert.Equal(new Dictionary<int, long> { { 1, 2 }, { 2, 2 } }, _MengeJeFiliale("data_v_Menge"));
+        }
+
+        [Fact]
         public void Bestandstage_der_Wareneingaenge_im_Zeitraum_rechnen_bis_zum_Zeitraumende()
         {
             Buche();
