@@ -47,11 +47,33 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.False(mapper.AktiviereFuer(P, 3).HatFehler());
             Assert.Equal(3, mapper.ErmittleNaechstenArtikelFuer(P, 2).agru_key_agru);
 
+            mapper.AktualisiereEditdat(new ServerParameter { Mandant = 1, Editor = 9 }, 2);
+            Agru bearbeitet = mapper.HoleAlle(P).Single(a => a.agru_key_agru == 2);
+            Assert.Equal((short)9, bearbeitet.agru_editor);
+            Assert.True(bearbeitet.agru_editdat > DateTime.Now.AddMinutes(-1));
+
             alle[1].agru_bez = "geändert";
             mapper.Speichere(P, alle[1]);
             mapper.Loesche(P, alle[0]);
             List<Agru> gefiltert = mapper.HoleAlleFuerFilter(P, new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Like, "agru_anr", "A-%") }).ToList();
             Assert.Equal("geändert", gefiltert.Single().agru_bez);
+        }
+
+        [Fact]
+        public void Agru_naechste_freie_Artikelnummer_fuellt_die_erste_Luecke()
+        {
+            TestDatenbank.Neue();
+            var mapper = new AgruMapper();
+            mapper.Speichere(P, NeuerArtikel(1, "A-0001-X", 1));
+            mapper.Speichere(P, NeuerArtikel(2, "A-0002-X", 2));
+            mapper.Speichere(P, NeuerArtikel(3, "A-0004-X", 3));
+            mapper.Speichere(P, NeuerArtikel(4, "B-0003-X", 4));
+            mapper.Speichere(P, NeuerArtikel(5, "Z-9999-X", 5));
+
+            Assert.Equal("A-0003-X", mapper.ErmittleNaechsteFreieArtikelnummer(P, "A-0000-X", 3, 4));
+            Assert.Equal("B-0004-X", mapper.ErmittleNaechsteFreieArtikelnummer(P, "B-0000-X", 3, 4));
+            Assert.Equal("C-0001-X", mapper.ErmittleNaechsteFreieArtikelnummer(P, "C-0000-X", 3, 4));
+            Assert.Equal("Z-~~~~-X", mapper.ErmittleNaechsteFreieArtikelnummer(P, "Z-0000-X", 3, 4));
         }
 
         [Fact]

@@ -1,7 +1,7 @@
-namespace ElvoNex.Backend
+namespace ElvoNex.Basis
 {
     /// <summary>
-    /// Namensraum ElvoNex.Backend.
+    /// Namensraum ElvoNex.Basis.
     /// </summary>
     internal static class NamespaceDoc
     {
