@@ -51,18 +51,264 @@ CREATE TABLE dbo.spra (
     spra_editdat datetime
 );
 
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
+);
+
+CREATE TABLE dbo.fili (
+    fili_mandant tinyint,
+    fili_key_fili int,
+    fili_spr varchar(3),
+    fili_fili decimal(5, 0),
+    fili_kurz varchar(30),
+    fili_aufs decimal(18, 4),
+    fili_ettyp varchar(3),
+    fili_verein varchar(6),
+    fili_mitg varchar(20),
+    fili_ust_ident varchar(20),
+    fili_memo varchar(max),
+    fili_leitwaer varchar(3),
+    fili_waer varchar(3),
+    fili_ztlg bit,
+    fili_fiagr varchar(6),
+    fili_ges_flaeche decimal(10, 2),
+    fili_ver_flaeche decimal(10, 2),
+    fili_aktiv bit,
+    fili_land varchar(3),
+    fili_hpztlg bit,
+    fili_ztlg_figr varchar(6),
+    fili_editor smallint,
+    fili_editdat datetime,
+    fili_ilnummer varchar(13),
+    fili_direktliefer bit,
+    fili_Steuernummer varchar(20),
+    fili_Betriebsfa varchar(20),
+    fili_praemie varchar(6),
+    fili_praedat datetime,
+    fili_Anlagedatum datetime,
+    fili_deleditor smallint,
+    fili_deldat datetime,
+    fili_Datev_Kost1 varchar(20),
+    fili_Datev_Kost2 varchar(20),
+    fili_figr varchar(6),
+    fili_efnet_status smallint,
+    fili_Etikettendruck bit,
+    fili_deco_relationid decimal(18, 0),
+    fili_deco_storeid decimal(18, 0),
+    fili_deco_gebe tinyint,
+    fili_ansart_retoure smallint,
+    fili_kommissionslager bit,
+    fili_onlinefiliale bit
+);
+
+CREATE TABLE dbo.waer (
+    waer_mandant tinyint,
+    waer_waer varchar(3),
+    waer_bez varchar(30),
+    waer_einheit decimal(18, 4),
+    waer_dezi decimal(18, 4),
+    waer_rund tinyint,
+    waer_abzug decimal(18, 4),
+    waer_nummer smallint,
+    waer_eu_waer bit,
+    waer_editor smallint,
+    waer_editdat datetime
+);
+
+CREATE TABLE dbo.vere (
+    vere_mandant tinyint,
+    vere_verein varchar(6),
+    vere_bez varchar(30),
+    vere_memo varchar(max),
+    vere_Katalogpraefix varchar(3),
+    vere_Katalogersteller bit,
+    vere_editor smallint,
+    vere_editdat datetime,
+    vere_key_lief int
+);
+
+CREATE TABLE dbo.prae (
+    prae_mandant tinyint,
+    prae_praemie varchar(6),
+    prae_bez varchar(30),
+    prae_ab datetime,
+    prae_bis datetime,
+    prae_praeber tinyint,
+    prae_mg_um tinyint,
+    prae_redu tinyint,
+    prae_editor smallint,
+    prae_editdat datetime
+);
+
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint,
+    farb_farbe varchar(3),
+    farb_bez varchar(30),
+    farb_zisgrp varchar(6),
+    farb_editor smallint,
+    farb_editdat datetime
+);
+
+CREATE TABLE dbo.ferg (
+    ferg_mandant tinyint,
+    ferg_key_ferg int,
+    ferg_reihenfolge smallint,
+    ferg_listentyp varchar(30),
+    ferg_bezeichnung varchar(60),
+    ferg_listenreferenz smallint,
+    ferg_editor smallint,
+    ferg_editdat datetime,
+    ferg_sichtbar bit,
+    ferg_istpflichtfeld bit,
+    ferg_bereich varchar(30)
+);
+
+CREATE TABLE dbo.bran (
+    bran_mandant tinyint,
+    bran_branche varchar(3),
+    bran_bez varchar(30),
+    bran_zisgrp varchar(6),
+    bran_editor smallint,
+    bran_editdat datetime
+);
+
+CREATE TABLE dbo.bugr (
+    bugr_Grund varchar(3),
+    bugr_mandant tinyint,
+    bugr_Bez varchar(30),
+    bugr_editor smallint,
+    bugr_Editdat datetime
+);
+
+CREATE TABLE dbo.bute (
+    bute_mandant tinyint,
+    bute_bute varchar(6),
+    bute_bez varchar(30),
+    bute_editor smallint,
+    bute_editdat datetime
+);
+
+CREATE TABLE dbo.erle (
+    erle_mandant tinyint,
+    erle_erlebnis varchar(3),
+    erle_bez varchar(30),
+    erle_zisgrp varchar(6),
+    erle_editor smallint,
+    erle_editdat datetime
+);
+
+CREATE TABLE dbo.einl (
+    einl_mandant tinyint,
+    einl_key_einl int,
+    einl_einl varchar(6),
+    einl_bez varchar(30),
+    einl_editor smallint,
+    einl_editdat datetime
+);
+
+CREATE TABLE dbo.form (
+    form_mandant tinyint,
+    form_form varchar(3),
+    form_zisgrp varchar(6),
+    form_bez varchar(30),
+    form_editor smallint,
+    form_editdat datetime
+);
+
+CREATE TABLE dbo.funt (
+    funt_funt varchar(6),
+    funt_fhpt varchar(6),
+    funt_ferl varchar(6),
+    funt_fkat varchar(6),
+    funt_Bez varchar(60),
+    funt_editor smallint,
+    funt_editdat datetime
+);
+
+CREATE TABLE dbo.furn (
+    furn_mandant tinyint,
+    furn_furnitur tinyint,
+    furn_bez varchar(30),
+    furn_key_mwkz smallint,
+    furn_praemie varchar(6),
+    furn_praedat datetime,
+    furn_editor smallint,
+    furn_editdat datetime,
+    furn_service bit
+);
+
+CREATE TABLE dbo.futt (
+    futt_mandant tinyint,
+    futt_futter varchar(3),
+    futt_bez varchar(30),
+    futt_editor smallint,
+    futt_editdat datetime
+);
+
+CREATE TABLE dbo.fobe (
+    fobe_key_formular varchar(100),
+    fobe_key_berechtigung varchar(100),
+    fobe_key_bero int,
+    fobe_mandant tinyint,
+    fobe_editor smallint,
+    fobe_edidat datetime
+);
+
+CREATE TABLE dbo.bero (
+    bero_key_bero int,
+    bero_mandant tinyint,
+    bero_bez varchar(60),
+    bero_ist_standard bit,
+    bero_darf_alles bit,
+    bero_darf_merkmale_bearbeiten bit,
+    bero_editor smallint,
+    bero_edidat datetime
+);
+
+CREATE TABLE dbo.robe (
+    robe_key_bero int,
+    robe_mandant tinyint,
+    robe_userid smallint
+);
+
+CREATE TABLE dbo.bldi (
+    bldi_mandant tinyint,
+    bldi_key_diku int,
+    bldi_key_blgk int
+);
+
+CREATE TABLE dbo.fkat (
+    fkat_fkat varchar(6),
+    fkat_Bez varchar(60),
+    fkat_editor smallint,
+    fkat_editdat datetime
+);
+
+CREATE TABLE dbo.ferl (
+    ferl_ferl varchar(6),
+    ferl_fkat varchar(6),
+    ferl_Bez varchar(60),
+    ferl_editor smallint,
+    ferl_editdat datetime
+);
+
+CREATE TABLE dbo.fhpt (
+    fhpt_fhpt varchar(6),
+    fhpt_ferl varchar(6),
+    fhpt_fkat varchar(6),
+    fhpt_Bez varchar(60),
+    fhpt_editor smallint,
+    fhpt_editdat datetime
+);
+
 CREATE TABLE dbo.makro (
     makro_bezeichnung varchar(100),
     makro_formular varchar(50),
     makro_controls varchar(max),
     makro_formularcaption varchar(100),
     makro_editor smallint
-);
-
-CREATE TABLE dbo.opti (
-    opti_mandant tinyint,
-    opti_option int,
-    opti_wert varchar(255)
 );
 
 CREATE TABLE dbo.wgru (
@@ -136,17 +382,62 @@ CREATE TABLE dbo.mwst (
     mwst_datev_Fibukonto varchar(10)
 );
 
-CREATE TABLE dbo.prae (
-    prae_praemie varchar(3),
-    prae_bez varchar(30),
-    prae_ab datetime,
-    prae_bis datetime,
-    prae_mandant tinyint,
-    prae_praeber tinyint,
-    prae_mg_um tinyint,
-    prae_redu tinyint,
-    prae_editor smallint,
-    prae_editdat datetime
+CREATE TABLE dbo.beig (
+    beig_mandant tinyint,
+    beig_eigenschaft varchar(3),
+    beig_bez varchar(30),
+    beig_editor smallint,
+    beig_editdat datetime
+);
+
+CREATE TABLE dbo.benu (
+    benu_userid smallint,
+    benu_recordtyp tinyint,
+    benu_login varchar(30),
+    benu_passwort varchar(100),
+    benu_editor smallint,
+    benu_Editdat datetime,
+    benu_Anlagedatum datetime,
+    benu_DelEditor smallint,
+    benu_DelDat datetime,
+    benu_domainlogin varchar(100),
+    benu_sprache varchar(3),
+    benu_web_passwort varchar(100),
+    benu_name varchar(60),
+    benu_email varchar(100),
+    benu_telefon varchar(30)
+);
+
+CREATE TABLE dbo.einst (
+    einst_bez varchar(100),
+    einst_control varchar(100),
+    einst_editor smallint,
+    einst_mandant tinyint,
+    einst_ist_sichtbar bit
+);
+
+CREATE TABLE dbo.brei (
+    brei_mandant tinyint,
+    brei_key_brei int,
+    brei_brei varchar(6),
+    brei_bez varchar(30),
+    brei_editor smallint,
+    brei_editdat datetime
+);
+
+CREATE TABLE dbo.cein (
+    cein_mandant tinyint,
+    cein_userid smallint,
+    cein_formular varchar(100),
+    cein_konstante varchar(100),
+    cein_lfdnr tinyint,
+    cein_kategorie varchar(100),
+    cein_reihenfolge int,
+    cein_aktiv bit,
+    cein_konfiguration varchar(max),
+    cein_inhalt varchar(max),
+    cein_editor smallint,
+    cein_editdat datetime
 );
 
 CREATE TABLE dbo.guts (
@@ -228,70 +519,6 @@ CREATE TABLE dbo.guta (
     guta_nummer varchar(6),
     guta_editor smallint,
     guta_Editdat datetime
-);
-
-CREATE TABLE dbo.benu (
-    benu_userid smallint,
-    benu_login varchar(30),
-    benu_recordtyp tinyint,
-    benu_passwort varchar(100),
-    benu_editor smallint,
-    benu_Editdat datetime,
-    benu_Anlagedatum datetime,
-    benu_DelEditor smallint,
-    benu_DelDat datetime,
-    benu_domainlogin varchar(100),
-    benu_sprache varchar(3),
-    benu_web_passwort varchar(100),
-    benu_name varchar(60),
-    benu_email varchar(100),
-    benu_telefon varchar(30)
-);
-
-CREATE TABLE dbo.fili (
-    fili_mandant tinyint,
-    fili_key_fili int,
-    fili_fili decimal(6, 0),
-    fili_spr varchar(3),
-    fili_kurz varchar(30),
-    fili_aufs decimal(18, 4),
-    fili_ettyp varchar(3),
-    fili_verein varchar(6),
-    fili_mitg varchar(20),
-    fili_ust_ident varchar(20),
-    fili_memo varchar(max),
-    fili_leitwaer varchar(3),
-    fili_waer varchar(3),
-    fili_ztlg bit,
-    fili_fiagr varchar(6),
-    fili_ges_flaeche decimal(10, 2),
-    fili_ver_flaeche decimal(10, 2),
-    fili_aktiv bit,
-    fili_land varchar(3),
-    fili_hpztlg bit,
-    fili_ztlg_figr varchar(6),
-    fili_editor smallint,
-    fili_editdat datetime,
-    fili_ilnummer varchar(13),
-    fili_direktliefer bit,
-    fili_Steuernummer varchar(20),
-    fili_Betriebsfa varchar(20),
-    fili_praemie varchar(6),
-    fili_praedat datetime,
-    fili_Anlagedatum datetime,
-    fili_deleditor smallint,
-    fili_deldat datetime,
-    fili_Datev_Kost1 varchar(20),
-    fili_Datev_Kost2 varchar(20),
-    fili_figr varchar(6),
-    fili_efnet_status smallint,
-    fili_Etikettendruck bit,
-    fili_deco_relationid decimal(18, 0),
-    fili_deco_storeid decimal(18, 0),
-    fili_deco_gebe tinyint,
-    fili_ansart_retoure smallint,
-    fili_kommissionslager bit,
-    fili_onlinefiliale bit
 );
 
 CREATE TABLE dbo.pers (
@@ -979,207 +1206,12 @@ CREATE TABLE dbo.lief (
     lief_key_mkto_abruf int
 );
 
-CREATE TABLE dbo.robe (
-    robe_mandant tinyint,
-    robe_userid smallint,
-    robe_key_bero int
-);
-
-CREATE TABLE dbo.bero (
-    bero_mandant tinyint,
-    bero_key_bero int,
-    bero_darf_alles bit,
-    bero_darf_merkmale_bearbeiten bit,
-    bero_bez varchar(60),
-    bero_ist_standard bit,
-    bero_editor smallint,
-    bero_edidat datetime
-);
-
 CREATE TABLE dbo.mebe (
     mebe_mandant tinyint,
     mebe_key_aeik int,
     mebe_key_bero int,
     mebe_editor smallint,
     mebe_editdat datetime
-);
-
-CREATE TABLE dbo.waer (
-    waer_mandant tinyint,
-    waer_waer varchar(3),
-    waer_bez varchar(30),
-    waer_einheit decimal(18, 4),
-    waer_dezi decimal(18, 4),
-    waer_rund tinyint,
-    waer_abzug decimal(18, 4),
-    waer_nummer smallint,
-    waer_eu_waer bit,
-    waer_editor smallint,
-    waer_editdat datetime
-);
-
-CREATE TABLE dbo.vere (
-    vere_mandant tinyint,
-    vere_verein varchar(6),
-    vere_bez varchar(30),
-    vere_memo varchar(max),
-    vere_Katalogpraefix varchar(3),
-    vere_Katalogersteller bit,
-    vere_editor smallint,
-    vere_editdat datetime,
-    vere_key_lief int
-);
-
-CREATE TABLE dbo.farb (
-    farb_mandant tinyint,
-    farb_farbe varchar(3),
-    farb_bez varchar(30),
-    farb_zisgrp varchar(6),
-    farb_editor smallint,
-    farb_editdat datetime
-);
-
-CREATE TABLE dbo.ferg (
-    ferg_mandant tinyint,
-    ferg_key_ferg int,
-    ferg_reihenfolge smallint,
-    ferg_listentyp varchar(30),
-    ferg_bezeichnung varchar(60),
-    ferg_listenreferenz smallint,
-    ferg_editor smallint,
-    ferg_editdat datetime,
-    ferg_sichtbar bit,
-    ferg_istpflichtfeld bit,
-    ferg_bereich varchar(30)
-);
-
-CREATE TABLE dbo.bran (
-    bran_mandant tinyint,
-    bran_branche varchar(3),
-    bran_bez varchar(30),
-    bran_zisgrp varchar(6),
-    bran_editor smallint,
-    bran_editdat datetime
-);
-
-CREATE TABLE dbo.bugr (
-    bugr_Grund varchar(3),
-    bugr_mandant tinyint,
-    bugr_Bez varchar(30),
-    bugr_editor smallint,
-    bugr_Editdat datetime
-);
-
-CREATE TABLE dbo.bute (
-    bute_mandant tinyint,
-    bute_bute varchar(6),
-    bute_bez varchar(30),
-    bute_editor smallint,
-    bute_editdat datetime
-);
-
-CREATE TABLE dbo.erle (
-    erle_mandant tinyint,
-    erle_erlebnis varchar(3),
-    erle_bez varchar(30),
-    erle_zisgrp varchar(6),
-    erle_editor smallint,
-    erle_editdat datetime
-);
-
-CREATE TABLE dbo.einl (
-    einl_mandant tinyint,
-    einl_key_einl int,
-    einl_einl varchar(6),
-    einl_bez varchar(30),
-    einl_editor smallint,
-    einl_editdat datetime
-);
-
-CREATE TABLE dbo.form (
-    form_mandant tinyint,
-    form_form varchar(3),
-    form_zisgrp varchar(6),
-    form_bez varchar(30),
-    form_editor smallint,
-    form_editdat datetime
-);
-
-CREATE TABLE dbo.funt (
-    funt_funt varchar(6),
-    funt_fhpt varchar(6),
-    funt_ferl varchar(6),
-    funt_fkat varchar(6),
-    funt_Bez varchar(60),
-    funt_editor smallint,
-    funt_editdat datetime
-);
-
-CREATE TABLE dbo.furn (
-    furn_mandant tinyint,
-    furn_furnitur tinyint,
-    furn_bez varchar(30),
-    furn_key_mwkz smallint,
-    furn_praemie varchar(6),
-    furn_praedat datetime,
-    furn_editor smallint,
-    furn_editdat datetime,
-    furn_service bit
-);
-
-CREATE TABLE dbo.futt (
-    futt_mandant tinyint,
-    futt_futter varchar(3),
-    futt_bez varchar(30),
-    futt_editor smallint,
-    futt_editdat datetime
-);
-
-CREATE TABLE dbo.fobe (
-    fobe_key_formular varchar(100),
-    fobe_key_berechtigung varchar(100),
-    fobe_key_bero int,
-    fobe_mandant tinyint,
-    fobe_editor smallint,
-    fobe_edidat datetime
-);
-
-CREATE TABLE dbo.bldi (
-    bldi_mandant tinyint,
-    bldi_key_diku int,
-    bldi_key_blgk int
-);
-
-CREATE TABLE dbo.fkat (
-    fkat_fkat varchar(6),
-    fkat_Bez varchar(60),
-    fkat_editor smallint,
-    fkat_editdat datetime
-);
-
-CREATE TABLE dbo.ferl (
-    ferl_ferl varchar(6),
-    ferl_fkat varchar(6),
-    ferl_Bez varchar(60),
-    ferl_editor smallint,
-    ferl_editdat datetime
-);
-
-CREATE TABLE dbo.fhpt (
-    fhpt_fhpt varchar(6),
-    fhpt_ferl varchar(6),
-    fhpt_fkat varchar(6),
-    fhpt_Bez varchar(60),
-    fhpt_editor smallint,
-    fhpt_editdat datetime
-);
-
-CREATE TABLE dbo.beig (
-    beig_mandant tinyint,
-    beig_eigenschaft varchar(3),
-    beig_bez varchar(30),
-    beig_editor smallint,
-    beig_editdat datetime
 );
 
 CREATE TABLE dbo.gebe (
@@ -2033,15 +2065,6 @@ CREATE TABLE dbo.wpar (
     wpar_key_aaus tinyint
 );
 
-CREATE TABLE dbo.brei (
-    brei_mandant tinyint,
-    brei_key_brei int,
-    brei_brei varchar(10),
-    brei_bez varchar(60),
-    brei_editor smallint,
-    brei_editdat datetime
-);
-
 CREATE TABLE dbo.inst (
     inst_mandant tinyint,
     inst_key_inst int,
@@ -2086,11 +2109,11 @@ CREATE TABLE dbo.tbst (
 
 CREATE TABLE dbo.etgr (
     etgr_mandant tinyint,
+    etgr_key_etgr int IDENTITY(1, 1),
     etgr_kategorie varchar(10),
     etgr_bez varchar(60),
     etgr_lfdnr tinyint,
     etgr_groesse varchar(10),
-    etgr_key_etgr int IDENTITY(1, 1),
     etgr_editor smallint,
     etgr_editdat datetime
 );
@@ -2173,29 +2196,6 @@ CREATE TABLE dbo.bkor (
     bkor_kalkverlust_netto decimal(18, 4),
     bkor_redu_kz tinyint,
     bkor_kalkverlust_kz tinyint
-);
-
-CREATE TABLE dbo.einst (
-    einst_bez varchar(100),
-    einst_control varchar(100),
-    einst_editor smallint,
-    einst_mandant tinyint,
-    einst_ist_sichtbar bit
-);
-
-CREATE TABLE dbo.cein (
-    cein_mandant tinyint,
-    cein_userid smallint,
-    cein_formular varchar(100),
-    cein_konstante varchar(100),
-    cein_lfdnr tinyint,
-    cein_kategorie varchar(100),
-    cein_reihenfolge int,
-    cein_aktiv bit,
-    cein_konfiguration varchar(max),
-    cein_inhalt varchar(max),
-    cein_editor smallint,
-    cein_editdat datetime
 );
 
 CREATE TABLE dbo.diku (
