@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using GlobaleDefinitionen;
 using Xunit;
@@ -83,6 +84,30 @@ namespace ElvoNex.Datenzugriff.Tests
                 new FilterJoinsBkor()["attr"]);
 
             Assert.Equal(new Dictionary<int, long> { { 1, 2 }, { 2, 2 } }, _MengeJeFiliale("data_v_Menge"));
+        }
+
+        [Fact]
+        public void Joins_zu_abes_bringen_ihre_abhaengigen_Joins_mit()
+        {
+            TestDatenbank.Neue();
+            TestDatenbank.Fuehre("INSERT dbo.abes (abes_mandant, abes_key_agru, abes_key_aaus, abes_key_fili, abes_m_bestand) VALUES (1, 10, 1, 1, 7), (1, 11, 1, 1, 4), (1, 11, 1, 2, 3), (1, 12, 1, 2, 9)");
+            TestDatenbank.Fuehre("INSERT dbo.attr (attr_mandant, attr_key_agru, attr_key_kond) VALUES (1, 10, 5), (1, 11, 6), (1, 12, 5)");
+            TestDatenbank.Fuehre("INSERT dbo.kond (kond_mandant, kond_key_kond, kond_bez) VALUES (1, 5, 'Netto'), (1, 6, 'Skonto')");
+            var joins = new FilterJoinsAbes();
+            string from = string.Concat(joins.AbhaengigeJoins["kond"].Select(t => joins.Joins[t])) + joins.Joins["kond"];
+
+            var bestand = new List<(int, decimal)>();
+            using (IDataReader leser = new AbfragenAusfuehrer().ErstelleReader(TestDatenbank.Parameter,
+                       "SELECT abes_key_fili, SUM(abes_m_bestand) AS menge FROM dbo.abes" + from + " WHERE abes_mandant = @Mandant AND kond_bez = 'Netto' GROUP BY abes_key_fili ORDER BY abes_key_fili",
+                       MandantParameter(), CommandType.Text))
+            {
+                while (leser.Read())
+                {
+                    bestand.Add((Convert.ToInt32(leser["abes_key_fili"]), Convert.ToDecimal(leser["menge"])));
+                }
+            }
+
+            Assert.Equal(new[] { (1, 7m), (2, 9m) }, bestand);
         }
 
         [Fact]
