@@ -2172,7 +2172,8 @@ CREATE TABLE dbo.bkor (
     bkor_kalkverlust_brutto decimal(18, 4),
     bkor_kalkverlust_netto decimal(18, 4),
     bkor_redu_kz tinyint,
-    bkor_kalkverlust_kz tinyint
+    bkor_kalkverlust_kz tinyint,
+    bkor_key_fili2 int
 );
 
 CREATE TABLE dbo.kgwv (
