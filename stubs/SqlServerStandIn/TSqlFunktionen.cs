@@ -32,6 +32,9 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("YEAR", (object wert) => _AlsDatum(wert)?.Year);
             verbindung.CreateFunction("MONTH", (object wert) => _AlsDatum(wert)?.Month);
             verbindung.CreateFunction("DATEDIFF", (string einheit, object von, object bis) => _Datumsdifferenz(einheit, _AlsDatum(von), _AlsDatum(bis)));
+            verbindung.CreateFunction("KEY_GUID", (string name) => name == null ? null : SymmetrischeSchluessel.GuidFuer(name).ToString("D").ToUpperInvariant());
+            verbindung.CreateFunction("TSQL_ENCRYPTBYKEY", (long sitzung, object keyGuid, object wert) => SymmetrischeSchluessel.Verschluessele(sitzung, keyGuid, wert));
+            verbindung.CreateFunction("TSQL_DECRYPTBYKEY", (long sitzung, object wert) => SymmetrischeSchluessel.Entschluessele(sitzung, wert));
         }
 
         /// <summary>Position (ab 1) des ersten Treffers eines LIKE-Musters wie in SQL Server, 0 ohne Treffer.</summary>
