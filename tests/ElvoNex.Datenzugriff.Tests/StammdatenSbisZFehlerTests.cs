@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -50,6 +52,28 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.True(fehler.HatFehler());
             Assert.Contains("shfv", fehler.ToString());
             Assert.Contains("Unbekannter Fehler", mapper.AktuelleFehlermeldungen.ToString());
+        }
+
+        [Fact]
+        public void Fehler_beim_Setzen_der_letzten_Ausfuehrung_eines_Tasks_wird_protokolliert()
+        {
+            TestDatenbank.Neue();
+            TestDatenbank.Fuehre("DROP TABLE dbo.task");
+            var protokoll = new StringWriter();
+            var horcher = new TextWriterTraceListener(protokoll);
+            Trace.Listeners.Add(horcher);
+            try
+            {
+                new TaskMapper().SetzeLetzteausfuehrung(TestDatenbank.Parameter, 1);
+                horcher.Flush();
+            }
+            finally
+            {
+                Trace.Listeners.Remove(horcher);
+            }
+
+            Assert.Contains("[IPOS] test:", protokoll.ToString());
+            Assert.Contains("task", protokoll.ToString());
         }
     }
 }
