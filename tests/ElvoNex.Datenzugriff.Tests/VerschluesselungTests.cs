@@ -252,5 +252,19 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { 4711, 4812 }, new KabpSucheEncMapper().HoleAlleFuerSuchText(P, "Jack*").Select(p => p.kabp_bonnr));
             Assert.Equal(new[] { 119.5m }, new BelegSucheEncMapper().HoleSuchergebnis(P, "47*", 10).Select(b => b.kabp_vkist_gesamt.Value));
         }
+
+        [Fact]
+        public void Bankdaten_ohne_IBAN_und_mit_leerem_BIC_bleiben_leer_die_Kontonummer_wird_verschluesselt()
+        {
+            TestDatenbank.Neue();
+            var mapper = new BankMapper();
+            mapper.Speichere(P, new Bank { bank_mandant = 1, bank_key_bank = 10, bank_bank = 1, bank_konto = "123456", bank_iban = null, bank_swift_bic = "", Status = ElementStatus.Neu });
+
+            var gespeichert = TestDatenbank.Lies("SELECT bank_konto, bank_iban, bank_swift_bic FROM dbo.bank").Single();
+            Assert.Equal((DBNull.Value, (object)""), (gespeichert["bank_iban"], gespeichert["bank_swift_bic"]));
+            Assert.NotEqual("123456", gespeichert["bank_konto"]);
+            Bank gelesen = mapper.HoleAlle(P).Single();
+            Assert.Equal(("123456", (string)null, ""), (gelesen.bank_konto, gelesen.bank_iban, gelesen.bank_swift_bic));
+        }
     }
 }
