@@ -2301,3 +2301,7 @@ CREATE TABLE dbo.kabp (
     kabp_vkist_gesamt decimal(18, 4),
     kabp_editdat datetime
 );
+
+CREATE TABLE dbo.reql (
+    reql_mandant tinyint
+);
