@@ -1287,7 +1287,8 @@ CREATE TABLE dbo.abes (
     abes_m_dispo decimal(18, 4),
     abes_m_verkauft decimal(18, 4),
     abes_m_leihgabe decimal(18, 4),
-    abes_Max_Best decimal(18, 4)
+    abes_Max_Best decimal(18, 4),
+    abes_m_reserviert decimal(18, 4)
 );
 
 CREATE TABLE dbo.hoch (
@@ -2194,7 +2195,8 @@ CREATE TABLE dbo.bkor (
     bkor_kalkverlust_brutto decimal(18, 4),
     bkor_kalkverlust_netto decimal(18, 4),
     bkor_redu_kz tinyint,
-    bkor_kalkverlust_kz tinyint
+    bkor_kalkverlust_kz tinyint,
+    bkor_key_fili2 int
 );
 
 CREATE TABLE dbo.diku (
@@ -2255,7 +2257,9 @@ CREATE TABLE dbo.awal (
     awal_mandant tinyint,
     awal_key_kund int,
     awal_offen decimal(18, 4),
-    awal_menge_offen decimal(18, 4)
+    awal_menge_offen decimal(18, 4),
+    awal_key_fili int,
+    awal_menge int
 );
 
 CREATE TABLE dbo.nosl (
@@ -2299,9 +2303,161 @@ CREATE TABLE dbo.kabp (
     kabp_bezeichnung varchar(60),
     kabp_menge int,
     kabp_vkist_gesamt decimal(18, 4),
-    kabp_editdat datetime
+    kabp_editdat datetime,
+    kabp_key_kast int,
+    kabp_key_agru int
 );
 
 CREATE TABLE dbo.reql (
     reql_mandant tinyint
+);
+
+CREATE TABLE dbo.impr (
+    impr_mandant tinyint,
+    impr_impexp_nr int,
+    impr_fehler_nr int,
+    impr_datum datetime,
+    impr_status varchar(50),
+    impr_typ tinyint,
+    impr_key_fili int,
+    impr_kasse tinyint,
+    impr_tabelle varchar(10),
+    impr_key_table varchar(100),
+    impr_memo text
+);
+
+CREATE TABLE dbo.iszu (
+    iszu_id tinyint,
+    iszu_benutzer varchar(255),
+    iszu_passwort varchar(255),
+    iszu_url1 varchar(255),
+    iszu_url2 varchar(255),
+    iszu_url3 varchar(255)
+);
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant tinyint,
+    bebw_key_fili int,
+    bebw_menge int
+);
+
+CREATE TABLE dbo.blgk (
+    blgk_mandant tinyint,
+    blgk_key_fili int,
+    blgk_status tinyint
+);
+
+CREATE TABLE dbo.isti (
+    isti_mandant tinyint,
+    isti_key_isti int,
+    isti_status tinyint
+);
+
+CREATE TABLE dbo.iber (
+    iber_mandant tinyint,
+    iber_key_iber int,
+    iber_key_isti int,
+    iber_status tinyint
+);
+
+CREATE TABLE dbo.ifil (
+    ifil_mandant tinyint,
+    ifil_key_isti int,
+    ifil_key_iber int,
+    ifil_key_fili int
+);
+
+CREATE TABLE dbo.retk (
+    retk_mandant tinyint,
+    retk_key_retk int,
+    retk_key_fili int,
+    retk_statusRe tinyint
+);
+
+CREATE TABLE dbo.dean (
+    dean_mandant tinyint
+);
+
+CREATE TABLE dbo.ftext (
+    ftext_funt varchar(6),
+    ftext_fhpt varchar(6),
+    ftext_ferl varchar(6),
+    ftext_fkat varchar(6),
+    ftext_mandant tinyint,
+    ftext_Bez varchar(60),
+    ftext_Editor smallint,
+    ftext_Editdat datetime
+);
+
+CREATE TABLE dbo.bank (
+    bank_mandant tinyint,
+    bank_key_bank int,
+    bank_bank int,
+    bank_bez varchar(60),
+    bank_blz varchar(20),
+    bank_konto varchar(255),
+    bank_fibukto varchar(20),
+    bank_memo varchar(max),
+    bank_scheck bit,
+    bank_ueberweis bit,
+    bank_IBank varchar(20),
+    bank_editor smallint,
+    bank_editdat datetime,
+    bank_typ tinyint,
+    bank_DelEditor smallint,
+    bank_DelDat datetime,
+    bank_iban varchar(255),
+    bank_swift_bic varchar(255),
+    bank_kreditkarten_inhaber varchar(60),
+    bank_kreditkarten_nummer varchar(30),
+    bank_kreditkarten_gueltig_bis datetime
+);
+
+CREATE TABLE dbo.anrek (
+    anre_Kurz varbinary(256),
+    anre_Anre decimal(18, 4),
+    anre_mandant tinyint,
+    anre_Kopf varbinary(256),
+    anre_Brief varbinary(256),
+    anre_editor smallint,
+    anre_Editdat datetime,
+    anre_importtyp tinyint
+);
+
+CREATE TABLE dbo.adrek (
+    adre_typ tinyint,
+    adre_key_adre int,
+    adre_ansart smallint,
+    adre_mandant tinyint,
+    adre_land varchar(3),
+    adre_memo varbinary(8000),
+    adre_anrede varchar(30),
+    adre_name1 varbinary(256),
+    adre_name2 varbinary(256),
+    adre_strasse varbinary(256),
+    adre_pofa varbinary(256),
+    adre_plz varbinary(256),
+    adre_plzpofa varbinary(256),
+    adre_ort varbinary(256),
+    adre_telefon varbinary(256),
+    adre_telefax varbinary(256),
+    adre_internet varbinary(256),
+    adre_email varbinary(256),
+    adre_editor smallint,
+    adre_editdat datetime,
+    adre_timestamp timestamp,
+    adre_anre decimal(18, 4),
+    adre_Titel varbinary(256),
+    adre_infix varbinary(256),
+    adre_pofa_ort varbinary(256),
+    adre_Hausnummer varbinary(256),
+    adre_Mobiltel varbinary(256),
+    adre_Initials varbinary(256),
+    adre_firma varbinary(256),
+    adre_kategorie tinyint,
+    adre_firma2 varbinary(256),
+    adre_socialmedia1 varbinary(256),
+    adre_socialmedia2 varbinary(256),
+    adre_socialmedia3 varbinary(256),
+    adre_gln varbinary(256)
 );

@@ -32,6 +32,9 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("YEAR", (object wert) => _AlsDatum(wert)?.Year);
             verbindung.CreateFunction("MONTH", (object wert) => _AlsDatum(wert)?.Month);
             verbindung.CreateFunction("DATEDIFF", (string einheit, object von, object bis) => _Datumsdifferenz(einheit, _AlsDatum(von), _AlsDatum(bis)));
+            verbindung.CreateFunction("KEY_GUID", (string name) => name == null ? null : SymmetrischeSchluessel.GuidFuer(name).ToString("D").ToUpperInvariant());
+            verbindung.CreateFunction("TSQL_ENCRYPTBYKEY", (long sitzung, object keyGuid, object wert) => SymmetrischeSchluessel.Verschluessele(sitzung, keyGuid, wert));
+            verbindung.CreateFunction("TSQL_DECRYPTBYKEY", (long sitzung, object wert) => SymmetrischeSchluessel.Entschluessele(sitzung, wert));
         }
 
         /// <summary>Position (ab 1) des ersten Treffers eines LIKE-Musters wie in SQL Server, 0 ohne Treffer.</summary>
@@ -118,6 +121,7 @@ namespace SqlServerStandIn
             if (wert == null || wert is DBNull) return null;
             string text = Convert.ToString(wert, CultureInfo.InvariantCulture);
             if (DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var kompakt)) return kompakt;
+            if (DateTime.TryParseExact(text, new[] { "dd.MM.yyyy", "dd.MM.yyyy HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var deutsch)) return deutsch;
             return DateTime.Parse(text, CultureInfo.InvariantCulture);
         }
 

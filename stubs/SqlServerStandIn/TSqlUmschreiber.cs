@@ -13,18 +13,24 @@ namespace SqlServerStandIn
         private const char _Marke = '\u0001';
         private const RegexOptions _Optionen = RegexOptions.IgnoreCase | RegexOptions.CultureInvariant;
 
-        public static string SchreibeUm(string sql, IEnumerable<string> parameterNamen = null)
+        public static string SchreibeUm(string sql, IEnumerable<string> parameterNamen = null, long sitzung = 0)
         {
             var literale = new List<string>();
             string code = _Maskiere(sql, literale);
+            code = Regex.Replace(code, @"\bBEGIN\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "SAVEPOINT tsql_transaktion", _Optionen);
+            code = Regex.Replace(code, @"\bCOMMIT\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "RELEASE tsql_transaktion", _Optionen);
+            code = Regex.Replace(code, @"\bROLLBACK\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "ROLLBACK TO tsql_transaktion", _Optionen);
+            code = Regex.Replace(code, @"\b(?:NON)?CLUSTERED\b", "", _Optionen);
             code = _SchreibeVariablenUm(code);
+            code = Regex.Replace(code, @"\b(ENCRYPTBYKEY|DECRYPTBYKEY)\s*\(", m => "TSQL_" + m.Groups[1].Value.ToUpperInvariant() + "(" + sitzung + ", ", _Optionen);
 
             code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
+            code = Regex.Replace(code, @"^\s*IF\s+(EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\))\s*BEGIN\s+(SELECT\b.*?);?\s*END\s*;?\s*$", "SELECT * FROM ($2) WHERE $1", _Optionen | RegexOptions.Singleline);
+            code = Regex.Replace(code, @"\bsys\.objects\b", "(SELECT rowid AS object_id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS type FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\bCOLLATE\s+database_default\b", "COLLATE NOCASE", _Optionen);
             code = EntferneSchema(code);
-            code = _QualifiziereJoinBedingungen(code);
             code = Regex.Replace(code, @"\bOBJECT_ID\s*\(\s*(" + _Marke + @"\d+" + _Marke + @")\s*\)", "(SELECT rowid FROM sqlite_master WHERE name = TSQL_OBJEKTNAME($1))", _Optionen);
             code = Regex.Replace(code, @"\bsysobjects\b", "(SELECT rowid AS id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE type END AS xtype FROM sqlite_master)", _Optionen);
             code = Regex.Replace(code, @"\btempdb\.\.", "", _Optionen);
@@ -41,6 +47,7 @@ namespace SqlServerStandIn
             code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
             code = _SchreibeSpaltenzuweisungenUm(code);
+            code = _TrenneAnweisungenNachSelectInto(code);
             code = Regex.Replace(code, "(" + _Marke + @"\d+" + _Marke + @")\s*\+", "$1 ||");
             code = Regex.Replace(code, @"\+\s*(?=" + _Marke + @"\d+" + _Marke + ")", "|| ");
 
@@ -51,6 +58,47 @@ namespace SqlServerStandIn
             }
 
             return _Demaskiere(code, literale);
+        }
+
+        private static readonly Regex _Schluesselanweisung = new Regex(
+            @"\b(?:OPEN\s+SYMMETRIC\s+KEY\s+(?<oeffnen>\[[^\]]+\]|\w+)\s+DECRYPTION\s+BY\s+CERTIFICATE\s+(?<zertifikat>\[[^\]]+\]|\w+)"
+            + @"|CLOSE\s+(?:SYMMETRIC\s+KEY\s+(?<schliessen>\[[^\]]+\]|\w+)|(?<alle>ALL\s+SYMMETRIC\s+KEYS)))\s*;?", _Optionen);
+
+        /// <summary>
+        /// Zerlegt einen Batch an seinen Anweisungen OPEN SYMMETRIC KEY … DECRYPTION BY CERTIFICATE … und
+        /// CLOSE SYMMETRIC KEY … / CLOSE ALL SYMMETRIC KEYS in der Reihenfolge des Textes; Teile ohne Anweisung entfallen.
+        /// </summary>
+        public static List<Batchteil> ZerlegeUmSchluesselanweisungen(string sql)
+        {
+            var literale = new List<string>();
+            string code = _Maskiere(sql ?? string.Empty, literale);
+            var teile = new List<Batchteil>();
+            int ab = 0;
+            foreach (Match treffer in _Schluesselanweisung.Matches(code))
+            {
+                _FuegeSqlHinzu(teile, code.Substring(ab, treffer.Index - ab), literale);
+                teile.Add(new Batchteil
+                {
+                    Anweisung = new Schluesselanweisung
+                    {
+                        Oeffnen = treffer.Groups["oeffnen"].Success,
+                        Schluessel = treffer.Groups["oeffnen"].Success ? treffer.Groups["oeffnen"].Value
+                                   : treffer.Groups["alle"].Success ? null : treffer.Groups["schliessen"].Value,
+                        Zertifikat = treffer.Groups["zertifikat"].Success ? treffer.Groups["zertifikat"].Value : null
+                    }
+                });
+                ab = treffer.Index + treffer.Length;
+            }
+            _FuegeSqlHinzu(teile, code.Substring(ab), literale);
+            return teile;
+        }
+
+        private static void _FuegeSqlHinzu(List<Batchteil> teile, string code, List<string> literale)
+        {
+            if (code.Trim().Trim(';').Trim().Length > 0)
+            {
+                teile.Add(new Batchteil { Sql = _Demaskiere(code, literale) });
+            }
         }
 
         /// <summary>
@@ -232,6 +280,39 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
+        /// Trennt die Anweisungen eines Batches mit einem SELECT … INTO (umgeschrieben in CREATE TABLE … AS SELECT),
+        /// die auf eigenen Zeilen beginnen, durch Semikolons.
+        /// </summary>
+        private static string _TrenneAnweisungenNachSelectInto(string code)
+        {
+            if (!Regex.IsMatch(code, @"\bCREATE\s+TABLE\s+\S+\s+AS\s+SELECT\b", _Optionen))
+            {
+                return code;
+            }
+            var zeilen = code.Split('\n');
+            var ergebnis = new StringBuilder();
+            int klammern = 0;
+            string vorige = string.Empty;
+            var anweisung = new StringBuilder();
+            foreach (string zeile in zeilen)
+            {
+                bool neueAnweisung = klammern == 0 && vorige.Length > 0 && Regex.IsMatch(zeile, @"^\s*(SELECT|INSERT|UPDATE|DELETE|DROP|CREATE)\b", _Optionen)
+                                     && !Regex.IsMatch(vorige, @"\b(UNION(\s+ALL)?|EXCEPT|INTERSECT|AS)\s*$|[(,;]\s*$", _Optionen)
+                                     && !(Regex.IsMatch(anweisung.ToString(), @"^\s*INSERT\b(?![\s\S]*\b(SELECT|VALUES)\b)", _Optionen) && Regex.IsMatch(zeile, @"^\s*SELECT\b", _Optionen));
+                if (neueAnweisung)
+                {
+                    ergebnis.Append(";\n");
+                    anweisung.Clear();
+                }
+                anweisung.Append(zeile).Append('\n');
+                ergebnis.Append(zeile).Append('\n');
+                klammern += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
+                if (zeile.Trim().Length > 0) vorige = zeile.TrimEnd();
+            }
+            return ergebnis.ToString().TrimEnd('\n');
+        }
+
+        /// <summary>
         /// In SQL Server sieht die ON-Bedingung eines Joins nur die bis dahin verbundenen Tabellen, SQLite alle:
         /// Spalten der verbundenen Tabelle (Präfix "tabelle_") werden darin mit ihrem Alias bzw. Namen qualifiziert.
         /// </summary>
@@ -255,7 +336,11 @@ namespace SqlServerStandIn
             }
         }
 
-        private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP)\b|SET\s+@)", _Optionen);
+        private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP|SAVEPOINT|RELEASE|ROLLBACK)\b|SET\s+@)", _Optionen);
+        private static readonly Regex _BlockBeginn = new Regex(@"^\s*BEGIN\s*;?\s*$", _Optionen);
+        private static readonly Regex _BlockEnde = new Regex(@"^\s*END\s*;?\s*$", _Optionen);
+        private const char _Block = '\u0002';
+        private static int _Bedingungsnummer;
 
         /// <summary>
         /// Lokale Variablen eines Batches (DECLARE @x typ, SELECT @x = …, SET @x = …) als einzeilige temporäre Tabellen;
@@ -273,14 +358,39 @@ namespace SqlServerStandIn
             {
                 variablen.AddRange(Regex.Matches(deklaration.Groups[1].Value, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value));
             }
+            return string.Concat(_SchreibeAnweisungenUm(code, variablen).Select(a => a + "; \n"));
+        }
 
+        /// <summary>
+        /// Die Anweisungen eines Batches (bzw. eines Blocks BEGIN … END) mit ihren Variablen umgeschrieben, je eine ohne Semikolon.
+        /// </summary>
+        private static List<string> _SchreibeAnweisungenUm(string code, List<string> variablen)
+        {
             // Jede Anweisung ist eine Liste von Teilen; IF hat die Teile Bedingung, Dann- und Sonst-Anweisung.
+            // Ein Teil, der mit BEGIN … END ein Block ist, beginnt mit der Marke _Block.
             var anweisungen = new List<List<StringBuilder>>();
             int tiefe = 0;
             int erwarteteTeile = 0;
+            int blocktiefe = 0;
             foreach (string zeile in code.Split('\n'))
             {
                 string rest = zeile;
+                if (blocktiefe > 0)
+                {
+                    if (tiefe == 0 && _BlockBeginn.IsMatch(zeile)) blocktiefe++;
+                    else if (tiefe == 0 && _BlockEnde.IsMatch(zeile) && --blocktiefe == 0) continue;
+                    List<StringBuilder> block = anweisungen[anweisungen.Count - 1];
+                    block[block.Count - 1].Append(zeile).Append('\n');
+                    tiefe += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
+                    continue;
+                }
+                if (tiefe == 0 && erwarteteTeile > 0 && _BlockBeginn.IsMatch(zeile))
+                {
+                    anweisungen[anweisungen.Count - 1].Add(new StringBuilder().Append(_Block));
+                    erwarteteTeile--;
+                    blocktiefe = 1;
+                    continue;
+                }
                 if (tiefe == 0 && Regex.IsMatch(zeile, @"^\s*IF\b", _Optionen))
                 {
                     anweisungen.Add(new List<StringBuilder> { new StringBuilder() });
@@ -292,7 +402,7 @@ namespace SqlServerStandIn
                     rest = Regex.Replace(zeile, @"^\s*ELSE\b", "", _Optionen);
                     erwarteteTeile = 1;
                 }
-                else if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) || anweisungen.Count == 0)
+                else if (tiefe == 0 && _Anweisungsbeginn.IsMatch(zeile) && !_IstQuelleDesEinfuegens(anweisungen, zeile) || anweisungen.Count == 0)
                 {
                     if (erwarteteTeile > 0)
                     {
@@ -309,13 +419,18 @@ namespace SqlServerStandIn
                 tiefe += zeile.Count(z => z == '(') - zeile.Count(z => z == ')');
             }
 
-            var ergebnis = new StringBuilder();
+            var ergebnis = new List<string>();
             foreach (List<StringBuilder> teile in anweisungen)
             {
                 string anweisung = teile[0].ToString().Trim();
+                if (teile.Count > 1 && teile.Skip(1).Any(t => t.Length > 0 && t[0] == _Block))
+                {
+                    ergebnis.AddRange(_SchreibeBlockBedingungUm(teile.Select(t => t.ToString()).ToList(), variablen));
+                    continue;
+                }
                 if (teile.Count > 1)
                 {
-                    ergebnis.Append(_SchreibeBedingungUm(teile.Select(t => _ErsetzeVariablen(t.ToString().Trim(), variablen)).ToList())).Append('\n');
+                    ergebnis.Add(_SchreibeBedingungUm(teile.Select(t => _ErsetzeVariablen(t.ToString().Trim(), variablen)).ToList()).Trim().TrimEnd(';'));
                     continue;
                 }
                 if (anweisung.Length == 0)
@@ -339,9 +454,73 @@ namespace SqlServerStandIn
                 {
                     text = _ErsetzeVariablen(anweisung, variablen) + "; ";
                 }
-                ergebnis.Append(text).Append('\n');
+                ergebnis.Add(text.Trim().TrimEnd(';'));
             }
-            return ergebnis.ToString();
+            return ergebnis;
+        }
+
+        /// <summary>Eine SELECT-Zeile nach "INSERT [INTO] ziel (spalten)" ohne VALUES/SELECT ist dessen Quelle.</summary>
+        private static bool _IstQuelleDesEinfuegens(List<List<StringBuilder>> anweisungen, string zeile)
+        {
+            if (anweisungen.Count == 0 || !Regex.IsMatch(zeile, @"^\s*SELECT\b", _Optionen))
+            {
+                return false;
+            }
+            List<StringBuilder> teile = anweisungen[anweisungen.Count - 1];
+            string bisher = teile[teile.Count - 1].ToString().TrimStart(_Block);
+            return Regex.IsMatch(bisher, @"^\s*INSERT\b", _Optionen) && !Regex.IsMatch(bisher, @"\b(?:VALUES|SELECT)\b", _Optionen);
+        }
+
+        /// <summary>
+        /// IF bedingung BEGIN … END [ELSE BEGIN … END]: die Bedingung wird einmal in eine Variable ausgewertet,
+        /// jede Anweisung der Zweige läuft nur, wenn sie ihren Zweig wählt.
+        /// </summary>
+        private static List<string> _SchreibeBlockBedingungUm(List<string> teile, List<string> variablen)
+        {
+            string name = "[__var___wenn" + System.Threading.Interlocked.Increment(ref _Bedingungsnummer) + "]";
+            var ergebnis = new List<string>
+            {
+                "DROP TABLE IF EXISTS temp." + name,
+                "CREATE TEMP TABLE " + name + " (v)",
+                "INSERT INTO " + name + " VALUES (CASE WHEN " + _ErsetzeVariablen(teile[0].Trim(), variablen) + " THEN 1 ELSE 0 END)"
+            };
+            for (int i = 1; i < teile.Count; i++)
+            {
+                string teil = teile[i].Length > 0 && teile[i][0] == _Block ? teile[i].Substring(1) : teile[i];
+                string waechter = "(SELECT v FROM " + name + ") = " + (i == 1 ? "1" : "0");
+                ergebnis.AddRange(_SchreibeAnweisungenUm(teil, variablen).Select(a => _Bewache(a, waechter)));
+            }
+            return ergebnis;
+        }
+
+        /// <summary>Lässt eine Anweisung nur wirken, wenn der Wächter zutrifft.</summary>
+        private static string _Bewache(string anweisung, string waechter)
+        {
+            if (Regex.IsMatch(anweisung, @"^(?:DROP|CREATE|SAVEPOINT|RELEASE|ROLLBACK)\b", _Optionen))
+            {
+                return anweisung;
+            }
+            var einfuegen = Regex.Match(anweisung, @"^(INSERT\s+(?:INTO\s+)?[^\s(]+\s*(?:\([^)]*\))?)\s*(?:VALUES\s*(.*)|(SELECT\b.*))$", _Optionen | RegexOptions.Singleline);
+            if (einfuegen.Success)
+            {
+                string quelle = einfuegen.Groups[2].Success ? "VALUES " + einfuegen.Groups[2].Value : einfuegen.Groups[3].Value;
+                return einfuegen.Groups[1].Value + " SELECT * FROM (" + quelle + ") WHERE " + waechter;
+            }
+            if (Regex.IsMatch(anweisung, @"^SELECT\b", _Optionen))
+            {
+                return "SELECT * FROM (" + anweisung + ") WHERE " + waechter;
+            }
+            int tiefe = 0;
+            for (int i = 0; i < anweisung.Length; i++)
+            {
+                if (anweisung[i] == '(') tiefe++;
+                else if (anweisung[i] == ')') tiefe--;
+                else if (tiefe == 0 && Regex.IsMatch(anweisung.Substring(i), @"^WHERE\b", _Optionen) && (i == 0 || !char.IsLetterOrDigit(anweisung[i - 1]) && anweisung[i - 1] != '_'))
+                {
+                    return anweisung.Substring(0, i) + "WHERE " + waechter + " AND " + anweisung.Substring(i + 5);
+                }
+            }
+            return anweisung + " WHERE " + waechter;
         }
 
         private const string _Textfunktionen = @"\b(?:SUBSTRING|LEFT|RIGHT|REPLICATE|RTRIM|LTRIM|UPPER|LOWER)\s*\(";
@@ -382,31 +561,51 @@ namespace SqlServerStandIn
             return Regex.Replace(code, @"(?<![@\w])@(\w+)\b", m => variablen.Contains(m.Groups[1].Value, StringComparer.OrdinalIgnoreCase) ? "(SELECT v FROM [__var_" + m.Groups[1].Value + "])" : m.Value);
         }
 
-        /// <summary>Schreibt die erste Spalte der Form "SELECT [TOP n] name = ausdruck" in "ausdruck AS name" um.</summary>
+        /// <summary>Schreibt die Spalten der Form "SELECT [TOP n] name = ausdruck, name2 = ausdruck2" in "ausdruck AS name" um.</summary>
         private static string _SchreibeAliasZuweisungUm(string code)
         {
             var zuweisung = new Regex(@"\bSELECT(\s+DISTINCT)?(\s+TOP\s*(?:\(\s*[^)]+?\s*\)|\d+|@\w+))?\s+([A-Za-z_]\w*)\s*=(?!=)", _Optionen);
+            var weitere = new Regex(@"\G\s*,\s*([A-Za-z_]\w*)\s*=(?!=)", _Optionen);
             int ab = 0;
             while (true)
             {
                 var treffer = zuweisung.Match(code, ab);
                 if (!treffer.Success) return code;
                 int start = treffer.Index + treffer.Length;
-                var kommas = new List<int>();
-                int ende = _EndeDerEbene(code, start, kommas);
-                var from = new Regex(@"\bFROM\b", _Optionen).Match(code.Substring(start, ende - start));
-                int tiefe = 0, bis = ende;
-                for (int i = start; i < ende; i++)
-                {
-                    if (code[i] == '(') tiefe++;
-                    else if (code[i] == ')') tiefe--;
-                    else if (tiefe == 0 && (code[i] == ',' || from.Success && i == start + from.Index)) { bis = i; break; }
-                }
+                int bis = _EndeDerSpalte(code, start);
                 string kopf = code.Substring(treffer.Index, treffer.Groups[3].Index - treffer.Index);
                 string ersatz = kopf + code.Substring(start, bis - start).Trim() + " AS " + treffer.Groups[3].Value + " ";
                 code = code.Substring(0, treffer.Index) + ersatz + code.Substring(bis);
                 ab = treffer.Index + ersatz.Length;
+                for (var naechste = weitere.Match(code, ab); naechste.Success; naechste = weitere.Match(code, ab))
+                {
+                    int spalte = naechste.Index + naechste.Length;
+                    bis = _EndeDerSpalte(code, spalte);
+                    ersatz = ", " + code.Substring(spalte, bis - spalte).Trim() + " AS " + naechste.Groups[1].Value + " ";
+                    code = code.Substring(0, naechste.Index) + ersatz + code.Substring(bis);
+                    ab = naechste.Index + ersatz.Length;
+                }
             }
+        }
+
+        /// <summary>Das Ende einer Spalte der Auswahlliste: das nächste Komma oder FROM derselben Ebene, sonst das Ende der Ebene.</summary>
+        private static int _EndeDerSpalte(string code, int start)
+        {
+            int tiefe = 0;
+            for (int i = start; i < code.Length; i++)
+            {
+                if (code[i] == '(') tiefe++;
+                else if (code[i] == ')') { if (tiefe == 0) return i; tiefe--; }
+                else if (tiefe == 0 && (code[i] == ',' || code[i] == ';')) return i;
+                else if (tiefe == 0 && _IstWortAn(code, i, "FROM")) return i;
+            }
+            return code.Length;
+        }
+
+        private static bool _IstWortAn(string code, int i, string wort)
+        {
+            bool istWortzeichen(int k) => k >= 0 && k < code.Length && (char.IsLetterOrDigit(code[k]) || code[k] == '_');
+            return string.Compare(code, i, wort, 0, wort.Length, StringComparison.OrdinalIgnoreCase) == 0 && !istWortzeichen(i - 1) && !istWortzeichen(i + wort.Length);
         }
 
         private static readonly Regex _JoinTabelle = new Regex(@"\b(FROM|JOIN)\s+\[?([A-Za-z_]\w*)\]?(?:\s+(?:AS\s+)?(?!(?:ON|WHERE|LEFT|RIGHT|INNER|OUTER|CROSS|FULL|JOIN|GROUP|ORDER|HAVING|UNION|WITH|SET)\b)([A-Za-z_]\w*))?(\s+ON\b)?", _Optionen);

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Data;
 using GlobaleDefinitionen;
+using SqlServerStandIn;
 using Xunit;
 
 namespace ElvoNex.Datenzugriff.Tests
@@ -117,6 +119,36 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
+        public void Saisons_im_Suchbereich_der_Optionen_mit_Jahreszeitbezeichnung()
+        {
+            TestDatenbank.Neue();
+            TestDatenbank.Fuehre("INSERT dbo.jzkz (jzkz_mandant, jzkz_jzkz, jzkz_bez) VALUES (1, 1, 'Frühjahr/Sommer'), (1, 2, 'Herbst/Winter')");
+            var mapper = new SaisMapper();
+            foreach (var (key, jzkz) in new[] { (25, (byte)1), (26, (byte)2), (27, (byte)1) })
+            {
+                mapper.Speichere(TestDatenbank.Parameter, new Sais { sais_mandant = 1, sais_key_saison = (short)key, sais_saison = 1, sais_bez = "S" + key, sais_jzkz = jzkz, sais_von = _Datum, sais_bis = _Datum, sais_editdat = _Datum, Status = ElementStatus.Neu });
+            }
+            SqlServerStandInFabrik.RegistriereProzedur("FRD_Bestimme_Schluessel_der_Saisons_im_Suchbereich", (verbindung, parameter) =>
+            {
+                var schluessel = new DataTable();
+                schluessel.Columns.Add("KeySais", typeof(short));
+                schluessel.Rows.Add((short)26);
+                schluessel.Rows.Add((short)27);
+                return schluessel;
+            });
+            try
+            {
+                var saisons = mapper.ErmittleSaisonsNachOptionen(TestDatenbank.Parameter).OrderBy(s => s.sais_key_saison);
+
+                Assert.Equal(new[] { ("S26", "Herbst/Winter"), ("S27", "Frühjahr/Sommer") }, saisons.Select(s => (s.sais_bez, s.jzkz_bez)));
+            }
+            finally
+            {
+                SqlServerStandInFabrik.EntferneProzeduren();
+            }
+        }
+
+        [Fact]
         public void Zahlungsarten_speichern_laden_aendern_loeschen()
         {
             TestDatenbank.Neue();
@@ -181,7 +213,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var usvr = new UsvrMapper();
             usvr.Speichere(TestDatenbank.Parameter, new Usvr { usvr_login = "anna", usvr_passwort = "geheim", usvr_haendlerid = "H1", usvr_domainlogin = "DOM\\anna", Status = ElementStatus.Neu });
             usvr.Speichere(TestDatenbank.Parameter, new Usvr { usvr_login = "bert", usvr_passwort = "x", Status = ElementStatus.Neu });
-            Usvr anna = usvr.HoleAlle(TestDatenbank.Parameter).Single(u => u.usvr_login == "anna");
+            Usvr anna = usvr.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("usvr_login", "anna")).Single();
             Assert.Equal(("geheim", "H1", "DOM\\anna"), (anna.usvr_passwort, anna.usvr_haendlerid, anna.usvr_domainlogin));
             anna.usvr_passwort = "neu";
             usvr.Speichere(TestDatenbank.Parameter, anna);
@@ -195,8 +227,15 @@ namespace ElvoNex.Datenzugriff.Tests
             erste.versionipos_versionsdatum = new DateTime(2026, 1, 15);
             version.Speichere(TestDatenbank.Parameter, erste);
             Assert.Equal(new DateTime(2026, 1, 15), version.HoleKurzliste(TestDatenbank.Parameter).Single(v => v.versionipos_unterversion == 1201).versionipos_versionsdatum);
+            Versionipos aktuell = version.HoleAktuelleVersion(TestDatenbank.Parameter);
+            Assert.Equal(((short)1202, "04.12.02.1"), (aktuell.versionipos_unterversion, aktuell.Version));
             version.Loesche(TestDatenbank.Parameter, erste);
-            Assert.Equal((short)1202, version.HoleAlle(TestDatenbank.Parameter).Single().versionipos_unterversion);
+            Assert.Equal((short)1202, version.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("versionipos_hauptversion", 4)).Single().versionipos_unterversion);
+            Assert.Equal((short)0, version.HoleAktuelleDbIposVersion(TestDatenbank.Parameter).versiondbipos_Hauptversion);
+            Assert.True(version.AktuelleFehlermeldungen.HatFehler());
+            TestDatenbank.Fuehre("INSERT dbo.versionDBIPOS (versiondbipos_Hauptversion, versiondbipos_Unterversion, versiondbipos_Buildnummer, versiondbipos_Revision, versiondbipos_date) VALUES (5, 1, 2, 3, '2026-01-01 00:00:00.000'), (5, 2, 7, 9, '2026-03-01 00:00:00.000')");
+            VersionDbIpos db = version.HoleAktuelleDbIposVersion(TestDatenbank.Parameter);
+            Assert.Equal(((short)5, (short)2, (short)7, (short)9), (db.versiondbipos_Hauptversion, db.versiondbipos_Unterversion, db.versiondbipos_Buildnummer, db.versiondbipos_Revision));
 
             var sybe = new SybeMapper();
             sybe.Speichere(TestDatenbank.Parameter, new Sybe { sybe_key_berechtigung = "KASSE", sybe_key_bero = 1, sybe_mandant = 1, sybe_art = 2, sybe_editor = 7, sybe_edidat = _Datum, Status = ElementStatus.Neu });
