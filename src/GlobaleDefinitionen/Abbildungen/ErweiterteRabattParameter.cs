@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen.Abbildungen
+{
+    /// <summary>
+    /// Die Rabattkalkulation einer Einkaufskondition.
+    /// </summary>
+    public class ErweiterteRabattParameter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen.Abbildungen
+{
+    /// <summary>
+    /// Die Auswahl, für die Einkaufskonditionen gesucht werden.
+    /// </summary>
+    public class KonditionFilterParameter
+    {
+    }
+}
