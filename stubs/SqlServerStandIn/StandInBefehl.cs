@@ -38,10 +38,35 @@ namespace SqlServerStandIn
                 using (var leser = _FuehreProzedurAus()) { }
                 return -1;
             }
-            using (var befehl = _ErstelleSqliteBefehl())
+            var teile = TSqlUmschreiber.ZerlegeUmSchluesselanweisungen(CommandText);
+            if (!teile.Any(t => t.Anweisung != null))
             {
-                return befehl.ExecuteNonQuery();
+                using (var befehl = _ErstelleSqliteBefehl(CommandText))
+                {
+                    return befehl.ExecuteNonQuery();
+                }
             }
+            return _FuehreTeileAus(teile);
+        }
+
+        /// <summary>Führt die Teile eines Batches nacheinander aus; gibt die Zahl der geänderten Zeilen zurück (-1 ohne Änderung).</summary>
+        private int _FuehreTeileAus(IEnumerable<Batchteil> teile)
+        {
+            int geaendert = -1;
+            foreach (var teil in teile)
+            {
+                if (teil.Anweisung != null)
+                {
+                    SymmetrischeSchluessel.FuehreAus(_Sitzung, teil.Anweisung);
+                    continue;
+                }
+                using (var befehl = _ErstelleSqliteBefehl(teil.Sql))
+                {
+                    int anzahl = befehl.ExecuteNonQuery();
+                    geaendert = anzahl < 0 ? geaendert : Math.Max(geaendert, 0) + anzahl;
+                }
+            }
+            return geaendert;
         }
 
         public override object ExecuteScalar()
@@ -58,36 +83,84 @@ namespace SqlServerStandIn
             {
                 return _FuehreProzedurAus();
             }
-            var befehl = _ErstelleSqliteBefehl();
-            return new StandInLeser(befehl.ExecuteReader(), befehl);
+            // Schlüsselanweisungen vor der Abfrage gelten sofort; was ihr folgt (CLOSE SYMMETRIC KEY …),
+            // erst wenn der Leser geschlossen wird, denn seine Zeilen werden beim Lesen berechnet.
+            var teile = TSqlUmschreiber.ZerlegeUmSchluesselanweisungen(CommandText);
+            int abfrage = teile.FindIndex(t => t.Anweisung == null);
+            _FuehreTeileAus(teile.Take(abfrage < 0 ? teile.Count : abfrage));
+            if (abfrage < 0)
+            {
+                return new DataTable().CreateDataReader();
+            }
+            var befehl = _ErstelleSqliteBefehl(teile.Count == 1 ? CommandText : teile[abfrage].Sql);
+            var danach = teile.Skip(abfrage + 1).ToList();
+            return new StandInLeser(befehl.ExecuteReader(), befehl, danach.Count == 0 ? (Action)null : () => _FuehreTeileAus(danach));
         }
 
         private SqliteConnection _Sqlite => ((StandInVerbindung)DbConnection).Sqlite;
 
-        private SqliteCommand _ErstelleSqliteBefehl()
+        private long _Sitzung => ((StandInVerbindung)DbConnection).Sitzung;
+
+        private SqliteCommand _ErstelleSqliteBefehl(string batch)
         {
-            string anweisung = CommandText;
+            string anweisung = batch;
             while (TSqlUmschreiber.ZerlegeBedingteAnweisung(anweisung, out var bedingung, out var dann, out var sonst))
             {
-                using (var pruefung = _ErstelleSqliteBefehl("SELECT CASE WHEN " + bedingung + " THEN 1 ELSE 0 END"))
+                using (var pruefung = _ErstelleSqliteAnweisung("SELECT CASE WHEN " + bedingung + " THEN 1 ELSE 0 END"))
                 {
                     anweisung = Convert.ToInt64(pruefung.ExecuteScalar(), CultureInfo.InvariantCulture) == 1 ? dann : sonst;
                 }
             }
-            return _ErstelleSqliteBefehl(string.IsNullOrWhiteSpace(anweisung) ? "SELECT NULL WHERE 1 = 0" : anweisung);
+            return _ErstelleSqliteAnweisung(string.IsNullOrWhiteSpace(anweisung) ? "SELECT NULL WHERE 1 = 0" : anweisung);
         }
 
-        private SqliteCommand _ErstelleSqliteBefehl(string anweisung)
+        private SqliteCommand _ErstelleSqliteAnweisung(string anweisung)
         {
             var namen = _Parameter.Liste.Select(p => _NameMitAt(p.ParameterName)).ToList();
             var befehl = _Sqlite.CreateCommand();
             befehl.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
-            befehl.CommandText = TSqlUmschreiber.SchreibeUm(anweisung, namen);
+            befehl.CommandText = TSqlUmschreiber.SchreibeUm(_SetzeTabellenfunktionenEin(anweisung, befehl.Transaction), namen, _Sitzung);
             foreach (var parameter in _Parameter.Liste)
             {
                 befehl.Parameters.AddWithValue(_NameMitAt(parameter.ParameterName), WandleFuerSqlite(parameter.Value));
             }
             return befehl;
+        }
+
+        /// <summary>
+        /// Tabellenwertfunktionen ("FROM name()") liegen wie die Prozeduren nur in der echten Datenbank: eine registrierte
+        /// liefert ihre Zeilen in eine temporäre Tabelle, die an ihre Stelle tritt; eine nicht registrierte bleibt stehen.
+        /// </summary>
+        private string _SetzeTabellenfunktionenEin(string anweisung, SqliteTransaction transaktion)
+        {
+            return Regex.Replace(anweisung, @"\bFROM\s+((?:\[?dbo\]?\.)?\[?(\w+)\]?)\s*\(\s*\)", treffer =>
+            {
+                var funktion = SqlServerStandInFabrik.ProzedurFuer(treffer.Groups[1].Value);
+                if (funktion == null)
+                {
+                    return treffer.Value;
+                }
+                DataTable zeilen = funktion(_Sqlite, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase));
+                string tabelle = "[__funktion_" + treffer.Groups[2].Value + "]";
+                var spalten = zeilen.Columns.Cast<DataColumn>().Select(c => "[" + c.ColumnName + "]").ToList();
+                using (var befehl = _Sqlite.CreateCommand())
+                {
+                    befehl.Transaction = transaktion;
+                    befehl.CommandText = "DROP TABLE IF EXISTS temp." + tabelle + "; CREATE TEMP TABLE " + tabelle + " (" + string.Join(", ", spalten) + ");";
+                    befehl.ExecuteNonQuery();
+                    befehl.CommandText = "INSERT INTO " + tabelle + " VALUES (" + string.Join(", ", spalten.Select((c, i) => "@w" + i)) + ")";
+                    foreach (DataRow zeile in zeilen.Rows)
+                    {
+                        befehl.Parameters.Clear();
+                        for (int i = 0; i < spalten.Count; i++)
+                        {
+                            befehl.Parameters.AddWithValue("@w" + i, WandleFuerSqlite(zeile[i] is DBNull ? null : zeile[i]));
+                        }
+                        befehl.ExecuteNonQuery();
+                    }
+                }
+                return "FROM " + tabelle;
+            }, RegexOptions.IgnoreCase);
         }
 
         private DbDataReader _FuehreProzedurAus()
