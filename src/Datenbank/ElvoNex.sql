@@ -51,74 +51,18 @@ CREATE TABLE dbo.spra (
     spra_editdat datetime
 );
 
-CREATE TABLE dbo.gebe (
-    gebe_key_gebe tinyint,
-    gebe_mandant tinyint,
-    gebe_Fedas bit,
-    gebe_len_wgru tinyint,
-    gebe_Bez varchar(30),
-    gebe_editor smallint,
-    gebe_editdat datetime
-);
-
-CREATE TABLE dbo.grga (
-    grga_mandant tinyint,
-    grga_gg varchar(10),
-    grga_bez varchar(30),
-    grga_ref_gg varchar(10),
-    grga_aenderbar bit,
-    grga_editor smallint,
-    grga_editdat datetime,
-    grga_Kurz varchar(10),
-    grga_gg_herkunft varchar(10)
-);
-
-CREATE TABLE dbo.grps (
-    grps_mandant tinyint,
-    grps_gg varchar(10),
-    grps_pos_ref tinyint,
-    grps_int_pos tinyint,
-    grps_groesse varchar(10),
-    grps_druck varchar(10),
-    grps_editor smallint,
-    grps_editdat datetime,
-    grps_originalgroesse varchar(10)
-);
-
-CREATE TABLE dbo.kass (
-    kass_kasse tinyint,
-    kass_mandant tinyint,
-    kass_key_fili int,
-    kass_bez varchar(30),
-    kass_typ tinyint,
-    kass_Adresse varchar(100),
-    kass_editor smallint,
-    kass_editdat datetime,
-    kass_bildexport bit,
-    kass_Remote_Update varchar(255),
-    kass_Remote_Transfer varchar(255),
-    kass_Remote_Lokal varchar(255),
-    kass_aktiv bit,
-    kass_Schnittstelle tinyint,
-    kass_Etikettendruck bit,
-    kass_atpc_nummer int,
-    kass_zip_aktiv bit,
-    kass_ausgabekonten bit,
-    kass_TermID smallint,
-    kass_EcCash bit,
-    kass_version_export varchar(20),
-    kass_version_import varchar(20),
-    kass_version_kasse varchar(20),
-    kass_retouren bit,
-    kass_export_einstellungen bit
+CREATE TABLE dbo.opti (
+    opti_mandant tinyint,
+    opti_option int,
+    opti_wert varchar(255)
 );
 
 CREATE TABLE dbo.fili (
     fili_mandant tinyint,
     fili_key_fili int,
-    fili_fili decimal(5, 0),
-    fili_kurz varchar(12),
     fili_spr varchar(3),
+    fili_fili decimal(5, 0),
+    fili_kurz varchar(30),
     fili_aufs decimal(18, 4),
     fili_ettyp varchar(3),
     fili_verein varchar(6),
@@ -159,349 +103,204 @@ CREATE TABLE dbo.fili (
     fili_onlinefiliale bit
 );
 
-CREATE TABLE dbo.send (
-    send_mandant tinyint,
-    send_key_fili int,
-    send_kasse tinyint
+CREATE TABLE dbo.waer (
+    waer_mandant tinyint,
+    waer_waer varchar(3),
+    waer_bez varchar(30),
+    waer_einheit decimal(18, 4),
+    waer_dezi decimal(18, 4),
+    waer_rund tinyint,
+    waer_abzug decimal(18, 4),
+    waer_nummer smallint,
+    waer_eu_waer bit,
+    waer_editor smallint,
+    waer_editdat datetime
 );
 
-CREATE TABLE dbo.kast (
-    kast_mandant tinyint,
-    kast_key_fili int,
-    kast_kasse tinyint
+CREATE TABLE dbo.vere (
+    vere_mandant tinyint,
+    vere_verein varchar(6),
+    vere_bez varchar(30),
+    vere_memo varchar(max),
+    vere_Katalogpraefix varchar(3),
+    vere_Katalogersteller bit,
+    vere_editor smallint,
+    vere_editdat datetime,
+    vere_key_lief int
 );
 
-CREATE TABLE dbo.agru (
-    agru_mandant tinyint,
-    agru_key_agru int,
-    agru_gg varchar(10),
-    agru_edi_artikel bit,
-    agru_manueller_artikel bit,
-    agru_anr varchar(30),
-    agru_key_lief int,
-    agru_matchcode int,
-    agru_bez varchar(60),
-    agru_set varchar(30),
-    agru_key_lief_gh int,
-    agru_zis_lief decimal(18, 4),
-    agru_erlebnis varchar(30),
-    agru_warengrp varchar(30),
-    agru_branche varchar(30),
-    agru_limod varchar(30),
-    agru_libez varchar(60),
-    agru_liwarengrp varchar(30),
-    agru_key_saison smallint,
-    agru_saisbez varchar(60),
-    agru_jzkz tinyint,
-    agru_valuta int,
-    agru_memo varchar(2000),
-    agru_eti_text1 varchar(60),
-    agru_eti_text2 varchar(60),
-    agru_vpe1 decimal(18, 4),
-    agru_vpe2 decimal(18, 4),
-    agru_vpe3 decimal(18, 4),
-    agru_vpe4 decimal(18, 4),
-    agru_vpe5 decimal(18, 4),
-    agru_vpe6 decimal(18, 4),
-    agru_artkz tinyint,
-    agru_key_mwkz smallint,
-    agru_gruppe varchar(30),
-    agru_aktimerkmal varchar(30),
-    agru_risiko varchar(30),
-    agru_praemie varchar(30),
-    agru_praedat datetime,
-    agru_ursprungsland varchar(3),
-    agru_bestart tinyint,
-    agru_zis_warengrp varchar(30),
-    agru_prospekt varchar(30),
-    agru_aktion varchar(30),
-    agru_modul varchar(30),
-    agru_import_nr int,
-    agru_editor smallint,
-    agru_editdat datetime,
-    agru_Anlagedatum datetime,
-    agru_key_herst int,
-    agru_deleditor smallint,
-    agru_deldat datetime,
-    agru_fkat varchar(30),
-    agru_ferl varchar(30),
-    agru_fhpt varchar(30),
-    agru_funt varchar(30),
-    agru_key_gebe tinyint,
-    agru_ettyp varchar(30),
-    agru_Trademark varchar(30),
-    agru_Fedas varchar(30),
-    agru_praemien_gruppe varchar(30),
-    agru_bestart_gh tinyint,
-    agru_orderprogramm tinyint,
-    agru_schaufensterartikel bit,
-    agru_key_lief_bevorzugt int
+CREATE TABLE dbo.prae (
+    prae_mandant tinyint,
+    prae_praemie varchar(6),
+    prae_bez varchar(30),
+    prae_ab datetime,
+    prae_bis datetime,
+    prae_praeber tinyint,
+    prae_mg_um tinyint,
+    prae_redu tinyint,
+    prae_editor smallint,
+    prae_editdat datetime
 );
 
-CREATE TABLE dbo.guta (
-    guta_key_guta int,
-    guta_mandant tinyint,
-    guta_nummer varchar(6),
-    guta_Bez varchar(30),
-    guta_editor smallint,
-    guta_Editdat datetime
+CREATE TABLE dbo.farb (
+    farb_mandant tinyint,
+    farb_farbe varchar(3),
+    farb_bez varchar(30),
+    farb_zisgrp varchar(6),
+    farb_editor smallint,
+    farb_editdat datetime
 );
 
-CREATE TABLE dbo.abes (
-    abes_mandant tinyint,
-    abes_m_transfer decimal(18, 4),
-    abes_key_agru int,
-    abes_key_aaus tinyint,
-    abes_pos_ref tinyint,
-    abes_key_fili int,
-    abes_m_bestand decimal(18, 4),
-    abes_m_dispo decimal(18, 4),
-    abes_m_verkauft decimal(18, 4),
-    abes_m_leihgabe decimal(18, 4),
-    abes_Max_Best decimal(18, 4),
-    abes_m_reserviert decimal(18, 4)
+CREATE TABLE dbo.ferg (
+    ferg_mandant tinyint,
+    ferg_key_ferg int,
+    ferg_reihenfolge smallint,
+    ferg_listentyp varchar(30),
+    ferg_bezeichnung varchar(60),
+    ferg_listenreferenz smallint,
+    ferg_editor smallint,
+    ferg_editdat datetime,
+    ferg_sichtbar bit,
+    ferg_istpflichtfeld bit,
+    ferg_bereich varchar(30)
 );
 
-CREATE TABLE dbo.hoch (
-    hoch_mandant tinyint,
-    hoch_key_hoch int,
-    hoch_hoch varchar(6),
-    hoch_bez varchar(30),
-    hoch_editor smallint,
-    hoch_editdat datetime
+CREATE TABLE dbo.bran (
+    bran_mandant tinyint,
+    bran_branche varchar(3),
+    bran_bez varchar(30),
+    bran_zisgrp varchar(6),
+    bran_editor smallint,
+    bran_editdat datetime
 );
 
-CREATE TABLE dbo.isvr (
-    isvr_servername varchar(128),
-    isvr_haendlerid varchar(20),
-    isvr_datenbankname varchar(128)
+CREATE TABLE dbo.bugr (
+    bugr_Grund varchar(3),
+    bugr_mandant tinyint,
+    bugr_Bez varchar(30),
+    bugr_editor smallint,
+    bugr_Editdat datetime
 );
 
-CREATE TABLE dbo.jobs (
-    jobs_lfdnr int,
-    Jobs_formular varchar(50),
-    jobs_mandant tinyint,
-    jobs_parameter varchar(4000),
-    jobs_startdatum datetime,
-    jobs_status tinyint,
-    jobs_anlagedatum datetime,
-    jobs_editor smallint,
-    jobs_editdat datetime
+CREATE TABLE dbo.bute (
+    bute_mandant tinyint,
+    bute_bute varchar(6),
+    bute_bez varchar(30),
+    bute_editor smallint,
+    bute_editdat datetime
 );
 
-CREATE TABLE dbo.jzkz (
-    jzkz_mandant tinyint,
-    jzkz_jzkz tinyint,
-    jzkz_bez varchar(30),
-    jzkz_editor smallint,
-    jzkz_editdat datetime
+CREATE TABLE dbo.erle (
+    erle_mandant tinyint,
+    erle_erlebnis varchar(3),
+    erle_bez varchar(30),
+    erle_zisgrp varchar(6),
+    erle_editor smallint,
+    erle_editdat datetime
 );
 
-CREATE TABLE dbo.kdat (
-    kdat_mandant tinyint,
-    kdat_key_kdat int,
-    kdat_gruppe varchar(30),
-    kdat_bez varchar(30),
-    kdat_editor smallint,
-    kdat_editdat datetime
+CREATE TABLE dbo.einl (
+    einl_mandant tinyint,
+    einl_key_einl int,
+    einl_einl varchar(6),
+    einl_bez varchar(30),
+    einl_editor smallint,
+    einl_editdat datetime
 );
 
-CREATE TABLE dbo.kdte (
-    kdte_mandant tinyint,
-    kdte_key_kdte int,
-    kdte_bez varchar(30),
-    kdte_editor smallint,
-    kdte_editdat datetime
+CREATE TABLE dbo.form (
+    form_mandant tinyint,
+    form_form varchar(3),
+    form_zisgrp varchar(6),
+    form_bez varchar(30),
+    form_editor smallint,
+    form_editdat datetime
 );
 
-CREATE TABLE dbo.kdza (
-    kdza_mandant tinyint,
-    kdza_key_kund int,
-    kdza_key_kdat int,
-    kdza_editor smallint,
-    kdza_editdat datetime
+CREATE TABLE dbo.funt (
+    funt_funt varchar(6),
+    funt_fhpt varchar(6),
+    funt_ferl varchar(6),
+    funt_fkat varchar(6),
+    funt_Bez varchar(60),
+    funt_editor smallint,
+    funt_editdat datetime
 );
 
-CREATE TABLE dbo.kdzk (
-    kdzk_mandant tinyint,
-    kdzk_key_kdzk int,
-    kdzk_typ int,
-    kdzk_key_kund int,
-    kdzk_editor smallint,
-    kdzk_editdat datetime
+CREATE TABLE dbo.furn (
+    furn_mandant tinyint,
+    furn_furnitur tinyint,
+    furn_bez varchar(30),
+    furn_key_mwkz smallint,
+    furn_praemie varchar(6),
+    furn_praedat datetime,
+    furn_editor smallint,
+    furn_editdat datetime,
+    furn_service bit
 );
 
-CREATE TABLE dbo.kdzt (
-    kdzt_mandant tinyint,
-    kdzt_key_kund int,
-    kdzt_key_kdte int,
-    kdzt_key_kdzt int,
-    kdzt_text varchar(255),
-    kdzt_editor smallint,
-    kdzt_editdat datetime
+CREATE TABLE dbo.futt (
+    futt_mandant tinyint,
+    futt_futter varchar(3),
+    futt_bez varchar(30),
+    futt_editor smallint,
+    futt_editdat datetime
 );
 
-CREATE TABLE dbo.kund (
-    kund_mandant tinyint,
-    kund_key_kund int,
-    kund_spr varchar(3),
-    kund_kund decimal(10, 0),
-    kund_kurz varchar(12),
-    kund_memo varchar(4000),
-    kund_limit decimal(18, 4),
-    kund_geb datetime,
-    kund_kunkarte bit,
-    kund_zahlungsart tinyint,
-    kund_kundenkarte varchar(21),
-    kund_Rabattsatz decimal(18, 4),
-    kund_Rabatt decimal(18, 4),
-    kund_VerbundNr varchar(20),
-    kund_editor smallint,
-    kund_editdat datetime,
-    kund_timestamp timestamp,
-    Kund_Eigenschaft1 decimal(10, 0),
-    Kund_Eigenschaft2 decimal(10, 0),
-    Kund_Eigenschaft3 decimal(10, 0),
-    Kund_Eigenschaft4 decimal(10, 0),
-    Kund_Eigenschaft5 decimal(10, 0),
-    kund_Anlagedatum datetime,
-    kund_deleditor smallint,
-    kund_deldat datetime,
-    kund_praemie varchar(6),
-    kund_praedat datetime,
-    kund_KonzernNr decimal(10, 0),
-    kund_dat_Erstkauf datetime,
-    kund_total_Menge int,
-    kund_total_Umsatz decimal(18, 4),
-    kund_USt_Ident varchar(16),
-    Kund_no_Mailing bit,
-    Kund_Eigenschaft1_old varchar(10),
-    kund_Eigenschaft2_old varchar(10),
-    kund_Eigenschaft3_old varchar(10),
-    kund_Eigenschaft4_old varchar(10),
-    kund_Eigenschaft5_old varchar(10),
-    kund_dat_Lastkauf datetime,
-    kund_key_fili int,
-    Kund_Notiz1 varchar(50),
-    Kund_Notiz2 varchar(50),
-    Kund_Notiz3 varchar(50),
-    kund_kinder tinyint,
-    kund_fibukonto varchar(20),
-    kund_notiz4 varchar(50),
-    kund_ist_mitarbeiter bit,
-    kund_gwv_aktiv bit,
-    kund_EmailKassenbon bit
+CREATE TABLE dbo.fobe (
+    fobe_key_formular varchar(100),
+    fobe_key_berechtigung varchar(100),
+    fobe_key_bero int,
+    fobe_mandant tinyint,
+    fobe_editor smallint,
+    fobe_edidat datetime
 );
 
-CREATE TABLE dbo.opti (
-    opti_mandant tinyint,
-    opti_option int,
-    opti_wert varchar(255)
+CREATE TABLE dbo.bero (
+    bero_key_bero int,
+    bero_mandant tinyint,
+    bero_bez varchar(60),
+    bero_ist_standard bit,
+    bero_darf_alles bit,
+    bero_darf_merkmale_bearbeiten bit,
+    bero_editor smallint,
+    bero_edidat datetime
 );
 
-CREATE TABLE dbo.kond (
-    kond_mandant tinyint,
-    kond_key_kond int,
-    kond_kond varchar(6),
-    kond_bez varchar(30),
-    kond_rabatt decimal(5, 2),
-    kond_editor smallint,
-    kond_editdat datetime
+CREATE TABLE dbo.robe (
+    robe_key_bero int,
+    robe_mandant tinyint,
+    robe_userid smallint
 );
 
-CREATE TABLE dbo.krka (
-    krka_kartentyp varchar(3),
-    krka_mandant tinyint,
-    krka_bez varchar(30),
-    krka_provsatz decimal(5, 2),
-    krka_editor smallint,
-    krka_editdat datetime
+CREATE TABLE dbo.bldi (
+    bldi_mandant tinyint,
+    bldi_key_diku int,
+    bldi_key_blgk int
 );
 
-CREATE TABLE dbo.kube (
-    kube_Kube decimal(10, 0),
-    kube_StatusKE tinyint,
-    kube_mandant tinyint,
-    kube_Bez varchar(30),
-    kube_editor smallint,
-    kube_Editdat datetime
+CREATE TABLE dbo.fkat (
+    fkat_fkat varchar(6),
+    fkat_Bez varchar(60),
+    fkat_editor smallint,
+    fkat_editdat datetime
 );
 
-CREATE TABLE dbo.kudu (
-    kudu_mandant tinyint,
-    kudu_alter_key_kund int,
-    kudu_neuer_key_kund int,
-    kudu_editor smallint,
-    kudu_editdat datetime
+CREATE TABLE dbo.ferl (
+    ferl_ferl varchar(6),
+    ferl_fkat varchar(6),
+    ferl_Bez varchar(60),
+    ferl_editor smallint,
+    ferl_editdat datetime
 );
 
-CREATE TABLE dbo.kurs (
-    kurs_mandant tinyint,
-    kurs_waervon varchar(3),
-    kurs_waerin varchar(3),
-    kurs_kursart tinyint,
-    kurs_abdatum datetime,
-    kurs_bisdatum datetime,
-    kurs_kurs decimal(18, 6),
-    kurs_editor smallint,
-    kurs_editdat datetime
-);
-
-CREATE TABLE dbo.sais (
-    sais_mandant tinyint,
-    sais_key_saison smallint,
-    sais_bez varchar(30),
-    sais_jzkz tinyint,
-    sais_von datetime,
-    sais_bis datetime,
-    sais_saison tinyint,
-    sais_aktiv bit,
-    sais_praemie varchar(1),
-    sais_praedat datetime,
-    sais_editor smallint,
-    sais_editdat datetime
-);
-
-CREATE TABLE dbo.lage (
-    lage_mandant tinyint,
-    lage_lagerplatz varchar(10),
-    lage_bez varchar(30),
-    lage_editor smallint,
-    lage_editdat datetime
-);
-
-CREATE TABLE dbo.liso (
-    liso_land_bez varchar(50),
-    liso_iso_code_2 varchar(2),
-    liso_iso_code_3 varchar(3),
-    liso_EU bit
-);
-
-CREATE TABLE dbo.lize (
-    lize_mandant tinyint,
-    lize_anzahl_filialen tinyint,
-    lize_anzahl_kassen tinyint,
-    lize_lizenzierte_module varchar(255)
-);
-
-CREATE TABLE dbo.lkor (
-    lkor_Nummer int IDENTITY(1, 1),
-    lkor_mandant tinyint,
-    lkor_Referenz varchar(30),
-    lkor_Menge decimal(18, 4),
-    lkor_Punkte int,
-    lkor_Punkte_unger decimal(18, 4),
-    lkor_Buchart tinyint,
-    lkor_Budat datetime,
-    lkor_Check_Nummer int,
-    lkor_lexp int,
-    lkor_VK_Wert decimal(18, 4),
-    lkor_ausz_unger decimal(18, 4),
-    lkor_ausz decimal(18, 4),
-    lkor_key_kund int,
-    lkor_key_fili int,
-    lkor_editor smallint,
-    lkor_Editdat datetime
+CREATE TABLE dbo.fhpt (
+    fhpt_fhpt varchar(6),
+    fhpt_ferl varchar(6),
+    fhpt_fkat varchar(6),
+    fhpt_Bez varchar(60),
+    fhpt_editor smallint,
+    fhpt_editdat datetime
 );
 
 CREATE TABLE dbo.makro (
@@ -543,6 +342,18 @@ CREATE TABLE dbo.wgru (
     wgru_Lager bit
 );
 
+CREATE TABLE dbo.grga (
+    grga_mandant tinyint,
+    grga_gg varchar(3),
+    grga_bez varchar(30),
+    grga_ref_gg varchar(10),
+    grga_aenderbar bit,
+    grga_editor smallint,
+    grga_editdat datetime,
+    grga_Kurz varchar(10),
+    grga_gg_herkunft varchar(10)
+);
+
 CREATE TABLE dbo.risi (
     risi_mandant tinyint,
     risi_risiko varchar(3),
@@ -571,78 +382,62 @@ CREATE TABLE dbo.mwst (
     mwst_datev_Fibukonto varchar(10)
 );
 
-CREATE TABLE dbo.prae (
-    prae_praemie varchar(3),
-    prae_bez varchar(30),
-    prae_ab datetime,
-    prae_bis datetime,
-    prae_mandant tinyint,
-    prae_praeber tinyint,
-    prae_mg_um tinyint,
-    prae_redu tinyint,
-    prae_editor smallint,
-    prae_editdat datetime
-);
-
-CREATE TABLE dbo.lfkn (
-    lfkn_mandant tinyint,
-    lfkn_key_lief int,
-    lfkn_key_fili int,
-    lfkn_kundennummer varchar(30),
-    lfkn_editor smallint,
-    lfkn_editdat datetime,
-    lfkn_anlagedatum datetime
-);
-
-CREATE TABLE dbo.bkop (
-    bkop_mandant tinyint,
-    bkop_bestnr int,
-    bkop_key_lief int,
-    bkop_Auftragsnr varchar(20),
-    bkop_Auftrag_Lief varchar(20),
-    bkop_memo varchar(4000),
-    bkop_beig varchar(6),
-    bkop_editdat datetime,
-    bkop_vk_update bit,
-    bkop_key_fili_Lieferort int,
-    bkop_key_vert int,
-    bkop_key_saison smallint,
-    bkop_filialauftrag bit,
-    bkop_vorl_auftrag bit,
-    bkop_statusWE tinyint
-);
-
-CREATE TABLE dbo.bpar (
-    bpar_mandant tinyint,
-    bpar_bestnr int,
-    bpar_lfd_nr int,
-    bpar_key_agru int,
-    bpar_key_aaus tinyint
-);
-
-CREATE TABLE dbo.bpag (
-    bpag_mandant tinyint,
-    bpag_bestnr int,
-    bpag_lfd_nr int,
-    bpag_menge decimal(18, 4),
-    bpag_ek decimal(18, 4),
-    bpag_vk_soll_brutto decimal(18, 4),
-    bpag_key_agru int,
-    bpag_key_aaus tinyint,
-    bpag_pos_ref tinyint,
-    bpag_key_fili int,
-    bpag_eing_menge decimal(18, 4),
-    bpag_liefzeit datetime,
-    bpag_statusWE tinyint,
-    bpag_editdat datetime
-);
-
 CREATE TABLE dbo.beig (
     beig_mandant tinyint,
-    beig_eigenschaft varchar(6),
+    beig_eigenschaft varchar(3),
     beig_bez varchar(30),
     beig_editor smallint,
     beig_editdat datetime
+);
+
+CREATE TABLE dbo.benu (
+    benu_userid smallint,
+    benu_recordtyp tinyint,
+    benu_login varchar(30),
+    benu_passwort varchar(100),
+    benu_editor smallint,
+    benu_Editdat datetime,
+    benu_Anlagedatum datetime,
+    benu_DelEditor smallint,
+    benu_DelDat datetime,
+    benu_domainlogin varchar(100),
+    benu_sprache varchar(3),
+    benu_web_passwort varchar(100),
+    benu_name varchar(60),
+    benu_email varchar(100),
+    benu_telefon varchar(30)
+);
+
+CREATE TABLE dbo.einst (
+    einst_bez varchar(100),
+    einst_control varchar(100),
+    einst_editor smallint,
+    einst_mandant tinyint,
+    einst_ist_sichtbar bit
+);
+
+CREATE TABLE dbo.brei (
+    brei_mandant tinyint,
+    brei_key_brei int,
+    brei_brei varchar(6),
+    brei_bez varchar(30),
+    brei_editor smallint,
+    brei_editdat datetime
+);
+
+CREATE TABLE dbo.cein (
+    cein_mandant tinyint,
+    cein_userid smallint,
+    cein_formular varchar(100),
+    cein_konstante varchar(100),
+    cein_lfdnr tinyint,
+    cein_kategorie varchar(100),
+    cein_reihenfolge int,
+    cein_aktiv bit,
+    cein_konfiguration varchar(max),
+    cein_inhalt varchar(max),
+    cein_editor smallint,
+    cein_editdat datetime
 );
 
 CREATE TABLE dbo.guts (
@@ -717,22 +512,13 @@ CREATE TABLE dbo.guth (
     guth_Editdat datetime
 );
 
-CREATE TABLE dbo.benu (
-    benu_userid smallint,
-    benu_login varchar(30),
-    benu_recordtyp tinyint,
-    benu_passwort varchar(100),
-    benu_editor smallint,
-    benu_Editdat datetime,
-    benu_Anlagedatum datetime,
-    benu_DelEditor smallint,
-    benu_DelDat datetime,
-    benu_domainlogin varchar(100),
-    benu_sprache varchar(3),
-    benu_web_passwort varchar(100),
-    benu_name varchar(60),
-    benu_email varchar(100),
-    benu_telefon varchar(30)
+CREATE TABLE dbo.guta (
+    guta_mandant tinyint,
+    guta_key_guta int,
+    guta_bez varchar(30),
+    guta_nummer varchar(6),
+    guta_editor smallint,
+    guta_Editdat datetime
 );
 
 CREATE TABLE dbo.pers (
@@ -765,6 +551,58 @@ CREATE TABLE dbo.pers (
     pers_kr_Tagesabschluss bit,
     pers_kr_Passwort varchar(50),
     pers_admin_absta bit
+);
+
+CREATE TABLE dbo.kund (
+    kund_mandant tinyint,
+    kund_key_kund int,
+    kund_kurz varchar(30),
+    kund_spr varchar(3),
+    kund_kund decimal(10, 0),
+    kund_memo varchar(4000),
+    kund_limit decimal(18, 4),
+    kund_geb datetime,
+    kund_kunkarte bit,
+    kund_zahlungsart tinyint,
+    kund_kundenkarte varchar(21),
+    kund_Rabattsatz decimal(18, 4),
+    kund_Rabatt decimal(18, 4),
+    kund_VerbundNr varchar(20),
+    kund_editor smallint,
+    kund_editdat datetime,
+    kund_timestamp timestamp,
+    Kund_Eigenschaft1 decimal(10, 0),
+    Kund_Eigenschaft2 decimal(10, 0),
+    Kund_Eigenschaft3 decimal(10, 0),
+    Kund_Eigenschaft4 decimal(10, 0),
+    Kund_Eigenschaft5 decimal(10, 0),
+    kund_Anlagedatum datetime,
+    kund_deleditor smallint,
+    kund_deldat datetime,
+    kund_praemie varchar(6),
+    kund_praedat datetime,
+    kund_KonzernNr decimal(10, 0),
+    kund_dat_Erstkauf datetime,
+    kund_total_Menge int,
+    kund_total_Umsatz decimal(18, 4),
+    kund_USt_Ident varchar(16),
+    Kund_no_Mailing bit,
+    Kund_Eigenschaft1_old varchar(10),
+    kund_Eigenschaft2_old varchar(10),
+    kund_Eigenschaft3_old varchar(10),
+    kund_Eigenschaft4_old varchar(10),
+    kund_Eigenschaft5_old varchar(10),
+    kund_dat_Lastkauf datetime,
+    kund_key_fili int,
+    Kund_Notiz1 varchar(50),
+    Kund_Notiz2 varchar(50),
+    Kund_Notiz3 varchar(50),
+    kund_kinder tinyint,
+    kund_fibukonto varchar(20),
+    kund_notiz4 varchar(50),
+    kund_ist_mitarbeiter bit,
+    kund_gwv_aktiv bit,
+    kund_EmailKassenbon bit
 );
 
 CREATE TABLE dbo.aaus (
@@ -974,6 +812,73 @@ CREATE TABLE dbo.ages (
     ages_bez varchar(60),
     ages_editor smallint,
     ages_editdat datetime
+);
+
+CREATE TABLE dbo.agru (
+    agru_edi_artikel bit,
+    agru_manueller_artikel bit,
+    agru_anr varchar(30),
+    agru_key_lief int,
+    agru_mandant tinyint,
+    agru_key_agru int,
+    agru_matchcode int,
+    agru_bez varchar(60),
+    agru_set varchar(30),
+    agru_key_lief_gh int,
+    agru_zis_lief decimal(18, 4),
+    agru_erlebnis varchar(30),
+    agru_warengrp varchar(30),
+    agru_branche varchar(30),
+    agru_limod varchar(30),
+    agru_libez varchar(60),
+    agru_liwarengrp varchar(30),
+    agru_key_saison smallint,
+    agru_saisbez varchar(60),
+    agru_jzkz tinyint,
+    agru_valuta int,
+    agru_memo varchar(2000),
+    agru_eti_text1 varchar(60),
+    agru_eti_text2 varchar(60),
+    agru_vpe1 decimal(18, 4),
+    agru_vpe2 decimal(18, 4),
+    agru_vpe3 decimal(18, 4),
+    agru_vpe4 decimal(18, 4),
+    agru_vpe5 decimal(18, 4),
+    agru_vpe6 decimal(18, 4),
+    agru_artkz tinyint,
+    agru_gg varchar(30),
+    agru_key_mwkz smallint,
+    agru_gruppe varchar(30),
+    agru_aktimerkmal varchar(30),
+    agru_risiko varchar(30),
+    agru_praemie varchar(30),
+    agru_praedat datetime,
+    agru_ursprungsland varchar(3),
+    agru_bestart tinyint,
+    agru_zis_warengrp varchar(30),
+    agru_prospekt varchar(30),
+    agru_aktion varchar(30),
+    agru_modul varchar(30),
+    agru_import_nr int,
+    agru_editor smallint,
+    agru_editdat datetime,
+    agru_Anlagedatum datetime,
+    agru_key_herst int,
+    agru_deleditor smallint,
+    agru_deldat datetime,
+    agru_fkat varchar(30),
+    agru_ferl varchar(30),
+    agru_fhpt varchar(30),
+    agru_funt varchar(30),
+    agru_key_gebe tinyint,
+    agru_ettyp varchar(30),
+    agru_Trademark varchar(30),
+    agru_Fedas varchar(30),
+    agru_praemien_gruppe varchar(30),
+    agru_bestart_gh tinyint,
+    agru_orderprogramm tinyint,
+    agru_schaufensterartikel bit,
+    agru_key_lief_bevorzugt int
 );
 
 CREATE TABLE dbo.akep (
@@ -1301,23 +1206,6 @@ CREATE TABLE dbo.lief (
     lief_key_mkto_abruf int
 );
 
-CREATE TABLE dbo.robe (
-    robe_mandant tinyint,
-    robe_userid smallint,
-    robe_key_bero int
-);
-
-CREATE TABLE dbo.bero (
-    bero_mandant tinyint,
-    bero_key_bero int,
-    bero_darf_alles bit,
-    bero_darf_merkmale_bearbeiten bit,
-    bero_bez varchar(60),
-    bero_ist_standard bit,
-    bero_editor smallint,
-    bero_edidat datetime
-);
-
 CREATE TABLE dbo.mebe (
     mebe_mandant tinyint,
     mebe_key_aeik int,
@@ -1326,174 +1214,275 @@ CREATE TABLE dbo.mebe (
     mebe_editdat datetime
 );
 
-CREATE TABLE dbo.waer (
-    waer_mandant tinyint,
-    waer_waer varchar(3),
-    waer_bez varchar(30),
-    waer_einheit decimal(18, 4),
-    waer_dezi decimal(18, 4),
-    waer_rund tinyint,
-    waer_abzug decimal(18, 4),
-    waer_nummer smallint,
-    waer_eu_waer bit,
-    waer_editor smallint,
-    waer_editdat datetime
+CREATE TABLE dbo.gebe (
+    gebe_key_gebe tinyint,
+    gebe_mandant tinyint,
+    gebe_Fedas bit,
+    gebe_len_wgru tinyint,
+    gebe_Bez varchar(30),
+    gebe_editor smallint,
+    gebe_editdat datetime
 );
 
-CREATE TABLE dbo.vere (
-    vere_mandant tinyint,
-    vere_verein varchar(6),
-    vere_bez varchar(30),
-    vere_memo varchar(max),
-    vere_Katalogpraefix varchar(3),
-    vere_Katalogersteller bit,
-    vere_editor smallint,
-    vere_editdat datetime,
-    vere_key_lief int
+CREATE TABLE dbo.grps (
+    grps_mandant tinyint,
+    grps_gg varchar(10),
+    grps_pos_ref tinyint,
+    grps_int_pos tinyint,
+    grps_groesse varchar(10),
+    grps_druck varchar(10),
+    grps_editor smallint,
+    grps_editdat datetime,
+    grps_originalgroesse varchar(10)
 );
 
-CREATE TABLE dbo.farb (
-    farb_mandant tinyint,
-    farb_farbe varchar(3),
-    farb_bez varchar(30),
-    farb_zisgrp varchar(6),
-    farb_editor smallint,
-    farb_editdat datetime
+CREATE TABLE dbo.kass (
+    kass_kasse tinyint,
+    kass_mandant tinyint,
+    kass_key_fili int,
+    kass_bez varchar(30),
+    kass_typ tinyint,
+    kass_Adresse varchar(100),
+    kass_editor smallint,
+    kass_editdat datetime,
+    kass_bildexport bit,
+    kass_Remote_Update varchar(255),
+    kass_Remote_Transfer varchar(255),
+    kass_Remote_Lokal varchar(255),
+    kass_aktiv bit,
+    kass_Schnittstelle tinyint,
+    kass_Etikettendruck bit,
+    kass_atpc_nummer int,
+    kass_zip_aktiv bit,
+    kass_ausgabekonten bit,
+    kass_TermID smallint,
+    kass_EcCash bit,
+    kass_version_export varchar(20),
+    kass_version_import varchar(20),
+    kass_version_kasse varchar(20),
+    kass_retouren bit,
+    kass_export_einstellungen bit
 );
 
-CREATE TABLE dbo.ferg (
-    ferg_mandant tinyint,
-    ferg_key_ferg int,
-    ferg_reihenfolge smallint,
-    ferg_listentyp varchar(30),
-    ferg_bezeichnung varchar(60),
-    ferg_listenreferenz smallint,
-    ferg_editor smallint,
-    ferg_editdat datetime,
-    ferg_sichtbar bit,
-    ferg_istpflichtfeld bit,
-    ferg_bereich varchar(30)
+CREATE TABLE dbo.send (
+    send_mandant tinyint,
+    send_key_fili int,
+    send_kasse tinyint
 );
 
-CREATE TABLE dbo.bran (
-    bran_mandant tinyint,
-    bran_branche varchar(3),
-    bran_bez varchar(30),
-    bran_zisgrp varchar(6),
-    bran_editor smallint,
-    bran_editdat datetime
+CREATE TABLE dbo.kast (
+    kast_mandant tinyint,
+    kast_key_fili int,
+    kast_kasse tinyint
 );
 
-CREATE TABLE dbo.bugr (
-    bugr_Grund varchar(3),
-    bugr_mandant tinyint,
-    bugr_Bez varchar(30),
-    bugr_editor smallint,
-    bugr_Editdat datetime
+CREATE TABLE dbo.abes (
+    abes_mandant tinyint,
+    abes_m_transfer decimal(18, 4),
+    abes_key_agru int,
+    abes_key_aaus tinyint,
+    abes_pos_ref tinyint,
+    abes_key_fili int,
+    abes_m_bestand decimal(18, 4),
+    abes_m_dispo decimal(18, 4),
+    abes_m_verkauft decimal(18, 4),
+    abes_m_leihgabe decimal(18, 4),
+    abes_Max_Best decimal(18, 4),
+    abes_m_reserviert decimal(18, 4)
 );
 
-CREATE TABLE dbo.bute (
-    bute_mandant tinyint,
-    bute_bute varchar(6),
-    bute_bez varchar(30),
-    bute_editor smallint,
-    bute_editdat datetime
+CREATE TABLE dbo.hoch (
+    hoch_mandant tinyint,
+    hoch_key_hoch int,
+    hoch_hoch varchar(6),
+    hoch_bez varchar(30),
+    hoch_editor smallint,
+    hoch_editdat datetime
 );
 
-CREATE TABLE dbo.erle (
-    erle_mandant tinyint,
-    erle_erlebnis varchar(3),
-    erle_bez varchar(30),
-    erle_zisgrp varchar(6),
-    erle_editor smallint,
-    erle_editdat datetime
+CREATE TABLE dbo.isvr (
+    isvr_servername varchar(128),
+    isvr_haendlerid varchar(20),
+    isvr_datenbankname varchar(128)
 );
 
-CREATE TABLE dbo.einl (
-    einl_mandant tinyint,
-    einl_key_einl int,
-    einl_einl varchar(6),
-    einl_bez varchar(30),
-    einl_editor smallint,
-    einl_editdat datetime
+CREATE TABLE dbo.jobs (
+    jobs_lfdnr int,
+    Jobs_formular varchar(50),
+    jobs_mandant tinyint,
+    jobs_parameter varchar(4000),
+    jobs_startdatum datetime,
+    jobs_status tinyint,
+    jobs_anlagedatum datetime,
+    jobs_editor smallint,
+    jobs_editdat datetime
 );
 
-CREATE TABLE dbo.form (
-    form_mandant tinyint,
-    form_form varchar(3),
-    form_zisgrp varchar(6),
-    form_bez varchar(30),
-    form_editor smallint,
-    form_editdat datetime
+CREATE TABLE dbo.jzkz (
+    jzkz_mandant tinyint,
+    jzkz_jzkz tinyint,
+    jzkz_bez varchar(30),
+    jzkz_editor smallint,
+    jzkz_editdat datetime
 );
 
-CREATE TABLE dbo.funt (
-    funt_funt varchar(6),
-    funt_fhpt varchar(6),
-    funt_ferl varchar(6),
-    funt_fkat varchar(6),
-    funt_Bez varchar(60),
-    funt_editor smallint,
-    funt_editdat datetime
+CREATE TABLE dbo.kdat (
+    kdat_mandant tinyint,
+    kdat_key_kdat int,
+    kdat_gruppe varchar(30),
+    kdat_bez varchar(30),
+    kdat_editor smallint,
+    kdat_editdat datetime
 );
 
-CREATE TABLE dbo.furn (
-    furn_mandant tinyint,
-    furn_furnitur tinyint,
-    furn_bez varchar(30),
-    furn_key_mwkz smallint,
-    furn_praemie varchar(6),
-    furn_praedat datetime,
-    furn_editor smallint,
-    furn_editdat datetime,
-    furn_service bit
+CREATE TABLE dbo.kdte (
+    kdte_mandant tinyint,
+    kdte_key_kdte int,
+    kdte_bez varchar(30),
+    kdte_editor smallint,
+    kdte_editdat datetime
 );
 
-CREATE TABLE dbo.futt (
-    futt_mandant tinyint,
-    futt_futter varchar(3),
-    futt_bez varchar(30),
-    futt_editor smallint,
-    futt_editdat datetime
+CREATE TABLE dbo.kdza (
+    kdza_mandant tinyint,
+    kdza_key_kund int,
+    kdza_key_kdat int,
+    kdza_editor smallint,
+    kdza_editdat datetime
 );
 
-CREATE TABLE dbo.fobe (
-    fobe_key_formular varchar(100),
-    fobe_key_berechtigung varchar(100),
-    fobe_key_bero int,
-    fobe_mandant tinyint,
-    fobe_editor smallint,
-    fobe_edidat datetime
+CREATE TABLE dbo.kdzk (
+    kdzk_mandant tinyint,
+    kdzk_key_kdzk int,
+    kdzk_typ int,
+    kdzk_key_kund int,
+    kdzk_editor smallint,
+    kdzk_editdat datetime
 );
 
-CREATE TABLE dbo.bldi (
-    bldi_mandant tinyint,
-    bldi_key_diku int,
-    bldi_key_blgk int
+CREATE TABLE dbo.kdzt (
+    kdzt_mandant tinyint,
+    kdzt_key_kund int,
+    kdzt_key_kdte int,
+    kdzt_key_kdzt int,
+    kdzt_text varchar(255),
+    kdzt_editor smallint,
+    kdzt_editdat datetime
 );
 
-CREATE TABLE dbo.fkat (
-    fkat_fkat varchar(6),
-    fkat_Bez varchar(60),
-    fkat_editor smallint,
-    fkat_editdat datetime
+CREATE TABLE dbo.kond (
+    kond_mandant tinyint,
+    kond_key_kond int,
+    kond_kond varchar(6),
+    kond_bez varchar(30),
+    kond_rabatt decimal(5, 2),
+    kond_editor smallint,
+    kond_editdat datetime
 );
 
-CREATE TABLE dbo.ferl (
-    ferl_ferl varchar(6),
-    ferl_fkat varchar(6),
-    ferl_Bez varchar(60),
-    ferl_editor smallint,
-    ferl_editdat datetime
+CREATE TABLE dbo.krka (
+    krka_kartentyp varchar(3),
+    krka_mandant tinyint,
+    krka_bez varchar(30),
+    krka_provsatz decimal(5, 2),
+    krka_editor smallint,
+    krka_editdat datetime
 );
 
-CREATE TABLE dbo.fhpt (
-    fhpt_fhpt varchar(6),
-    fhpt_ferl varchar(6),
-    fhpt_fkat varchar(6),
-    fhpt_Bez varchar(60),
-    fhpt_editor smallint,
-    fhpt_editdat datetime
+CREATE TABLE dbo.kube (
+    kube_Kube decimal(10, 0),
+    kube_StatusKE tinyint,
+    kube_mandant tinyint,
+    kube_Bez varchar(30),
+    kube_editor smallint,
+    kube_Editdat datetime
+);
+
+CREATE TABLE dbo.kudu (
+    kudu_mandant tinyint,
+    kudu_alter_key_kund int,
+    kudu_neuer_key_kund int,
+    kudu_editor smallint,
+    kudu_editdat datetime
+);
+
+CREATE TABLE dbo.kurs (
+    kurs_mandant tinyint,
+    kurs_waervon varchar(3),
+    kurs_waerin varchar(3),
+    kurs_kursart tinyint,
+    kurs_abdatum datetime,
+    kurs_bisdatum datetime,
+    kurs_kurs decimal(18, 6),
+    kurs_editor smallint,
+    kurs_editdat datetime
+);
+
+CREATE TABLE dbo.sais (
+    sais_mandant tinyint,
+    sais_key_saison smallint,
+    sais_jzkz tinyint,
+    sais_von datetime,
+    sais_bis datetime,
+    sais_saison tinyint,
+    sais_bez varchar(30),
+    sais_aktiv bit,
+    sais_praemie varchar(1),
+    sais_praedat datetime,
+    sais_editor smallint,
+    sais_editdat datetime
+);
+
+CREATE TABLE dbo.lage (
+    lage_mandant tinyint,
+    lage_lagerplatz varchar(10),
+    lage_bez varchar(30),
+    lage_editor smallint,
+    lage_editdat datetime
+);
+
+CREATE TABLE dbo.liso (
+    liso_land_bez varchar(50),
+    liso_iso_code_2 varchar(2),
+    liso_iso_code_3 varchar(3),
+    liso_EU bit
+);
+
+CREATE TABLE dbo.lize (
+    lize_mandant tinyint,
+    lize_anzahl_filialen tinyint,
+    lize_anzahl_kassen tinyint,
+    lize_lizenzierte_module varchar(255)
+);
+
+CREATE TABLE dbo.lkor (
+    lkor_Nummer int IDENTITY(1, 1),
+    lkor_mandant tinyint,
+    lkor_Referenz varchar(30),
+    lkor_Menge decimal(18, 4),
+    lkor_Punkte int,
+    lkor_Punkte_unger decimal(18, 4),
+    lkor_Buchart tinyint,
+    lkor_Budat datetime,
+    lkor_Check_Nummer int,
+    lkor_lexp int,
+    lkor_VK_Wert decimal(18, 4),
+    lkor_ausz_unger decimal(18, 4),
+    lkor_ausz decimal(18, 4),
+    lkor_key_kund int,
+    lkor_key_fili int,
+    lkor_editor smallint,
+    lkor_Editdat datetime
+);
+
+CREATE TABLE dbo.lfkn (
+    lfkn_mandant tinyint,
+    lfkn_key_lief int,
+    lfkn_key_fili int,
+    lfkn_kundennummer varchar(30),
+    lfkn_editor smallint,
+    lfkn_editdat datetime,
+    lfkn_anlagedatum datetime
 );
 
 CREATE TABLE dbo.mand (
@@ -2002,6 +1991,49 @@ CREATE TABLE dbo.lsbp (
     lsbp_bkor_nummer int
 );
 
+CREATE TABLE dbo.bpag (
+    bpag_mandant tinyint,
+    bpag_bestnr int,
+    bpag_lfd_nr smallint,
+    bpag_key_agru int,
+    bpag_key_aaus tinyint,
+    bpag_pos_ref tinyint,
+    bpag_key_fili int,
+    bpag_menge decimal(18, 4),
+    bpag_eing_menge decimal(18, 4),
+    bpag_liefzeit datetime,
+    bpag_statusWE tinyint,
+    bpag_editdat datetime,
+    bpag_ek decimal(18, 4),
+    bpag_vk_soll_brutto decimal(18, 4)
+);
+
+CREATE TABLE dbo.bpar (
+    bpar_mandant tinyint,
+    bpar_bestnr int,
+    bpar_lfd_nr smallint,
+    bpar_key_agru int,
+    bpar_key_aaus tinyint
+);
+
+CREATE TABLE dbo.bkop (
+    bkop_mandant tinyint,
+    bkop_bestnr int,
+    bkop_Auftragsnr varchar(20),
+    bkop_Auftrag_Lief varchar(20),
+    bkop_key_lief int,
+    bkop_memo varchar(4000),
+    bkop_beig varchar(6),
+    bkop_editdat datetime,
+    bkop_vk_update bit,
+    bkop_key_fili_Lieferort int,
+    bkop_key_vert int,
+    bkop_key_saison smallint,
+    bkop_filialauftrag bit,
+    bkop_vorl_auftrag bit,
+    bkop_statusWE tinyint
+);
+
 CREATE TABLE dbo.webe (
     webe_mandant tinyint,
     webe_bestnr int
@@ -2032,15 +2064,6 @@ CREATE TABLE dbo.wpar (
     wpar_key_wkop int,
     wpar_key_agru int,
     wpar_key_aaus tinyint
-);
-
-CREATE TABLE dbo.brei (
-    brei_mandant tinyint,
-    brei_key_brei int,
-    brei_brei varchar(10),
-    brei_bez varchar(60),
-    brei_editor smallint,
-    brei_editdat datetime
 );
 
 CREATE TABLE dbo.inst (
@@ -2087,11 +2110,11 @@ CREATE TABLE dbo.tbst (
 
 CREATE TABLE dbo.etgr (
     etgr_mandant tinyint,
+    etgr_key_etgr int IDENTITY(1, 1),
     etgr_kategorie varchar(10),
     etgr_bez varchar(60),
     etgr_lfdnr tinyint,
     etgr_groesse varchar(10),
-    etgr_key_etgr int IDENTITY(1, 1),
     etgr_editor smallint,
     etgr_editdat datetime
 );
@@ -2176,83 +2199,6 @@ CREATE TABLE dbo.bkor (
     bkor_key_fili2 int
 );
 
-CREATE TABLE dbo.kgwv (
-    kgwv_mandant tinyint,
-    kgwv_key_kund int,
-    kgwv_jahr smallint,
-    kgwv_wert decimal(18, 2)
-);
-
-CREATE TABLE dbo.awal (
-    awal_mandant tinyint,
-    awal_key_kund int,
-    awal_offen decimal(18, 4),
-    awal_menge_offen decimal(18, 4),
-    awal_key_fili int,
-    awal_menge int
-);
-
-CREATE TABLE dbo.impr (
-    impr_mandant tinyint,
-    impr_impexp_nr int,
-    impr_fehler_nr int,
-    impr_datum datetime,
-    impr_status varchar(50),
-    impr_typ tinyint,
-    impr_key_fili int,
-    impr_kasse tinyint,
-    impr_tabelle varchar(10),
-    impr_key_table varchar(100),
-    impr_memo text
-);
-
-CREATE TABLE dbo.kabp (
-    kabp_mandant tinyint,
-    kabp_key_fili int,
-    kabp_kasse tinyint,
-    kabp_key_kast int,
-    kabp_bonnr int,
-    kabp_bonpos int,
-    kabp_key_agru int,
-    kabp_anr varchar(30),
-    kabp_bezeichnung varchar(60),
-    kabp_menge int,
-    kabp_vkist_gesamt decimal(18, 4),
-    kabp_editdat datetime
-);
-
-CREATE TABLE dbo.iszu (
-    iszu_id tinyint,
-    iszu_benutzer varchar(255),
-    iszu_passwort varchar(255),
-    iszu_url1 varchar(255),
-    iszu_url2 varchar(255),
-    iszu_url3 varchar(255)
-);
-
-CREATE TABLE dbo.einst (
-    einst_bez varchar(100),
-    einst_control varchar(100),
-    einst_editor smallint,
-    einst_mandant tinyint,
-    einst_ist_sichtbar bit
-);
-
-CREATE TABLE dbo.cein (
-    cein_mandant tinyint,
-    cein_userid smallint,
-    cein_formular varchar(100),
-    cein_konstante varchar(100),
-    cein_lfdnr tinyint,
-    cein_kategorie varchar(100),
-    cein_reihenfolge int,
-    cein_aktiv bit,
-    cein_konfiguration varchar(max),
-    cein_inhalt varchar(max),
-    cein_editor smallint,
-    cein_editdat datetime
-);
-
 CREATE TABLE dbo.diku (
     diku_mandant tinyint,
     diku_key_diku int,
@@ -2300,6 +2246,22 @@ CREATE TABLE dbo.fein (
     fein_listentyp varchar(30)
 );
 
+CREATE TABLE dbo.kgwv (
+    kgwv_mandant tinyint,
+    kgwv_key_kund int,
+    kgwv_jahr smallint,
+    kgwv_wert decimal(18, 2)
+);
+
+CREATE TABLE dbo.awal (
+    awal_mandant tinyint,
+    awal_key_kund int,
+    awal_offen decimal(18, 4),
+    awal_menge_offen decimal(18, 4),
+    awal_key_fili int,
+    awal_menge int
+);
+
 CREATE TABLE dbo.nosl (
     nosl_mandant tinyint,
     nosl_key_lief int,
@@ -2329,6 +2291,48 @@ CREATE TABLE dbo.arvk (
     arvk_key_fili int,
     arvk_ab datetime,
     arvk_vk_akt decimal(18, 4)
+);
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant tinyint,
+    kabp_key_fili int,
+    kabp_kasse tinyint,
+    kabp_bonnr int,
+    kabp_bonpos int,
+    kabp_anr varchar(30),
+    kabp_bezeichnung varchar(60),
+    kabp_menge int,
+    kabp_vkist_gesamt decimal(18, 4),
+    kabp_editdat datetime,
+    kabp_key_kast int,
+    kabp_key_agru int
+);
+
+CREATE TABLE dbo.reql (
+    reql_mandant tinyint
+);
+
+CREATE TABLE dbo.impr (
+    impr_mandant tinyint,
+    impr_impexp_nr int,
+    impr_fehler_nr int,
+    impr_datum datetime,
+    impr_status varchar(50),
+    impr_typ tinyint,
+    impr_key_fili int,
+    impr_kasse tinyint,
+    impr_tabelle varchar(10),
+    impr_key_table varchar(100),
+    impr_memo text
+);
+
+CREATE TABLE dbo.iszu (
+    iszu_id tinyint,
+    iszu_benutzer varchar(255),
+    iszu_passwort varchar(255),
+    iszu_url1 varchar(255),
+    iszu_url2 varchar(255),
+    iszu_url3 varchar(255)
 );
 
 CREATE TABLE dbo.bebw (
