@@ -44,7 +44,6 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bDATEDIFF\s*\(\s*(\w+)\s*,", "DATEDIFF('$1',", _Optionen);
             code = _SchreibeConvertUm(code);
             code = _QualifiziereJoinSpalten(code);
-            code = _SchreibeAliasZuweisungUm(code);
             code = _SchreibeTopUm(code);
             code = _SchreibeSpaltenzuweisungenUm(code);
             code = _TrenneAnweisungenNachSelectInto(code);
@@ -559,79 +558,6 @@ namespace SqlServerStandIn
         private static string _ErsetzeVariablen(string code, List<string> variablen)
         {
             return Regex.Replace(code, @"(?<![@\w])@(\w+)\b", m => variablen.Contains(m.Groups[1].Value, StringComparer.OrdinalIgnoreCase) ? "(SELECT v FROM [__var_" + m.Groups[1].Value + "])" : m.Value);
-        }
-
-        /// <summary>Schreibt die Spalten der Form "SELECT [TOP n] name = ausdruck, name2 = ausdruck2" in "ausdruck AS name" um.</summary>
-        private static string _SchreibeAliasZuweisungUm(string code)
-        {
-            var zuweisung = new Regex(@"\bSELECT(\s+DISTINCT)?(\s+TOP\s*(?:\(\s*[^)]+?\s*\)|\d+|@\w+))?\s+([A-Za-z_]\w*)\s*=(?!=)", _Optionen);
-            var weitere = new Regex(@"\G\s*,\s*([A-Za-z_]\w*)\s*=(?!=)", _Optionen);
-            int ab = 0;
-            while (true)
-            {
-                var treffer = zuweisung.Match(code, ab);
-                if (!treffer.Success) return code;
-                int start = treffer.Index + treffer.Length;
-                int bis = _EndeDerSpalte(code, start);
-                string kopf = code.Substring(treffer.Index, treffer.Groups[3].Index - treffer.Index);
-                string ersatz = kopf + code.Substring(start, bis - start).Trim() + " AS " + treffer.Groups[3].Value + " ";
-                code = code.Substring(0, treffer.Index) + ersatz + code.Substring(bis);
-                ab = treffer.Index + ersatz.Length;
-                for (var naechste = weitere.Match(code, ab); naechste.Success; naechste = weitere.Match(code, ab))
-                {
-                    int spalte = naechste.Index + naechste.Length;
-                    bis = _EndeDerSpalte(code, spalte);
-                    ersatz = ", " + code.Substring(spalte, bis - spalte).Trim() + " AS " + naechste.Groups[1].Value + " ";
-                    code = code.Substring(0, naechste.Index) + ersatz + code.Substring(bis);
-                    ab = naechste.Index + ersatz.Length;
-                }
-            }
-        }
-
-        /// <summary>Das Ende einer Spalte der Auswahlliste: das nächste Komma oder FROM derselben Ebene, sonst das Ende der Ebene.</summary>
-        private static int _EndeDerSpalte(string code, int start)
-        {
-            int tiefe = 0;
-            for (int i = start; i < code.Length; i++)
-            {
-                if (code[i] == '(') tiefe++;
-                else if (code[i] == ')') { if (tiefe == 0) return i; tiefe--; }
-                else if (tiefe == 0 && (code[i] == ',' || code[i] == ';')) return i;
-                else if (tiefe == 0 && _IstWortAn(code, i, "FROM")) return i;
-            }
-            return code.Length;
-        }
-
-        private static bool _IstWortAn(string code, int i, string wort)
-        {
-            bool istWortzeichen(int k) => k >= 0 && k < code.Length && (char.IsLetterOrDigit(code[k]) || code[k] == '_');
-            return string.Compare(code, i, wort, 0, wort.Length, StringComparison.OrdinalIgnoreCase) == 0 && !istWortzeichen(i - 1) && !istWortzeichen(i + wort.Length);
-        }
-
-        private static readonly Regex _JoinTabelle = new Regex(@"\b(FROM|JOIN)\s+\[?([A-Za-z_]\w*)\]?(?:\s+(?:AS\s+)?(?!(?:ON|WHERE|LEFT|RIGHT|INNER|OUTER|CROSS|FULL|JOIN|GROUP|ORDER|HAVING|UNION|WITH|SET)\b)([A-Za-z_]\w*))?(\s+ON\b)?", _Optionen);
-        private static readonly Regex _EndeDerJoinBedingung = new Regex(@"\b(?:LEFT|RIGHT|INNER|CROSS|FULL|JOIN|WHERE|GROUP|ORDER|HAVING|UNION)\b", _Optionen);
-
-        /// <summary>
-        /// In SQL Server sieht die ON-Bedingung eines Joins nur die Tabellen davor, SQLite alle der FROM-Klausel.
-        /// Kommt eine Tabelle mehrfach vor, werden die unqualifizierten Spalten (tabelle_…) in der ON-Bedingung
-        /// ihres Joins deshalb mit dieser Tabelle bzw. ihrem Alias qualifiziert.
-        /// </summary>
-        private static string _QualifiziereJoinBedingungen(string code)
-        {
-            var treffer = _JoinTabelle.Matches(code).Cast<Match>().ToList();
-            var mehrfach = treffer.GroupBy(t => t.Groups[2].Value, StringComparer.OrdinalIgnoreCase).Where(g => g.Count() > 1).Select(g => g.Key).ToList();
-            foreach (Match join in treffer.Where(t => t.Groups[4].Success && mehrfach.Contains(t.Groups[2].Value, StringComparer.OrdinalIgnoreCase)).Reverse())
-            {
-                int start = join.Index + join.Length;
-                int ende = _EndeDerEbene(code, start);
-                var naechstes = _EndeDerJoinBedingung.Match(code.Substring(start, ende - start));
-                if (naechstes.Success) ende = start + naechstes.Index;
-                string tabelle = join.Groups[2].Value;
-                string name = join.Groups[3].Success ? join.Groups[3].Value : tabelle;
-                string bedingung = Regex.Replace(code.Substring(start, ende - start), @"(?<![.\w@\[])\b(" + Regex.Escape(tabelle) + @"_\w+)", name + ".$1", _Optionen);
-                code = code.Substring(0, start) + bedingung + code.Substring(ende);
-            }
-            return code;
         }
 
         private static string _SchreibeTopUm(string code)
