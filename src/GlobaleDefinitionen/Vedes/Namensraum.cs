@@ -1,9 +1,3 @@
 namespace GlobaleDefinitionen.Vedes
 {
-    /// <summary>
-    /// Hält den Namensraum der VEDES-Definitionen.
-    /// </summary>
-    internal static class Namensraum
-    {
-    }
 }

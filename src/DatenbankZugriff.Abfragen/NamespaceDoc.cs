@@ -1,9 +1,0 @@
-namespace DatenbankZugriff.Abfragen
-{
-    /// <summary>
-    /// Namensraum DatenbankZugriff.Abfragen.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

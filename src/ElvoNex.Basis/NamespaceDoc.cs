@@ -1,9 +1,0 @@
-namespace ElvoNex.Basis
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Basis.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

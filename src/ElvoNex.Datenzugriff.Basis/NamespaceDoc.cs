@@ -1,9 +1,0 @@
-namespace ElvoNex.Datenzugriff.Basis
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Datenzugriff.Basis.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

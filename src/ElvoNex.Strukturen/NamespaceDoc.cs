@@ -1,9 +1,0 @@
-namespace ElvoNex.Strukturen
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Strukturen.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace ElvoNex.Tools.Abfragen.Interfaces
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Tools.Abfragen.Interfaces.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

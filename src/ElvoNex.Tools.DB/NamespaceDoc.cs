@@ -1,9 +1,0 @@
-namespace ElvoNex.Tools.DB
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Tools.DB.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace ElvoNex.Tools.DatenbankZugriff
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Tools.DatenbankZugriff.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace ElvoNex.Tools.Extensions
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Tools.Extensions.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace ElvoNex.Tools.Interfaces
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Tools.Interfaces.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace ElvoNex.Tools.Methoden
-{
-    /// <summary>
-    /// Namensraum ElvoNex.Tools.Methoden.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}

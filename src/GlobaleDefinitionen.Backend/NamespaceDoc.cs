@@ -1,9 +1,0 @@
-namespace GlobaleDefinitionen.Backend
-{
-    /// <summary>
-    /// Namensraum GlobaleDefinitionen.Backend.
-    /// </summary>
-    internal static class NamespaceDoc
-    {
-    }
-}
