@@ -5,8 +5,6 @@ namespace ElvoNex
     /// </summary>
     public enum LogLevel
     {
-        Info,
-        Warnung,
         Fehler,
         Error = Fehler
     }

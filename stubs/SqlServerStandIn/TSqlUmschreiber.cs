@@ -148,7 +148,6 @@ namespace SqlServerStandIn
         {
             string code = Regex.Replace(schema, @"^\s*GO\s*$", "", _Optionen | RegexOptions.Multiline);
             code = SchreibeUm(code);
-            code = Regex.Replace(code, @"\(\s*max\s*\)", "", _Optionen);
             code = Regex.Replace(code, @"\b(?:big|small|tiny)?int\s+IDENTITY\s*(\(\s*\d+\s*,\s*\d+\s*\))?", "INTEGER PRIMARY KEY AUTOINCREMENT", _Optionen);
             return Regex.Replace(code, @"\b(n?varchar|n?char|n?text)\b(\s*\(\s*(\d+|max)\s*\))?", "$0 COLLATE NOCASE", _Optionen);
         }
