@@ -50,9 +50,9 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
-        public void Sortiert_wird_nach_hoechstens_drei_sichtbaren_Spalten_ohne_Bild_und_Filter_tabellen_werden_gejoint()
+        public void Sortiert_wird_nach_hoechstens_drei_sichtbaren_Spalten_ohne_Bild_und_Filter_und_abhaengige_Tabellen_werden_gejoint()
         {
-            var ersteller = new SqlErsteller(_Definitionen(), new FilterJoinsAgru(), false);
+            var ersteller = new SqlErsteller(_Definitionen(), new FilterJoinsAgru(), false, new Dictionary<string, List<string>> { { "wgru", new List<string> { "trmk" } } });
             var spalten = new List<Ferg>
             {
                 new Ferg { ferg_listenreferenz = 4, ferg_sichtbar = true },
@@ -69,7 +69,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal("3,4,5", ersteller.PlatzhalterOrderBy);
             Assert.Contains("JOIN dbo.aaus", ersteller.PlatzhalterJoin);
             Assert.Contains("LEFT JOIN dbo.sais", ersteller.PlatzhalterJoin);
-            Assert.True(ersteller.PlatzhalterJoin.IndexOf("dbo.lief") < ersteller.PlatzhalterJoin.IndexOf("dbo.wgru"));
+            Assert.True(ersteller.PlatzhalterJoin.IndexOf("dbo.lief") < ersteller.PlatzhalterJoin.IndexOf("dbo.trmk"));
+            Assert.True(ersteller.PlatzhalterJoin.IndexOf("dbo.trmk") < ersteller.PlatzhalterJoin.IndexOf("dbo.wgru"));
         }
     }
 }
