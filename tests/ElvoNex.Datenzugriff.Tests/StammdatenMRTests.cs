@@ -13,11 +13,6 @@ namespace ElvoNex.Datenzugriff.Tests
     {
         private static readonly ServerParameter _P = TestDatenbank.Parameter;
 
-        private static List<Filterkriterium> _Filter(string feld, object wert, Operator vergleich = Operator.Gleich)
-        {
-            return new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, vergleich, feld, wert) };
-        }
-
         [Fact]
         public void Mand_speichern_Bezeichnung_aendern_loeschen()
         {
@@ -80,7 +75,7 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Speichere(_P, new Mwkz { mwkz_mandant = 1, mwkz_key_mwkz = 1, mwkz_bez = "Voll", mwkz_mwstkz = 1, mwkz_mwst_typ = 1, mwkz_auswaehlbar = true, Status = ElementStatus.Neu });
             mapper.Speichere(_P, new Mwkz { mwkz_mandant = 1, mwkz_key_mwkz = 2, mwkz_bez = "Ermäßigt", mwkz_mwstkz = 2, mwkz_mwst_typ = 2, Status = ElementStatus.Neu });
 
-            Mwkz erm = mapper.HoleAlleFuerFilter(_P, _Filter("mwkz_mwst_typ", (short)2)).Single();
+            Mwkz erm = mapper.HoleAlleFuerFilter(_P, TestDatenbank.Filter("mwkz_mwst_typ", (short)2)).Single();
             Assert.Equal(("Ermäßigt", (short)2, false), (erm.mwkz_bez, erm.mwkz_mwstkz, erm.mwkz_auswaehlbar));
 
             erm.mwkz_auswaehlbar = true;
@@ -133,7 +128,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var prae = new PraeMapper();
             prae.Speichere(_P, new Prae { prae_mandant = 1, prae_praemie = "P1", prae_bez = "Sommer", prae_ab = new DateTime(2026, 6, 1), prae_bis = new DateTime(2026, 8, 31), prae_praeber = 2, prae_mg_um = 1, prae_redu = 3, prae_editor = 7, prae_editdat = new DateTime(2026, 5, 1), Status = ElementStatus.Neu });
             prae.Speichere(_P, new Prae { prae_mandant = 1, prae_praemie = "P2", prae_bez = "Winter", prae_ab = new DateTime(2026, 12, 1), Status = ElementStatus.Neu });
-            Prae sommer = prae.HoleAlleFuerFilter(_P, _Filter("prae_praemie", "P1")).Single();
+            Prae sommer = prae.HoleAlleFuerFilter(_P, TestDatenbank.Filter("prae_praemie", "P1")).Single();
             Assert.Equal(("Sommer", (DateTime?)new DateTime(2026, 8, 31), (byte)2, (byte)1, (byte)3), (sommer.prae_bez, sommer.prae_bis, sommer.prae_praeber, sommer.prae_mg_um, sommer.prae_redu));
             Assert.Null(prae.HoleAlle(_P).Single(x => x.prae_praemie == "P2").prae_bis);
             sommer.prae_bez = "Hochsommer";
@@ -144,7 +139,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var noei = new NoeiMapper();
             noei.Speichere(_P, new Noei { noei_mandant = 1, noei_eigenschaft = "N1", noei_bez = "Dauer", noei_editor = 7, noei_editdat = new DateTime(2026, 1, 1), Status = ElementStatus.Neu });
             noei.Speichere(_P, new Noei { noei_mandant = 1, noei_eigenschaft = "N2", noei_bez = "Saison", noei_editdat = new DateTime(2026, 1, 1), Status = ElementStatus.Neu });
-            Noei n2 = noei.HoleAlleFuerFilter(_P, _Filter("noei_bez", "Sai%", Operator.Like)).Single();
+            Noei n2 = noei.HoleAlleFuerFilter(_P, TestDatenbank.Filter("noei_bez", "Sai%", Operator.Like)).Single();
             Assert.Equal("N2", n2.noei_eigenschaft);
             n2.noei_bez = "Saisonware";
             n2.Status = ElementStatus.Geaendert;
@@ -158,7 +153,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var refn = new RefnMapper();
             refn.Speichere(_P, new Refn { refn_mandant = 1, refn_typ = 3, refn_schluessel = "BON", refn_lfd_nummer = 41, Status = ElementStatus.Neu });
             refn.Speichere(_P, new Refn { refn_mandant = 1, refn_typ = 4, refn_schluessel = "LS", refn_lfd_nummer = 9, Status = ElementStatus.Neu });
-            Refn bon = refn.HoleAlleFuerFilter(_P, _Filter("refn_typ", (short)3)).Single();
+            Refn bon = refn.HoleAlleFuerFilter(_P, TestDatenbank.Filter("refn_typ", (short)3)).Single();
             bon.refn_lfd_nummer = 42;
             bon.Status = ElementStatus.Geaendert;
             refn.Speichere(_P, bon);
@@ -195,7 +190,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(("7 anna", (short)7, (byte)2, "f1", "p1", "Kasse", "PDF", "r1.pdf", new DateTime(2026, 2, 3, 4, 5, 6), "ok"),
                          (erster.Benutzer, erster.AnlageUserId, erster.StatusNr, erster.EingFilterkriterien, erster.FilterParameterString, erster.Herkunft, erster.ReportTyp, erster.ReportDatei, erster.Anlagedatum, erster.Meldung));
 
-            MehrfachauswahlReports gefiltert = mapper.HoleAlleFuerFilter(_P, _Filter("djbv_userid", (short)8)).Single();
+            MehrfachauswahlReports gefiltert = mapper.HoleAlleFuerFilter(_P, TestDatenbank.Filter("djbv_userid", (short)8)).Single();
             Assert.Equal((2, "8 bert"), (gefiltert.JobKey, gefiltert.Benutzer));
         }
     }

@@ -15,11 +15,6 @@ namespace ElvoNex.Datenzugriff.Tests
     {
         private static readonly DateTime _Datum = new DateTime(2026, 5, 6, 7, 8, 9);
 
-        private static List<Filterkriterium> _Filter(string feld, object wert)
-        {
-            return new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, feld, wert) };
-        }
-
         [Fact]
         public void Sprachen_speichern_lesen_aendern_loeschen()
         {
@@ -28,7 +23,7 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Speichere(TestDatenbank.Parameter, new Spra { spra_mandant = 1, spra_spr = "DE", spra_bez = "Deutsch", spra_editor = 4, spra_editdat = _Datum, Status = ElementStatus.Neu });
             mapper.Speichere(TestDatenbank.Parameter, new Spra { spra_mandant = 1, spra_spr = "EN", spra_bez = "Englisch", spra_editor = 4, spra_editdat = _Datum, Status = ElementStatus.Neu });
 
-            Spra englisch = mapper.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("spra_spr", "EN")).Single();
+            Spra englisch = mapper.HoleAlleFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("spra_spr", "EN")).Single();
             Assert.Equal(("Englisch", (short)4, _Datum), (englisch.spra_bez, englisch.spra_editor, englisch.spra_editdat));
             englisch.spra_bez = "English";
             mapper.Speichere(TestDatenbank.Parameter, englisch);
@@ -47,7 +42,7 @@ namespace ElvoNex.Datenzugriff.Tests
 
             Waer euro = mapper.HoleAlle(TestDatenbank.Parameter).Single(w => w.waer_waer == "EUR");
             Assert.Equal(("Euro", 1m, (decimal?)2m, (byte?)5, (decimal?)0.01m, (short?)978, (bool?)true), (euro.waer_bez, euro.waer_einheit, euro.waer_dezi, euro.waer_rund, euro.waer_abzug, euro.waer_nummer, euro.waer_eu_waer));
-            Waer franken = mapper.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("waer_waer", "CHF")).Single();
+            Waer franken = mapper.HoleAlleFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("waer_waer", "CHF")).Single();
             Assert.Equal((0.95m, (decimal?)null, (bool?)null), (franken.waer_einheit, franken.waer_dezi, franken.waer_eu_waer));
 
             franken.waer_einheit = 0.97m;
@@ -70,7 +65,7 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Speichere(TestDatenbank.Parameter, schuhe);
             mapper.Speichere(TestDatenbank.Parameter, new Wgru { wgru_mandant = 1, wgru_warengrp = "200", wgru_bez = "Taschen", wgru_prlg = "N", wgru_editor = 3, wgru_editdat = _Datum, wgru_datev_kost1 = "", wgru_datev_kost2 = "", wgru_kurz_kasse = "", Status = ElementStatus.Neu });
 
-            Wgru gelesen = mapper.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("wgru_warengrp", "100")).Single();
+            Wgru gelesen = mapper.HoleAlleFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("wgru_warengrp", "100")).Single();
             Assert.Equal(("Schuhe", "SCH", 2.5m, (short?)1, (bool?)true, (bool?)false, "Schuh", "G3", (byte)2, "Memo"),
                 (gelesen.wgru_bez, gelesen.wgru_kurz, gelesen.wgru_aufs.Value, gelesen.wgru_key_mwkz, gelesen.wgru_alteas, gelesen.wgru_lager, gelesen.wgru_kurz_kasse, gelesen.wgru_gg3, gelesen.wgru_web_gg, gelesen.wgru_web_memo));
             Wgru taschen = mapper.HoleAlle(TestDatenbank.Parameter).Single(w => w.wgru_warengrp == "200");
@@ -101,7 +96,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var sped = new SpedMapper();
             sped.Speichere(TestDatenbank.Parameter, new Sped { sped_mandant = 1, sped_key_sped = 1, sped_kuerzel = "DHL", sped_editor = 1, sped_editdat = _Datum, Status = ElementStatus.Neu });
             sped.Speichere(TestDatenbank.Parameter, new Sped { sped_mandant = 1, sped_key_sped = 2, sped_kuerzel = "UPS", sped_editor = 1, sped_editdat = _Datum, Status = ElementStatus.Neu });
-            Sped ups = sped.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("sped_kuerzel", "UPS")).Single();
+            Sped ups = sped.HoleAlleFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("sped_kuerzel", "UPS")).Single();
             ups.sped_kuerzel = "UPS EXP";
             sped.Speichere(TestDatenbank.Parameter, ups);
             sped.Loesche(TestDatenbank.Parameter, sped.HoleAlle(TestDatenbank.Parameter).Single(s => s.sped_key_sped == 1));
@@ -180,14 +175,14 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(("SELECT 1", true, (byte)2, (byte?)3, (decimal?)4m, true, false), (export.scri_script, export.scri_autoscript, export.scri_frequenz, export.scri_wochentag, export.scri_edem_edem, export.scri_ergebnis_mit_kopf, export.scri_csvdateiname_mit_datum));
             export.scri_letzteausfuehrung = _Datum;
             scri.Speichere(TestDatenbank.Parameter, export);
-            Assert.Equal(_Datum, scri.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("scri_name", "Export")).Single().scri_letzteausfuehrung);
-            scri.LoescheFuerFilter(TestDatenbank.Parameter, _Filter("scri_nummer", 2));
+            Assert.Equal(_Datum, scri.HoleAlleFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("scri_name", "Export")).Single().scri_letzteausfuehrung);
+            scri.LoescheFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("scri_nummer", 2));
             Assert.Single(scri.HoleKurzliste(TestDatenbank.Parameter));
 
             var vart = new VartMapper();
             vart.Speichere(TestDatenbank.Parameter, new Vart { vart_mandant = 1, vart_key_vart = 1, vart_vart = "P", vart_bez = "Post", vart_editor = 1, vart_editdat = _Datum, Status = ElementStatus.Neu });
             vart.Speichere(TestDatenbank.Parameter, new Vart { vart_mandant = 1, vart_key_vart = 2, vart_vart = "S", vart_bez = "Spedition", vart_editor = 1, vart_editdat = _Datum, Status = ElementStatus.Neu });
-            Vart post = vart.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("vart_vart", "P")).Single();
+            Vart post = vart.HoleAlleFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("vart_vart", "P")).Single();
             post.vart_bez = "Paketpost";
             vart.Speichere(TestDatenbank.Parameter, post);
             vart.Loesche(TestDatenbank.Parameter, vart.HoleAlle(TestDatenbank.Parameter).Single(v => v.vart_key_vart == 2));
@@ -213,7 +208,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var usvr = new UsvrMapper();
             usvr.Speichere(TestDatenbank.Parameter, new Usvr { usvr_login = "anna", usvr_passwort = "geheim", usvr_haendlerid = "H1", usvr_domainlogin = "DOM\\anna", Status = ElementStatus.Neu });
             usvr.Speichere(TestDatenbank.Parameter, new Usvr { usvr_login = "bert", usvr_passwort = "x", Status = ElementStatus.Neu });
-            Usvr anna = usvr.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("usvr_login", "anna")).Single();
+            Usvr anna = usvr.HoleAlleFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("usvr_login", "anna")).Single();
             Assert.Equal(("geheim", "H1", "DOM\\anna"), (anna.usvr_passwort, anna.usvr_haendlerid, anna.usvr_domainlogin));
             anna.usvr_passwort = "neu";
             usvr.Speichere(TestDatenbank.Parameter, anna);
@@ -230,7 +225,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Versionipos aktuell = version.HoleAktuelleVersion(TestDatenbank.Parameter);
             Assert.Equal(((short)1202, "04.12.02.1"), (aktuell.versionipos_unterversion, aktuell.Version));
             version.Loesche(TestDatenbank.Parameter, erste);
-            Assert.Equal((short)1202, version.HoleAlleFuerFilter(TestDatenbank.Parameter, _Filter("versionipos_hauptversion", 4)).Single().versionipos_unterversion);
+            Assert.Equal((short)1202, version.HoleAlleFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("versionipos_hauptversion", 4)).Single().versionipos_unterversion);
             Assert.Equal((short)0, version.HoleAktuelleDbIposVersion(TestDatenbank.Parameter).versiondbipos_Hauptversion);
             Assert.True(version.AktuelleFehlermeldungen.HatFehler());
             TestDatenbank.Fuehre("INSERT dbo.versionDBIPOS (versiondbipos_Hauptversion, versiondbipos_Unterversion, versiondbipos_Buildnummer, versiondbipos_Revision, versiondbipos_date) VALUES (5, 1, 2, 3, '2026-01-01 00:00:00.000'), (5, 2, 7, 9, '2026-03-01 00:00:00.000')");
@@ -244,7 +239,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { 1, 1, 2 }, sybe.HoleAlle(TestDatenbank.Parameter).Select(s => s.sybe_key_bero).OrderBy(k => k));
             var distinct = sybe.HoleDistinct(TestDatenbank.Parameter, new List<Filterkriterium>()).OrderBy(s => s.sybe_key_berechtigung).ToList();
             Assert.Equal(new[] { ("KASSE", (byte)2, 0), ("LAGER", (byte)1, 0) }, distinct.Select(s => (s.sybe_key_berechtigung, s.sybe_art, s.sybe_key_bero)));
-            sybe.LoescheFuerFilter(TestDatenbank.Parameter, _Filter("sybe_key_bero", 2));
+            sybe.LoescheFuerFilter(TestDatenbank.Parameter, TestDatenbank.Filter("sybe_key_bero", 2));
             Assert.Equal(2, sybe.HoleAlle(TestDatenbank.Parameter).Count);
         }
     }

@@ -45,6 +45,12 @@ namespace ElvoNex.Datenzugriff.Tests
             return zeilen;
         }
 
+        /// <summary>Ein Filter auf ein Feld, mit AND verknüpft.</summary>
+        public static List<Filterkriterium> Filter(string feld, object wert, Operator vergleich = Operator.Gleich)
+        {
+            return new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, vergleich, feld, wert) };
+        }
+
         public static object Wert(string sql)
         {
             return new AbfragenAusfuehrer().ErmittleWertAusStatement(Parameter, sql, null);

@@ -13,11 +13,6 @@ namespace ElvoNex.Datenzugriff.Tests
     {
         private static readonly ServerParameter _P = TestDatenbank.Parameter;
 
-        private static List<Filterkriterium> _Filter(string feld, object wert, Operator vergleich = Operator.Gleich)
-        {
-            return new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, vergleich, feld, wert) };
-        }
-
         [Fact]
         public void Mans_speichern_mit_Bezeichnungen_lesen_und_GWV_Werte_setzen()
         {
@@ -67,10 +62,10 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Speichere(_P, new Pers { pers_mandant = 1, pers_key_pers = 2, pers_pers = 77, pers_kurz = "Bert", pers_editdat = new DateTime(2026, 2, 1), pers_anlagedatum = new DateTime(2026, 1, 1), Status = ElementStatus.Neu });
             Assert.Equal(123m, mapper.ErmittleMaxPersonalnummer(_P));
 
-            Pers anna = mapper.HoleAlleMitBezeichnungFuerFilter(_P, _Filter("pers_kurz", "An%", Operator.Like)).Single();
+            Pers anna = mapper.HoleAlleMitBezeichnungFuerFilter(_P, TestDatenbank.Filter("pers_kurz", "An%", Operator.Like)).Single();
             Assert.Equal(("Deutsch", "Sommer", (DateTime?)new DateTime(2026, 6, 1), "anna", (decimal?)12m, "Kiel"), (anna.spra_bez, anna.prae_bez, anna.prae_ab, anna.benu_login, anna.fili_fili, anna.fili_kurz));
             Assert.Equal(((bool?)true, (decimal?)2500.5m, (short?)21, (bool?)null), (anna.pers_kassierer, anna.pers_gehalt, anna.pers_userid, anna.pers_admin_absta));
-            Pers bert = mapper.HoleAlleMitBezeichnungFuerFilter(_P, _Filter("pers_key_pers", 2)).Single();
+            Pers bert = mapper.HoleAlleMitBezeichnungFuerFilter(_P, TestDatenbank.Filter("pers_key_pers", 2)).Single();
             Assert.Equal(((string)null, (string)null), (bert.fili_kurz, bert.benu_login));
 
             Assert.Equal(new[] { "Anna" }, mapper.HoleSuchergebnis(_P, "12*", 10).Select(p => p.pers_kurz));
@@ -95,12 +90,12 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.Speichere(_P, new Mebe { mebe_mandant = 1, mebe_key_aeik = 2, mebe_key_bero = 4, mebe_editdat = new DateTime(2026, 3, 1), Status = ElementStatus.Neu });
 
             Assert.Equal(new[] { ("Preis", 1, 0), ("Farbe", 2, 0) }, mapper.HoleAlle(_P).OrderBy(m => m.mebe_key_aeik).Select(m => (m.AeikBezeichnung, m.mebe_key_aeik, m.mebe_key_bero)));
-            List<Mebe> rolle3 = mapper.HoleAlleFuerFilter(_P, _Filter("mebe_key_bero", 3)).OrderBy(m => m.mebe_key_aeik).ToList();
+            List<Mebe> rolle3 = mapper.HoleAlleFuerFilter(_P, TestDatenbank.Filter("mebe_key_bero", 3)).OrderBy(m => m.mebe_key_aeik).ToList();
             Assert.Equal(new[] { (3, (short)7), (0, (short)0) }, rolle3.Select(m => (m.mebe_key_bero, m.mebe_editor)));
-            Assert.Equal(4, mapper.HoleDistinct(_P, _Filter("mebe_key_bero", 4)).Single(m => m.mebe_key_aeik == 2).mebe_key_bero);
+            Assert.Equal(4, mapper.HoleDistinct(_P, TestDatenbank.Filter("mebe_key_bero", 4)).Single(m => m.mebe_key_aeik == 2).mebe_key_bero);
 
             mapper.LoescheFuerFilter(_P, new List<Filterkriterium>());
-            Assert.All(mapper.HoleAlleFuerFilter(_P, _Filter("mebe_key_bero", 3)), m => Assert.Equal(0, m.mebe_key_bero));
+            Assert.All(mapper.HoleAlleFuerFilter(_P, TestDatenbank.Filter("mebe_key_bero", 3)), m => Assert.Equal(0, m.mebe_key_bero));
         }
 
         [Fact]
@@ -117,7 +112,7 @@ namespace ElvoNex.Datenzugriff.Tests
             TestDatenbank.Fuehre("INSERT INTO dbo.aein (aein_mandant, aein_key_aeik, aein_key_aein, aein_kontext) VALUES (1, 9, 'mapl_0001', 'Artikel'), (1, 9, 'mapl_0002', 'Artikel'), (1, 9, 'mapl_0002', 'Kunde')");
 
             Assert.Equal(new[] { (1, true, true), (2, false, false) }, mapper.HoleAlleMaplAktivUndNichtAktiv(_P, 100, 1).OrderBy(m => m.mapl_key_mapl).Select(m => (m.mapl_key_mapl, m.mapl_aktiv, m.mapl_default_aktiv)));
-            Assert.Equal(new[] { (2, 200), (2, 300) }, mapper.HoleAlleAktiveMaplsFuerFilter(_P, _Filter("ampl_key_mapl", 2)).Select(m => (m.mapl_key_mapl, m.ampl_key_agru)));
+            Assert.Equal(new[] { (2, 200), (2, 300) }, mapper.HoleAlleAktiveMaplsFuerFilter(_P, TestDatenbank.Filter("ampl_key_mapl", 2)).Select(m => (m.mapl_key_mapl, m.ampl_key_agru)));
             Assert.Equal(new[] { (1, 100, true), (2, 300, true) }, mapper.HoleAktiveMarktplaetzeFuerDieArtikel(_P, "Artikel", "Marktplatz", new List<int> { 100, 300 }).Select(m => (m.mapl_key_mapl, m.ampl_key_agru, m.mapl_aktiv)));
 
             Mapl b = mapper.HoleAlle(_P).Single(m => m.mapl_key_mapl == 2);
@@ -153,8 +148,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(("Weite G", "Rot", "Sommer", true, true, "N1", "Dauerartikel"), (nos.weit_bez, nos.farb_bez, nos.sais_bez, nos.attr_nos_faehig, nos.aaus_NOS_Aktiv, nos.noei_eigenschaft, nos.noei_bez));
             Assert.Equal((20m, 49.95m, 10m, 4m, 10m, 15m), (nos.arek_netto, nos.arvk_vk_akt, nos.bestand, nos.dispo, nos.umsatz, nos.max_nos_menge));
 
-            Assert.Single(mapper.HoleAlleFuerFilter(_P, _Filter("agru_anr", "A-1%", Operator.Like)));
-            Assert.Empty(mapper.HoleAlleFuerFilter(_P, _Filter("aaus_lianr", "L-999")));
+            Assert.Single(mapper.HoleAlleFuerFilter(_P, TestDatenbank.Filter("agru_anr", "A-1%", Operator.Like)));
+            Assert.Empty(mapper.HoleAlleFuerFilter(_P, TestDatenbank.Filter("aaus_lianr", "L-999")));
         }
     }
 }
