@@ -3,5 +3,6 @@ namespace ElvoNex.Datenzugriff.Implementationen
     public interface IVerzeichnisBasisOperationen
     {
         void ErstelleVerzeichnis(string pfad);
+        void LoescheVerzeichnis(string pfad);
     }
 }

@@ -10,11 +10,6 @@ namespace ElvoNex.Datenzugriff
     public class AuswertungsdatenBerechner : IAuswertungsdatenBerechner
     {
         /// <summary>
-        /// Berechnungsart der Kennzahlen: aus den Nettowerten (EK netto, VK netto).
-        /// </summary>
-        public const int BerechnungsartNetto = 0;
-
-        /// <summary>
         /// Berechnungsart der Kennzahlen: aus den Bruttowerten (EK brutto, VK brutto).
         /// </summary>
         public const int BerechnungsartBrutto = 1;

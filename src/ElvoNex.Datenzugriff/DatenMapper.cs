@@ -204,9 +204,16 @@ namespace ElvoNex.Datenzugriff
         protected ObservableCollection<T> _FuehreSqlStatementAus(ServerParameter serverParameter, IDataParameter[] parameter, string sqlStatement)
         {
             var liste = new ObservableCollection<T>();
-            using (IDataReader reader = Abfragen.ErstelleReader(serverParameter, _PasseStatementAn(sqlStatement), parameter, CommandType.Text))
+            try
             {
-                _LiesDatenInListeAus(reader, liste);
+                using (IDataReader reader = Abfragen.ErstelleReader(serverParameter, _PasseStatementAn(sqlStatement), parameter, CommandType.Text))
+                {
+                    _LiesDatenInListeAus(reader, liste);
+                }
+            }
+            catch (DbException fehler)
+            {
+                _ErweitereAktuelleFehlermeldungenUm(fehler.Message);
             }
             return liste;
         }
@@ -312,9 +319,7 @@ namespace ElvoNex.Datenzugriff
 
         public virtual ObservableCollection<T> HoleAlle(ServerParameter serverParameter)
         {
-            _PruefeServerParameter(serverParameter);
-            _Initialisiere();
-            return _FuehreSqlStatementAus(serverParameter, _SqlSelectAlle.Replace(_PlatzhalterWhere, string.Empty));
+            return HoleAlleFuerFilter(serverParameter, new List<Filterkriterium>());
         }
 
         public virtual ObservableCollection<T> HoleAlleFuerFilter(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien)

@@ -10,20 +10,14 @@ namespace ElvoNex.Datenzugriff
     /// </summary>
     public class KabpSucheMapper : DatenMapper<KabpSuche>, IKabpSucheMapper
     {
-        /// <summary>Ausdruck der Bezeichnung der Position.</summary>
-        protected virtual string _SpalteKabpBezeichnung
-        {
-            get { return "kabp_bezeichnung"; }
-        }
-
         protected override void _DefiniereGenerierteSqlStatements()
         {
-            _SqlSelectSuchergebnis = string.Format(@"
-SELECT kabp_mandant, kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos, kabp_anr, {0} AS kabp_bezeichnung, kabp_menge, kabp_vkist_gesamt, kabp_editdat
+            _SqlSelectSuchergebnis = @"
+SELECT kabp_mandant, kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos, kabp_anr, kabp_bezeichnung, kabp_menge, kabp_vkist_gesamt, kabp_editdat
   FROM dbo.kabp
  WHERE kabp_mandant = @Mandant
-   AND (CONVERT(VARCHAR, kabp_bonnr) LIKE @SuchText OR kabp_anr LIKE @SuchText OR {0} LIKE @SuchText)
- ORDER BY kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos", _SpalteKabpBezeichnung);
+   AND (CONVERT(VARCHAR, kabp_bonnr) LIKE @SuchText OR kabp_anr LIKE @SuchText OR kabp_bezeichnung LIKE @SuchText)
+ ORDER BY kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos";
         }
 
         public ObservableCollection<KabpSuche> HoleAlleFuerSuchText(ServerParameter parameter, string suchText)

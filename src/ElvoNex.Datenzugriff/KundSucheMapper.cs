@@ -14,7 +14,6 @@ namespace ElvoNex.Datenzugriff
         #region Felder
 
         private const string _PlatzhalterAdressart = "<<PlatzhalterAdressart>>";
-        private const string _PlatzhalterTop = "<<PlatzhalterTop>>";
         private const string _NurHauptadresse = " AND adre_ansart = 1";
 
         private bool _MitAllenAdressen;

@@ -73,6 +73,7 @@ namespace ElvoNex.Tools.CsvExport
             {
                 _DateiBasisOperationen.Verschiebe(_TempExportdatei, _Zieldatei);
             }
+            _VerzeichnisBasisOperationen.LoescheVerzeichnis(Path.GetDirectoryName(_TempExportdatei));
         }
 
         private void _SchreibeZeilen()

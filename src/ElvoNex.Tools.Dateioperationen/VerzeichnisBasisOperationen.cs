@@ -8,5 +8,10 @@ namespace ElvoNex.Tools.Dateioperationen
         {
             Directory.CreateDirectory(pfad);
         }
+
+        public void LoescheVerzeichnis(string pfad)
+        {
+            Directory.Delete(pfad, true);
+        }
     }
 }

@@ -33,6 +33,10 @@ namespace SqlServerStandIn
 
         public override int ExecuteNonQuery()
         {
+            if (string.IsNullOrEmpty(CommandText))
+            {
+                throw new InvalidOperationException("CommandText ist nicht gesetzt.");
+            }
             if (CommandType == CommandType.StoredProcedure || _ExecText.IsMatch(CommandText ?? string.Empty))
             {
                 using (var leser = _FuehreProzedurAus()) { }
@@ -79,6 +83,10 @@ namespace SqlServerStandIn
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
+            if (string.IsNullOrEmpty(CommandText))
+            {
+                throw new InvalidOperationException("CommandText ist nicht gesetzt.");
+            }
             if (CommandType == CommandType.StoredProcedure || _ExecText.IsMatch(CommandText ?? string.Empty))
             {
                 return _FuehreProzedurAus();
@@ -118,8 +126,7 @@ namespace SqlServerStandIn
         {
             var namen = _Parameter.Liste.Select(p => _NameMitAt(p.ParameterName)).ToList();
             var befehl = _Sqlite.CreateCommand();
-            befehl.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
-            befehl.CommandText = TSqlUmschreiber.SchreibeUm(_SetzeTabellenfunktionenEin(anweisung, befehl.Transaction), namen, _Sitzung);
+            befehl.CommandText = TSqlUmschreiber.SchreibeUm(_SetzeTabellenfunktionenEin(anweisung), namen, _Sitzung);
             foreach (var parameter in _Parameter.Liste)
             {
                 befehl.Parameters.AddWithValue(_NameMitAt(parameter.ParameterName), WandleFuerSqlite(parameter.Value));
@@ -131,7 +138,7 @@ namespace SqlServerStandIn
         /// Tabellenwertfunktionen ("FROM name()") liegen wie die Prozeduren nur in der echten Datenbank: eine registrierte
         /// liefert ihre Zeilen in eine temporäre Tabelle, die an ihre Stelle tritt; eine nicht registrierte bleibt stehen.
         /// </summary>
-        private string _SetzeTabellenfunktionenEin(string anweisung, SqliteTransaction transaktion)
+        private string _SetzeTabellenfunktionenEin(string anweisung)
         {
             return Regex.Replace(anweisung, @"\bFROM\s+((?:\[?dbo\]?\.)?\[?(\w+)\]?)\s*\(\s*\)", treffer =>
             {
@@ -145,7 +152,6 @@ namespace SqlServerStandIn
                 var spalten = zeilen.Columns.Cast<DataColumn>().Select(c => "[" + c.ColumnName + "]").ToList();
                 using (var befehl = _Sqlite.CreateCommand())
                 {
-                    befehl.Transaction = transaktion;
                     befehl.CommandText = "DROP TABLE IF EXISTS temp." + tabelle + "; CREATE TEMP TABLE " + tabelle + " (" + string.Join(", ", spalten) + ");";
                     befehl.ExecuteNonQuery();
                     befehl.CommandText = "INSERT INTO " + tabelle + " VALUES (" + string.Join(", ", spalten.Select((c, i) => "@w" + i)) + ")";
@@ -180,7 +186,6 @@ namespace SqlServerStandIn
 
             using (var protokoll = _Sqlite.CreateCommand())
             {
-                protokoll.Transaction = (DbTransaction as StandInTransaktion)?.Sqlite;
                 protokoll.CommandText = "INSERT INTO __prozeduraufrufe (prozedur, parameter) VALUES (@p, @w)";
                 protokoll.Parameters.AddWithValue("@p", SqlServerStandInFabrik._NormalisiereProzedurName(name));
                 protokoll.Parameters.AddWithValue("@w", string.Join("; ", werte.Select(w => w.Key + "=" + _AlsText(w.Value))));

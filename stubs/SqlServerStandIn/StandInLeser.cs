@@ -91,7 +91,6 @@ namespace SqlServerStandIn
             }
             using (var befehl = _Befehl.Connection.CreateCommand())
             {
-                befehl.Transaction = _Befehl.Transaction;
                 befehl.CommandText = "SELECT p.type FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table' AND p.name = @spalte COLLATE NOCASE LIMIT 1";
                 befehl.Parameters.AddWithValue("@spalte", treffer.Groups[1].Value);
                 return _ClrTypFuer(befehl.ExecuteScalar() as string);

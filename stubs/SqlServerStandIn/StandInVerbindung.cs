@@ -39,26 +39,9 @@ namespace SqlServerStandIn
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
-            return new StandInTransaktion(this, Sqlite.BeginTransaction());
+            throw new System.NotSupportedException("Transaktionen");
         }
 
         protected override DbCommand CreateDbCommand() => new StandInBefehl { Connection = this };
-    }
-
-    internal sealed class StandInTransaktion : DbTransaction
-    {
-        private readonly StandInVerbindung _Verbindung;
-        internal readonly SqliteTransaction Sqlite;
-
-        public StandInTransaktion(StandInVerbindung verbindung, SqliteTransaction transaktion)
-        {
-            _Verbindung = verbindung;
-            Sqlite = transaktion;
-        }
-
-        public override IsolationLevel IsolationLevel => Sqlite.IsolationLevel;
-        protected override DbConnection DbConnection => _Verbindung;
-        public override void Commit() => Sqlite.Commit();
-        public override void Rollback() => Sqlite.Rollback();
     }
 }

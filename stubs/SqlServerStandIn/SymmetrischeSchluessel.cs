@@ -11,15 +11,13 @@ using System.Text;
 
 namespace SqlServerStandIn
 {
-    /// <summary>Eine Anweisung OPEN SYMMETRIC KEY … bzw. CLOSE SYMMETRIC KEY … / CLOSE ALL SYMMETRIC KEYS.</summary>
+    /// <summary>Eine Anweisung OPEN SYMMETRIC KEY … bzw. CLOSE SYMMETRIC KEY ….</summary>
     public sealed class Schluesselanweisung
     {
         public bool Oeffnen { get; set; }
 
-        /// <summary>Name des Schlüssels; null bei CLOSE ALL SYMMETRIC KEYS.</summary>
+        /// <summary>Name des Schlüssels.</summary>
         public string Schluessel { get; set; }
-
-        public string Zertifikat { get; set; }
     }
 
     /// <summary>Ein Teil eines Batches: SQL oder eine Schlüsselanweisung.</summary>
@@ -59,10 +57,6 @@ namespace SqlServerStandIn
                 if (anweisung.Oeffnen)
                 {
                     offen.Add(Normalisiere(anweisung.Schluessel));
-                }
-                else if (anweisung.Schluessel == null)
-                {
-                    offen.Clear();
                 }
                 else
                 {

@@ -29,8 +29,6 @@ namespace SqlServerStandIn
             verbindung.CreateFunction("TSQL_TEXT", (object wert) => _AlsText(wert));
             verbindung.CreateFunction("TSQL_DATEPART", (string teil, object wert) => _AlsDatum(wert) is DateTime datum ? (long?)_Datumsteil(teil, datum) : null);
             verbindung.CreateFunction("TSQL_DATEADD", (string teil, long anzahl, object wert) => _AlsDatum(wert) is DateTime datum ? _Addiere(teil, anzahl, datum).ToString(DatumsFormat, CultureInfo.InvariantCulture) : null);
-            verbindung.CreateFunction("YEAR", (object wert) => _AlsDatum(wert)?.Year);
-            verbindung.CreateFunction("MONTH", (object wert) => _AlsDatum(wert)?.Month);
             verbindung.CreateFunction("DATEDIFF", (string einheit, object von, object bis) => _Datumsdifferenz(einheit, _AlsDatum(von), _AlsDatum(bis)));
             verbindung.CreateFunction("KEY_GUID", (string name) => name == null ? null : SymmetrischeSchluessel.GuidFuer(name).ToString("D").ToUpperInvariant());
             verbindung.CreateFunction("TSQL_ENCRYPTBYKEY", (long sitzung, object keyGuid, object wert) => SymmetrischeSchluessel.Verschluessele(sitzung, keyGuid, wert));
@@ -79,40 +77,24 @@ namespace SqlServerStandIn
             return regex.ToString();
         }
 
-        /// <summary>Der Teil eines Datums wie DATEPART in SQL Server (Woche und Wochentag mit Sonntag als erstem Tag).</summary>
+        /// <summary>Der Teil eines Datums wie DATEPART in SQL Server; die Bibliothek fragt nur das Jahr ab.</summary>
         private static long _Datumsteil(string teil, DateTime datum)
         {
-            switch (teil.ToLowerInvariant())
-            {
-                case "year": case "yy": case "yyyy": return datum.Year;
-                case "quarter": case "qq": case "q": return (datum.Month - 1) / 3 + 1;
-                case "month": case "mm": case "m": return datum.Month;
-                case "dayofyear": case "dy": case "y": return datum.DayOfYear;
-                case "day": case "dd": case "d": return datum.Day;
-                case "week": case "wk": case "ww": return CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(datum, CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
-                case "weekday": case "dw": return (int)datum.DayOfWeek + 1;
-                case "hour": case "hh": return datum.Hour;
-                case "minute": case "mi": case "n": return datum.Minute;
-                case "second": case "ss": case "s": return datum.Second;
-                case "millisecond": case "ms": return datum.Millisecond;
-                default: throw new ArgumentException("DATEPART: " + teil);
-            }
+            _PruefeEinheit("DATEPART", teil, "YEAR");
+            return datum.Year;
         }
 
         private static DateTime _Addiere(string teil, long anzahl, DateTime datum)
         {
-            switch (teil.ToLowerInvariant())
+            _PruefeEinheit("DATEADD", teil, "DAY");
+            return datum.AddDays(anzahl);
+        }
+
+        private static void _PruefeEinheit(string funktion, string einheit, string unterstuetzt)
+        {
+            if (!string.Equals(einheit, unterstuetzt, StringComparison.OrdinalIgnoreCase))
             {
-                case "year": case "yy": case "yyyy": return datum.AddYears((int)anzahl);
-                case "quarter": case "qq": case "q": return datum.AddMonths(3 * (int)anzahl);
-                case "month": case "mm": case "m": return datum.AddMonths((int)anzahl);
-                case "dayofyear": case "dy": case "y": case "day": case "dd": case "d": case "weekday": case "dw": return datum.AddDays(anzahl);
-                case "week": case "wk": case "ww": return datum.AddDays(7 * anzahl);
-                case "hour": case "hh": return datum.AddHours(anzahl);
-                case "minute": case "mi": case "n": return datum.AddMinutes(anzahl);
-                case "second": case "ss": case "s": return datum.AddSeconds(anzahl);
-                case "millisecond": case "ms": return datum.AddMilliseconds(anzahl);
-                default: throw new ArgumentException("DATEADD: " + teil);
+                throw new NotSupportedException(funktion + " " + einheit);
             }
         }
 
@@ -137,13 +119,8 @@ namespace SqlServerStandIn
         private static long? _Datumsdifferenz(string einheit, DateTime? von, DateTime? bis)
         {
             if (von == null || bis == null) return null;
-            switch (einheit.ToUpperInvariant())
-            {
-                case "DAY": case "DD": case "D": return (long)(bis.Value.Date - von.Value.Date).TotalDays;
-                case "MONTH": case "MM": case "M": return (bis.Value.Year - von.Value.Year) * 12L + bis.Value.Month - von.Value.Month;
-                case "YEAR": case "YY": case "YYYY": return bis.Value.Year - von.Value.Year;
-                default: throw new NotSupportedException("DATEDIFF " + einheit);
-            }
+            _PruefeEinheit("DATEDIFF", einheit, "DAY");
+            return (long)(bis.Value.Date - von.Value.Date).TotalDays;
         }
 
         private static string _TextMitStil(object wert, long stil)
@@ -153,15 +130,11 @@ namespace SqlServerStandIn
             {
                 return Convert.ToString(wert, CultureInfo.InvariantCulture);
             }
-            switch (stil)
+            if (stil != 104)
             {
-                case 103: return datum.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-                case 104: return datum.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture);
-                case 108: return datum.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
-                case 112: return datum.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
-                case 23: return datum.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-                default: return datum.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                throw new NotSupportedException("CONVERT Stil " + stil);
             }
+            return datum.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -19,7 +19,6 @@ namespace SqlServerStandIn
             string code = _Maskiere(sql, literale);
             code = Regex.Replace(code, @"\bBEGIN\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "SAVEPOINT tsql_transaktion", _Optionen);
             code = Regex.Replace(code, @"\bCOMMIT\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "RELEASE tsql_transaktion", _Optionen);
-            code = Regex.Replace(code, @"\bROLLBACK\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "ROLLBACK TO tsql_transaktion", _Optionen);
             code = Regex.Replace(code, @"\b(?:NON)?CLUSTERED\b", "", _Optionen);
             code = _SchreibeVariablenUm(code);
             code = Regex.Replace(code, @"\b(ENCRYPTBYKEY|DECRYPTBYKEY)\s*\(", m => "TSQL_" + m.Groups[1].Value.ToUpperInvariant() + "(" + sitzung + ", ", _Optionen);
@@ -40,7 +39,7 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", _Optionen);
             code = _SchreibeTextverkettungUm(code);
             code = Regex.Replace(code, @"\b(DATEPART|DATEADD)\s*\(\s*(\w+)\s*,", "TSQL_$1('$2',", _Optionen);
-            code = Regex.Replace(code, @"\b(n?varchar|varbinary)\s*\(\s*max\s*\)", "$1", _Optionen);
+            code = Regex.Replace(code, @"\b(n?varchar)\s*\(\s*max\s*\)", "$1", _Optionen);
             code = Regex.Replace(code, @"\bDATEDIFF\s*\(\s*(\w+)\s*,", "DATEDIFF('$1',", _Optionen);
             code = _SchreibeConvertUm(code);
             code = _QualifiziereJoinSpalten(code);
@@ -60,12 +59,12 @@ namespace SqlServerStandIn
         }
 
         private static readonly Regex _Schluesselanweisung = new Regex(
-            @"\b(?:OPEN\s+SYMMETRIC\s+KEY\s+(?<oeffnen>\[[^\]]+\]|\w+)\s+DECRYPTION\s+BY\s+CERTIFICATE\s+(?<zertifikat>\[[^\]]+\]|\w+)"
-            + @"|CLOSE\s+(?:SYMMETRIC\s+KEY\s+(?<schliessen>\[[^\]]+\]|\w+)|(?<alle>ALL\s+SYMMETRIC\s+KEYS)))\s*;?", _Optionen);
+            @"\b(?:OPEN\s+SYMMETRIC\s+KEY\s+(?<oeffnen>\[[^\]]+\]|\w+)\s+DECRYPTION\s+BY\s+CERTIFICATE\s+(?:\[[^\]]+\]|\w+)"
+            + @"|CLOSE\s+SYMMETRIC\s+KEY\s+(?<schliessen>\[[^\]]+\]|\w+))\s*;?", _Optionen);
 
         /// <summary>
         /// Zerlegt einen Batch an seinen Anweisungen OPEN SYMMETRIC KEY … DECRYPTION BY CERTIFICATE … und
-        /// CLOSE SYMMETRIC KEY … / CLOSE ALL SYMMETRIC KEYS in der Reihenfolge des Textes; Teile ohne Anweisung entfallen.
+        /// CLOSE SYMMETRIC KEY … in der Reihenfolge des Textes; Teile ohne Anweisung entfallen.
         /// </summary>
         public static List<Batchteil> ZerlegeUmSchluesselanweisungen(string sql)
         {
@@ -81,9 +80,7 @@ namespace SqlServerStandIn
                     Anweisung = new Schluesselanweisung
                     {
                         Oeffnen = treffer.Groups["oeffnen"].Success,
-                        Schluessel = treffer.Groups["oeffnen"].Success ? treffer.Groups["oeffnen"].Value
-                                   : treffer.Groups["alle"].Success ? null : treffer.Groups["schliessen"].Value,
-                        Zertifikat = treffer.Groups["zertifikat"].Success ? treffer.Groups["zertifikat"].Value : null
+                        Schluessel = treffer.Groups["oeffnen"].Success ? treffer.Groups["oeffnen"].Value : treffer.Groups["schliessen"].Value
                     }
                 });
                 ab = treffer.Index + treffer.Length;
@@ -334,14 +331,14 @@ namespace SqlServerStandIn
             }
         }
 
-        private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP|SAVEPOINT|RELEASE|ROLLBACK)\b|SET\s+@)", _Optionen);
+        private static readonly Regex _Anweisungsbeginn = new Regex(@"^\s*(?:(?:DECLARE|SELECT|INSERT|UPDATE|DELETE|DROP|SAVEPOINT|RELEASE)\b)", _Optionen);
         private static readonly Regex _BlockBeginn = new Regex(@"^\s*BEGIN\s*;?\s*$", _Optionen);
         private static readonly Regex _BlockEnde = new Regex(@"^\s*END\s*;?\s*$", _Optionen);
         private const char _Block = '\u0002';
         private static int _Bedingungsnummer;
 
         /// <summary>
-        /// Lokale Variablen eines Batches (DECLARE @x typ, SELECT @x = …, SET @x = …) als einzeilige temporäre Tabellen;
+        /// Lokale Variablen eines Batches (DECLARE @x typ, SELECT @x = …) als einzeilige temporäre Tabellen;
         /// jede Anweisung beginnt dabei auf einer eigenen Zeile.
         /// </summary>
         private static string _SchreibeVariablenUm(string code)
@@ -435,18 +432,17 @@ namespace SqlServerStandIn
                 {
                     continue;
                 }
-                var zuweisung = Regex.Match(anweisung, @"^(SELECT|SET)\s+@(\w+)\s*=(?!=)(.*)$", _Optionen | RegexOptions.Singleline);
+                var zuweisung = Regex.Match(anweisung, @"^SELECT\s+@(\w+)\s*=(?!=)(.*)$", _Optionen | RegexOptions.Singleline);
                 string text;
                 if (Regex.IsMatch(anweisung, @"^DECLARE\b", _Optionen))
                 {
                     text = string.Concat(Regex.Matches(anweisung, @"@(\w+)").Cast<Match>().Select(m =>
                         "DROP TABLE IF EXISTS temp.[__var_" + m.Groups[1].Value + "]; CREATE TEMP TABLE [__var_" + m.Groups[1].Value + "] (v); INSERT INTO [__var_" + m.Groups[1].Value + "] VALUES (NULL); "));
                 }
-                else if (zuweisung.Success && variablen.Contains(zuweisung.Groups[2].Value, StringComparer.OrdinalIgnoreCase))
+                else if (zuweisung.Success && variablen.Contains(zuweisung.Groups[1].Value, StringComparer.OrdinalIgnoreCase))
                 {
-                    string ausdruck = _ErsetzeVariablen(zuweisung.Groups[3].Value, variablen);
-                    string wert = zuweisung.Groups[1].Value.Equals("SET", StringComparison.OrdinalIgnoreCase) ? ausdruck : "SELECT " + ausdruck;
-                    text = "UPDATE [__var_" + zuweisung.Groups[2].Value + "] SET v = (" + wert + "); ";
+                    string ausdruck = _ErsetzeVariablen(zuweisung.Groups[2].Value, variablen);
+                    text = "UPDATE [__var_" + zuweisung.Groups[1].Value + "] SET v = (SELECT " + ausdruck + "); ";
                 }
                 else
                 {
@@ -494,7 +490,7 @@ namespace SqlServerStandIn
         /// <summary>Lässt eine Anweisung nur wirken, wenn der Wächter zutrifft.</summary>
         private static string _Bewache(string anweisung, string waechter)
         {
-            if (Regex.IsMatch(anweisung, @"^(?:DROP|CREATE|SAVEPOINT|RELEASE|ROLLBACK)\b", _Optionen))
+            if (Regex.IsMatch(anweisung, @"^(?:DROP|CREATE|SAVEPOINT|RELEASE)\b", _Optionen))
             {
                 return anweisung;
             }

@@ -13,6 +13,7 @@ namespace ElvoNex.Datenzugriff.Tests
     /// </summary>
     public class AuswertungsMapperTests
     {
+        private const string _Monat = "CONVERT(INT, SUBSTRING(CONVERT(CHAR(10), bkor_budat, 104), 4, 2))";
         private const string _FiliJoin = "JOIN dbo.fili ON fili_mandant = @Mandant AND fili_key_fili = data_key_fili";
 
         private static readonly List<Auswertungsgruppierungsebene> _NachFiliale = new List<Auswertungsgruppierungsebene>
@@ -104,14 +105,14 @@ namespace ElvoNex.Datenzugriff.Tests
             LegeTabelleAn("data_key_fili int, data_monat int", vorgaenge);
             foreach (IAuswertungsvorgang vorgang in vorgaenge)
             {
-                FuelleAus(vorgang, "data_key_fili, data_monat", "bkor_key_fili, MONTH(bkor_budat)", "bkor_key_fili, MONTH(bkor_budat)");
+                FuelleAus(vorgang, "data_key_fili, data_monat", "bkor_key_fili, " + _Monat, "bkor_key_fili, " + _Monat);
             }
             var ebenen = new List<Auswertungsgruppierungsebene>
             {
                 new Auswertungsgruppierungsebene { EbenenTyp = GruppierungsebeneTyp.Filiale, SpaltennameFuerBezeichnung = "fili_kurz" },
                 new Auswertungsgruppierungsebene { EbenenTyp = GruppierungsebeneTyp.Monat, SpaltennameImErgebnis = "data_monat" }
             };
-            var mapper = new UabMapper(ReduzierungsBerechnung.VkIstZuVkAkt, new AuswertungsdatenBerechner(), AuswertungsdatenBerechner.BerechnungsartNetto);
+            var mapper = new UabMapper(ReduzierungsBerechnung.VkIstZuVkAkt, new AuswertungsdatenBerechner(), 0);
 
             IList<UabAbbildung> daten = mapper.ErmittleAuswertungsdaten(TestDatenbank.Parameter,
                 Select("fili_kurz, data_monat", "data_key_fili, fili_kurz, data_monat", _FiliJoin, vorgaenge), MandantParameter(), ebenen, null);
@@ -191,7 +192,7 @@ namespace ElvoNex.Datenzugriff.Tests
             var umsatz = Vorgang(SpaltenlistenTyp.Verkaufswerte, AuswertungsvorgangTyp.Verkaufswerte, "BLK_U_", Zeitraum);
             var eingang = Vorgang(SpaltenlistenTyp.Bestandswerte, AuswertungsvorgangTyp.Wareneingaenge, "BLK_W_", Zeitraum);
             LegeTabelleAn("data_key_agru int, data_jahr int, data_monat int", umsatz, eingang);
-            const string monate = "bkor_key_agru, YEAR(bkor_budat), MONTH(bkor_budat)";
+            const string monate = "bkor_key_agru, DATEPART(YEAR, bkor_budat), " + _Monat;
             FuelleAus(umsatz, "data_key_agru, data_jahr, data_monat", monate, monate);
             FuelleAus(eingang, "data_key_agru, data_jahr, data_monat", monate, monate,
                 new List<Filterkriterium> { new Filterkriterium { Tabellenfeld = "bkor_buchart", Operator = Operator.Gleich, Wert = 1 } });

@@ -40,6 +40,9 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.EndsWith(";\"Onlineshop Bezeichnung\";\"Onlineshop Größengang\";\"Onlineshop Beschreibung\"", zeilen[0]);
             Assert.Equal("\"100\";\"Hemd\";\"Hemden \"\"Slim\"\"\";\"G1\";\"Konfektion\";;;;;\"R\";\"Mode\";1;\"voll\";19;2,5;\"P1\";\"Sommer\";01.06.2026;;;;3;", zeilen[1]);
             Assert.Equal("\"200\";;\"Hosen\";;;;;;;;;;;;;;;;;;;0;", zeilen[2]);
+
+            var unbekannteSpalte = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "wgru_unbekannt", "1") };
+            Assert.Contains("wgru_unbekannt", new WarengruppeMapper().ErmittelUndSchreibeDaten(TestDatenbank.Parameter, unbekannteSpalte, _Datei("fehler.csv")).ToString());
         }
 
         [Fact]

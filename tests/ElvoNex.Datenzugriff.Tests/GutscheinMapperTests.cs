@@ -35,7 +35,7 @@ namespace ElvoNex.Datenzugriff.Tests
             });
             TestDatenbank.Fuehre("UPDATE dbo.guts SET guts_betrag_eingeloest = 0");
 
-            var gelesen = mapper.HoleAlleFuerFilter(TestDatenbank.Parameter, new List<Filterkriterium>());
+            var gelesen = mapper.HoleAlle(TestDatenbank.Parameter);
             Assert.Equal(new[] { "0002", "GS0001" }, gelesen.Select(g => g.Nummer));
             Assert.Equal(("", "Abgelaufen", 10.5m), (gelesen[0].Vorsatz, gelesen[0].GutscheinStatusText, gelesen[0].RestBetrag));
             Assert.Equal(("GS", "Freigegeben", "Geschenkgutschein", 12m, "kasse1"), (gelesen[1].Vorsatz, gelesen[1].GutscheinStatusText, gelesen[1].GutscheinArtBezeichnung, gelesen[1].Filiale, gelesen[1].ErzeugtVonText));

@@ -64,7 +64,6 @@ namespace GlobaleDefinitionen.Extensions
         {
             return text == null || string.IsNullOrEmpty(teil) ? text : text.Replace(teil, string.Empty);
         }
-    
 
         /// <summary>
         /// Formatiert den Text nach der Maske: jedes '#' nimmt das nächste Zeichen des Texts (ohne Leerzeichen) auf,
