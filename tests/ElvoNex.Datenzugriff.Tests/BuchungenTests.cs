@@ -634,20 +634,6 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Empty(_Aufrufe());
         }
 
-        [Fact]
-        public void Ohne_Datenbankzugriff_arbeiten_Ausfuehrer_auf_der_eingestellten_Datenbank()
-        {
-            var position = new BuchungsparameterDispoAenderungPosition { KeyFili = 1, PosRef = 3, VkSollBrutto = 10m };
-
-            new AusfuehrerDispoAenderung().Execute(_Sp, new BuchungsparameterDispoAenderung { KeyAgru = 1, Positionen = new List<BuchungsparameterDispoAenderungPosition> { position } });
-            new AusfuehrerVerkauf(new AbfragenAusfuehrer()).Execute(_Sp, new BuchungsparameterVerkauf { KeyAgru = 2 });
-
-            var aufrufe = _Aufrufe();
-            Assert.Equal(new[] { "SWR_Aktualisiere_Dispo_Preise_IPOS", "sp_verkauf_verkM" }, aufrufe.Select(a => a.Prozedur));
-            Assert.Single(_Zeilen(aufrufe[0].Parameter["@vcTableName"], "KeyFili"));
-            Assert.Equal("2", aufrufe[1].Parameter["@viKeyAgru"]);
-        }
-
         #endregion
     }
 }

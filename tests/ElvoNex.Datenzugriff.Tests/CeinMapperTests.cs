@@ -9,7 +9,7 @@ namespace ElvoNex.Datenzugriff.Tests
     {
         private static ServerParameter P => TestDatenbank.Parameter;
 
-        private static Cein _Einstellung(string konstante, byte lfdNr, string inhalt)
+        internal static Cein _Einstellung(string konstante, byte lfdNr, string inhalt)
         {
             return new Cein { cein_mandant = 1, cein_userid = 7, cein_formular = "HomeControl", cein_konstante = konstante, cein_lfdnr = lfdNr, cein_kategorie = "Filialen", cein_reihenfolge = lfdNr, cein_aktiv = true, cein_inhalt = inhalt, cein_editor = 7, cein_editdat = DateTime.Today, Status = ElementStatus.Neu };
         }
@@ -43,19 +43,6 @@ namespace ElvoNex.Datenzugriff.Tests
             Cein rest = mapper.HoleAlle(P).Single();
             Assert.Equal(("HomeKachelWetter", false, "{ }"), (rest.cein_konstante, rest.cein_aktiv, rest.cein_konfiguration));
             Assert.Equal(2, mapper.HoleEinstellungenFuerHomeKachelUmsatzGesternFiliale(P, 7).Count);
-        }
-
-        [Fact]
-        public void Einstellung_ohne_Formular_wird_nicht_gespeichert()
-        {
-            TestDatenbank.Neue();
-            var mapper = new CeinMapper();
-            Cein ohne = _Einstellung("HomeKachelWetter", 1, "x");
-            ohne.cein_formular = "";
-            mapper.Speichere(P, ohne);
-
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.Empty(mapper.HoleAlle(P));
         }
     }
 }

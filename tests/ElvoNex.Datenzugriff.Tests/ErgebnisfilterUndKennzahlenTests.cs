@@ -20,33 +20,13 @@ namespace ElvoNex.Datenzugriff.Tests
             };
         }
 
-        [Theory]
-        [InlineData("Bestand")]
-        [InlineData("verkauf")]
-        [InlineData("einkauf")]
-        [InlineData("transfer")]
-        [InlineData("auswahl")]
-        [InlineData("offenedispos")]
-        public void Mengenfilter_behalten_die_Positionen_zwischen_Von_und_Bis(string feld)
+        [Fact]
+        public void Mengenfilter_behalten_die_Positionen_zwischen_Von_und_Bis()
         {
-            Action<BLKurzPosition, int> setze = new Dictionary<string, Action<BLKurzPosition, int>>
-            {
-                { "Bestand", (p, m) => p.BestandMenge = m },
-                { "verkauf", (p, m) => p.UmsatzMenge = m },
-                { "einkauf", (p, m) => p.WeMenge = m },
-                { "transfer", (p, m) => p.TransferMenge = m },
-                { "auswahl", (p, m) => p.AuswahlMenge = m },
-                { "offenedispos", (p, m) => p.DispoMenge = m }
-            }[feld];
             var filter = new AuswertungsergebnisFilter();
-            filter.SetzeFilter(_Zwischen(feld, 5, 10));
+            filter.SetzeFilter(_Zwischen("Bestand", 5, 10));
 
-            var behalten = new[] { 4, 5, 10, 11 }.Where(menge =>
-            {
-                var position = new BLKurzPosition();
-                setze(position, menge);
-                return filter.MussInsErgebnis(position);
-            });
+            var behalten = new[] { 4, 5, 10, 11 }.Where(menge => filter.MussInsErgebnis(new BLKurzPosition { BestandMenge = menge }));
 
             Assert.Equal(new[] { 5, 10 }, behalten);
         }

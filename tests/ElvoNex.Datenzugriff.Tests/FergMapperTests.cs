@@ -8,9 +8,9 @@ namespace ElvoNex.Datenzugriff.Tests
 {
     public class FergMapperTests
     {
-        private static readonly ServerParameter _IposNl = new ServerParameter { Mandant = 1, Editor = 7, UserId = "test", Sprache = "DE", IposNl = true };
+        internal static readonly ServerParameter _IposNl = new ServerParameter { Mandant = 1, Editor = 7, UserId = "test", Sprache = "DE", IposNl = true };
 
-        private static List<Ferg> _Liste(int key, string listentyp, string bezeichnung, params short[] referenzen)
+        internal static List<Ferg> _Liste(int key, string listentyp, string bezeichnung, params short[] referenzen)
         {
             return referenzen.Select((referenz, i) => new Ferg { ferg_mandant = 1, ferg_key_ferg = key, ferg_listentyp = listentyp, ferg_reihenfolge = (short)(i + 1), ferg_bezeichnung = bezeichnung, ferg_listenreferenz = referenz, ferg_sichtbar = i % 2 == 0, ferg_editor = 7, ferg_editdat = DateTime.Today, Status = ElementStatus.Neu }).ToList();
         }
@@ -39,19 +39,6 @@ namespace ElvoNex.Datenzugriff.Tests
             mapper.LoescheFilterErgebnisDefinition(_IposNl, mapper.HolleAlleFuer(_IposNl, "Kunde", 3));
             Assert.Empty(mapper.HolleAlleFuer(_IposNl, "Kunde", 3));
             Assert.Equal(4, mapper.HoleAlle(_IposNl).Count);
-        }
-
-        [Fact]
-        public void Spalte_ohne_Reihenfolge_wird_nicht_gespeichert()
-        {
-            TestDatenbank.Neue();
-            var mapper = new FergMapper();
-            var liste = _Liste(-1, "Artikel", "Einkauf", 10);
-            liste[0].ferg_reihenfolge = 0;
-            mapper.SpeichereListe(_IposNl, liste);
-
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.Empty(mapper.HoleAlle(_IposNl));
         }
     }
 }

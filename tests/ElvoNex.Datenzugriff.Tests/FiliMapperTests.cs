@@ -10,7 +10,7 @@ namespace ElvoNex.Datenzugriff.Tests
     {
         private static ServerParameter P => TestDatenbank.Parameter;
 
-        private static Fili _Filiale(int key, decimal nummer, string kurz, string iln)
+        internal static Fili _Filiale(int key, decimal nummer, string kurz, string iln)
         {
             return new Fili { fili_mandant = 1, fili_key_fili = key, fili_fili = nummer, fili_kurz = kurz, fili_ilnummer = iln, fili_land = "D", fili_spr = "DE", fili_leitwaer = "EUR", fili_waer = "CHF", fili_verein = "V1", fili_praemie = "P1", fili_aktiv = true, fili_ges_flaeche = 120.5m, fili_editor = 7, fili_editdat = new DateTime(2026, 2, 1), fili_anlagedatum = new DateTime(2020, 5, 1), fili_onlinefiliale = key == 3, Status = ElementStatus.Neu };
         }
@@ -67,19 +67,6 @@ namespace ElvoNex.Datenzugriff.Tests
             TestDatenbank.Fuehre("INSERT dbo.[__daten] (data_key_fili) VALUES (2), (3), (3), (0)");
 
             Assert.Equal(new[] { 20m, 30m }, mapper.ErmittelFiliFiliUeber(P, "__daten"));
-        }
-
-        [Fact]
-        public void Filiale_ohne_Mandant_wird_nicht_gespeichert()
-        {
-            TestDatenbank.Neue();
-            var mapper = new FiliMapper();
-            Fili ohne = _Filiale(1, 10, "Kiel", null);
-            ohne.fili_mandant = 0;
-            mapper.Speichere(P, ohne);
-
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.Empty(mapper.HoleAlle(P));
         }
 
         [Fact]

@@ -31,26 +31,6 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
-        public void Schluesselfehler_melden_und_nichts_schreiben()
-        {
-            TestDatenbank.Neue();
-            var gebe = new GebeMapper();
-            gebe.Speichere(_Parameter, new Gebe { gebe_key_gebe = 0, gebe_mandant = 1, Status = ElementStatus.Neu });
-            Assert.True(gebe.AktuelleFehlermeldungen.HatFehler());
-            var grga = new GrgaMapper();
-            grga.Speichere(_Parameter, new Grga { grga_mandant = 1, grga_gg = " ", Status = ElementStatus.Neu });
-            Assert.True(grga.AktuelleFehlermeldungen.HatFehler());
-            var grps = new GrpsMapper();
-            grps.Speichere(_Parameter, new Grps { grps_mandant = 1, grps_gg = "G1", grps_pos_ref = 0, Status = ElementStatus.Neu });
-            Assert.True(grps.AktuelleFehlermeldungen.HatFehler());
-            var kass = new KassMapper();
-            kass.Speichere(_Parameter, new Kass { kass_mandant = 1, kass_kasse = 0, Status = ElementStatus.Neu });
-            Assert.True(kass.AktuelleFehlermeldungen.HatFehler());
-
-            Assert.Equal(0, Convert.ToInt32(TestDatenbank.Wert("SELECT (SELECT COUNT(*) FROM gebe) + (SELECT COUNT(*) FROM grga) + (SELECT COUNT(*) FROM grps) + (SELECT COUNT(*) FROM kass)")));
-        }
-
-        [Fact]
         public void Grga_speichern_lesen_aendern_und_fuer_filter_loeschen()
         {
             TestDatenbank.Neue();

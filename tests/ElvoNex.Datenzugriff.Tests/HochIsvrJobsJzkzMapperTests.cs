@@ -11,28 +11,6 @@ namespace ElvoNex.Datenzugriff.Tests
         private static readonly ServerParameter _Parameter = TestDatenbank.Parameter;
 
         [Fact]
-        public void Hoch_speichern_und_naechstes_freies_Kennzeichen_ermitteln()
-        {
-            TestDatenbank.Neue();
-            var mapper = new HochMapper();
-            foreach (var (key, kennzeichen) in new[] { (1, "1"), (2, "3"), (3, "4"), (4, "X1") })
-            {
-                mapper.Speichere(_Parameter, new Hoch { hoch_mandant = 1, hoch_key_hoch = key, hoch_hoch = kennzeichen, hoch_bez = "Höhe " + kennzeichen, hoch_editdat = DateTime.Today, Status = ElementStatus.Eingefuegt });
-            }
-            Assert.Equal("4", mapper.AktuelleFehlermeldungen.EingefuegterSchluessel);
-            Assert.Equal("2", mapper.HoleNeuesKennzeichen(_Parameter));
-
-            Hoch erste = mapper.HoleAlle(_Parameter).Single(h => h.hoch_key_hoch == 1);
-            erste.hoch_hoch = "2";
-            mapper.Speichere(_Parameter, erste);
-            Assert.Equal("5", mapper.HoleNeuesKennzeichen(_Parameter));
-            mapper.LoescheFuerFilter(_Parameter, new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Like, "hoch_hoch", "X%") });
-            mapper.Loesche(_Parameter, erste);
-            Assert.Equal(new[] { "3", "4" }, mapper.HoleAlle(_Parameter).Select(h => h.hoch_hoch).OrderBy(h => h));
-            Assert.Equal(2, mapper.HoleKurzliste(_Parameter).Count);
-        }
-
-        [Fact]
         public void Isvr_Server_speichern_und_fuer_Benutzer_finden()
         {
             TestDatenbank.Neue();

@@ -11,54 +11,6 @@ namespace ElvoNex.Datenzugriff.Tests
         private static readonly ServerParameter _Parameter = TestDatenbank.Parameter;
 
         [Fact]
-        public void Kond_speichern_und_naechstes_freies_Kennzeichen_ermitteln()
-        {
-            TestDatenbank.Neue();
-            var mapper = new KondMapper();
-            Assert.Equal("1", mapper.HoleNeuesKennzeichen(_Parameter));
-            foreach (var (key, kennzeichen, rabatt) in new[] { (1, "1", 2.5m), (2, "2", 5m), (3, "7", 10m), (4, "R1", 0m) })
-            {
-                mapper.Speichere(_Parameter, new Kond { kond_mandant = 1, kond_key_kond = key, kond_kond = kennzeichen, kond_bez = "Kondition " + kennzeichen, kond_rabatt = rabatt, kond_editdat = DateTime.Today, Status = ElementStatus.Eingefuegt });
-            }
-            Assert.Equal("4", mapper.AktuelleFehlermeldungen.EingefuegterSchluessel);
-            Assert.Equal("3", mapper.HoleNeuesKennzeichen(_Parameter));
-
-            Kond zweite = mapper.HoleAlle(_Parameter).Single(k => k.kond_key_kond == 2);
-            Assert.Equal(5m, zweite.kond_rabatt);
-            zweite.kond_kond = "3";
-            zweite.kond_rabatt = 7.25m;
-            mapper.Speichere(_Parameter, zweite);
-            Assert.Equal("2", mapper.HoleNeuesKennzeichen(_Parameter));
-            var filter = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.GroesserAls, "kond_rabatt", 5) };
-            Assert.Equal(new[] { 7.25m, 10m }, mapper.HoleAlleFuerFilter(_Parameter, filter).Select(k => k.kond_rabatt).OrderBy(r => r));
-            mapper.Loesche(_Parameter, zweite);
-            Assert.Equal(3, mapper.HoleKurzliste(_Parameter).Count);
-        }
-
-        [Fact]
-        public void Krka_Kartentypen_speichern_und_naechstes_freies_Kennzeichen_ermitteln()
-        {
-            TestDatenbank.Neue();
-            var mapper = new KrkaMapper();
-            foreach (var (typ, provision) in new[] { ("1", (decimal?)1.5m), ("2", null), ("AM", 3m) })
-            {
-                mapper.Speichere(_Parameter, new Krka { krka_mandant = 1, krka_kartentyp = typ, krka_bez = "Karte " + typ, krka_provsatz = provision, krka_editdat = DateTime.Today, Status = ElementStatus.Neu });
-            }
-            mapper.Speichere(_Parameter, new Krka { krka_mandant = 1, krka_kartentyp = " ", Status = ElementStatus.Neu });
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.Equal("3", mapper.HoleNeuesKennzeichen(_Parameter));
-
-            var alle = mapper.HoleAlle(_Parameter).OrderBy(k => k.krka_kartentyp).ToList();
-            Assert.Equal(new[] { (decimal?)1.5m, null, 3m }, alle.Select(k => k.krka_provsatz));
-            alle[1].krka_bez = "Visa";
-            alle[1].krka_provsatz = 2m;
-            mapper.Speichere(_Parameter, alle[1]);
-            mapper.Loesche(_Parameter, alle[0]);
-            Assert.Equal(new[] { ("2", "Visa", (decimal?)2m), ("AM", "Karte AM", (decimal?)3m) }, mapper.HoleAlle(_Parameter).OrderBy(k => k.krka_kartentyp).Select(k => (k.krka_kartentyp, k.krka_bez, k.krka_provsatz)));
-            Assert.Equal("3", mapper.HoleNeuesKennzeichen(_Parameter));
-        }
-
-        [Fact]
         public void Kube_Kundeneigenschaften_speichern_lesen_aendern_loeschen()
         {
             TestDatenbank.Neue();

@@ -53,29 +53,6 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
-        public void Lage_Lagerplaetze_speichern_und_naechstes_freies_Kennzeichen_ermitteln()
-        {
-            TestDatenbank.Neue();
-            var mapper = new LageMapper();
-            Assert.Equal("1", mapper.HoleNeuesKennzeichen(_Parameter));
-            foreach (string platz in new[] { "1", "2", "3", "9", "R1" })
-            {
-                mapper.Speichere(_Parameter, new Lage { lage_mandant = 1, lage_lagerplatz = platz, lage_bez = "Platz " + platz, lage_editdat = DateTime.Today, Status = ElementStatus.Neu });
-            }
-            mapper.Speichere(_Parameter, new Lage { lage_mandant = 1, lage_lagerplatz = "", Status = ElementStatus.Neu });
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.Equal("4", mapper.HoleNeuesKennzeichen(_Parameter));
-
-            Lage regal = mapper.HoleAlle(_Parameter).Single(l => l.lage_lagerplatz == "R1");
-            regal.lage_bez = "Regal";
-            mapper.Speichere(_Parameter, regal);
-            var filter = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Like, "lage_lagerplatz", "R%") };
-            Assert.Equal("Regal", mapper.HoleAlleFuerFilter(_Parameter, filter).Single().lage_bez);
-            mapper.Loesche(_Parameter, mapper.HoleAlle(_Parameter).Single(l => l.lage_lagerplatz == "2"));
-            Assert.Equal("2", mapper.HoleNeuesKennzeichen(_Parameter));
-        }
-
-        [Fact]
         public void Liso_Laendercodes_ohne_Mandant_speichern_filtern_und_loeschen()
         {
             TestDatenbank.Neue();

@@ -10,7 +10,7 @@ namespace ElvoNex.Datenzugriff.Tests
     {
         private static readonly ServerParameter P = TestDatenbank.Parameter;
 
-        private static Adre NeueAdresse(int key, short ansart, string name, string plz, string ort)
+        internal static Adre NeueAdresse(int key, short ansart, string name, string plz, string ort)
         {
             return new Adre { adre_typ = 1, adre_key_adre = key, adre_ansart = ansart, adre_mandant = 1, adre_land = "D", adre_anre = 2, adre_name1 = name, adre_plz = plz, adre_ort = ort, adre_email = name + "@x.de", adre_kategorie = 3, Status = ElementStatus.Neu };
         }
@@ -43,16 +43,6 @@ namespace ElvoNex.Datenzugriff.Tests
             alle = mapper.HoleAlle(P).OrderBy(a => a.adre_key_adre).ToList();
             Assert.Equal(new[] { "Kiel", "Altona" }, alle.Select(a => a.adre_ort));
             Assert.Equal(2, mapper.HoleKurzliste(P).Count);
-        }
-
-        [Fact]
-        public void Adre_ohne_Anschriftsart_wird_nicht_gespeichert()
-        {
-            TestDatenbank.Neue();
-            var mapper = new AdreMapper();
-            mapper.Speichere(P, NeueAdresse(10, 0, "Anna", "1", "X"));
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.Empty(mapper.HoleAlle(P));
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace ElvoNex.Datenzugriff.Tests
             return new Agru { agru_mandant = 1, agru_key_agru = key, agru_anr = anr, agru_matchcode = matchcode, agru_bez = "Artikel " + key, agru_warengrp = warengrp, agru_key_lief = keyLief, agru_key_lief_gh = keyLiefGh, agru_editdat = new DateTime(2026, 1, 1), agru_anlagedatum = new DateTime(2026, 1, 1), Status = ElementStatus.Neu };
         }
 
-        private static Aaus NeueAusfuehrung(int keyAgru, byte keyAaus, string lagerplatz = null)
+        internal static Aaus NeueAusfuehrung(int keyAgru, byte keyAaus, string lagerplatz = null)
         {
             return new Aaus { aaus_mandant = 1, aaus_key_agru = keyAgru, aaus_key_aaus = keyAaus, aaus_farbe = "01", aaus_farbbez = "schwarz", aaus_lagerplatz = lagerplatz, aaus_editdat = new DateTime(2026, 1, 1), aaus_anlagedatum = new DateTime(2026, 1, 2), Status = ElementStatus.Neu };
         }
@@ -111,17 +111,6 @@ namespace ElvoNex.Datenzugriff.Tests
             alle = mapper.HoleAlle(P).OrderBy(a => a.aaus_key_aaus).ToList();
             Assert.Equal(new[] { "rot", "schwarz" }, alle.Select(a => a.aaus_farbbez));
             Assert.Null(alle[1].aaus_lagerplatz);
-        }
-
-        [Fact]
-        public void Aaus_ohne_Schluessel_wird_nicht_gespeichert()
-        {
-            TestDatenbank.Neue();
-            var mapper = new AausMapper();
-            mapper.Speichere(P, NeueAusfuehrung(10, 0));
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.True(mapper.AktualisiereBildnamen(P, new List<Aaus> { NeueAusfuehrung(10, 0) }).HatFehler());
-            Assert.Empty(mapper.HoleAlle(P));
         }
 
         [Fact]

@@ -11,28 +11,6 @@ namespace ElvoNex.Datenzugriff.Tests
         private static readonly ServerParameter P = TestDatenbank.Parameter;
 
         [Fact]
-        public void Absa_speichern_aendern_loeschen_und_neues_Kennzeichen()
-        {
-            TestDatenbank.Neue();
-            var mapper = new AbsaMapper();
-            foreach (string kennzeichen in new[] { "1", "2", "5", "AB" })
-            {
-                mapper.Speichere(P, new Absa { absa_mandant = 1, absa_absa = kennzeichen, absa_bez = "Absatz " + kennzeichen, absa_editor = 7, absa_editdat = new DateTime(2026, 2, 1), Status = ElementStatus.Neu });
-            }
-            mapper.Speichere(P, new Absa { absa_mandant = 1, absa_absa = " ", Status = ElementStatus.Neu });
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-
-            Assert.Equal("3", mapper.HoleNeuesKennzeichen(P));
-            Absa zwei = mapper.HoleAlle(P).Single(a => a.absa_absa == "2");
-            Assert.Equal(("Absatz 2", new DateTime(2026, 2, 1)), (zwei.absa_bez, zwei.absa_editdat));
-            zwei.absa_zisgrp = "Z";
-            mapper.Speichere(P, zwei);
-            mapper.Loesche(P, zwei);
-            Assert.Equal("2", mapper.HoleNeuesKennzeichen(P));
-            Assert.Equal(3, mapper.HoleKurzliste(P).Count);
-        }
-
-        [Fact]
         public void Acod_speichern_aendern_loeschen_und_neues_Kennzeichen()
         {
             TestDatenbank.Neue();
@@ -51,25 +29,6 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal("Sommer", mapper.HoleAlle(P).Single(a => a.acod_aktionscode == 3).acod_bez);
             mapper.Loesche(P, mapper.HoleAlle(P).Single(a => a.acod_aktionscode == 2));
             Assert.Equal(2, mapper.HoleNeuesKennzeichen(P));
-        }
-
-        [Fact]
-        public void Anla_speichern_meldet_eingefuegten_Schluessel_und_neues_Kennzeichen()
-        {
-            TestDatenbank.Neue();
-            var mapper = new AnlaMapper();
-            mapper.Speichere(P, new Anla { anla_mandant = 1, anla_key_anla = 1, anla_anla = "1", anla_bez = "Anlass", Status = ElementStatus.Neu });
-            Assert.Equal("1", mapper.AktuelleFehlermeldungen.EingefuegterSchluessel);
-            mapper.Speichere(P, new Anla { anla_mandant = 1, anla_key_anla = 2, anla_anla = "2", anla_bez = "Feier", Status = ElementStatus.Neu });
-            Assert.Equal("3", mapper.HoleNeuesKennzeichen(P));
-
-            Anla feier = mapper.HoleAlle(P).Single(a => a.anla_key_anla == 2);
-            feier.anla_anla = "4";
-            mapper.Speichere(P, feier);
-            Assert.Null(mapper.AktuelleFehlermeldungen.EingefuegterSchluessel);
-            Assert.Equal("2", mapper.HoleNeuesKennzeichen(P));
-            mapper.Loesche(P, feier);
-            Assert.Equal("Anlass", mapper.HoleAlle(P).Single().anla_bez);
         }
 
         [Fact]

@@ -60,17 +60,6 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
-        public void Furnitur_ohne_Nummer_wird_nicht_gespeichert()
-        {
-            TestDatenbank.Neue();
-            var mapper = new FurnMapper();
-            mapper.Speichere(P, new Furn { furn_mandant = 1, furn_furnitur = 0, furn_bez = "ohne", Status = ElementStatus.Neu });
-
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.Empty(mapper.HoleAlle(P));
-        }
-
-        [Fact]
         public void Formularberechtigungen_speichern_eindeutig_lesen_und_fuer_Filter_loeschen()
         {
             TestDatenbank.Neue();

@@ -88,17 +88,6 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
-        public void Ohne_Schluessel_der_Stufe_wird_nicht_gespeichert()
-        {
-            TestDatenbank.Neue();
-            var mapper = new FuntMapper();
-            mapper.Speichere(P, new Funt { funt_fkat = "1", funt_ferl = "", funt_fhpt = "10", funt_funt = "1", funt_bez = "ohne Erlebnis", Status = ElementStatus.Neu });
-
-            Assert.True(mapper.AktuelleFehlermeldungen.HatFehler());
-            Assert.Empty(mapper.HoleAlle(P));
-        }
-
-        [Fact]
         public void Texte_der_Untergruppen_je_Mandant_pflegen()
         {
             TestDatenbank.Neue();

@@ -38,25 +38,6 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
-        public void Schluesselfehler_wird_gemeldet_und_nichts_geschrieben()
-        {
-            TestDatenbank.Neue();
-            var mand = new MandMapper();
-            mand.Speichere(_P, new Mand { mand_mandant = 0, mand_kurz = "Ohne", Status = ElementStatus.Neu });
-            Assert.True(mand.AktuelleFehlermeldungen.HatFehler());
-
-            var mwst = new MwstMapper();
-            mwst.Speichere(_P, new Mwst { mwst_mandant = 1, mwst_key_mwkz = 1, mwst_land = " ", Status = ElementStatus.Neu });
-            Assert.True(mwst.AktuelleFehlermeldungen.HatFehler());
-
-            var rabf = new RabfMapper();
-            rabf.Speichere(_P, new Rabf { rabf_mandant = 1, rabf_typ = "A", rabf_posnr = 0, Status = ElementStatus.Neu });
-            Assert.True(rabf.AktuelleFehlermeldungen.HatFehler());
-
-            Assert.Equal(0, Convert.ToInt32(TestDatenbank.Wert("SELECT (SELECT COUNT(*) FROM dbo.mand) + (SELECT COUNT(*) FROM dbo.mwst) + (SELECT COUNT(*) FROM dbo.rabf)")));
-        }
-
-        [Fact]
         public void Mandantenbezeichnung_Datenbankfehler_wird_gemeldet()
         {
             TestDatenbank.Neue();

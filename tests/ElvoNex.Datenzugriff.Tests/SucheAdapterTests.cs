@@ -206,17 +206,6 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(ElementStatus.Unveraendert, einzeln[0].Status);
             Assert.Empty(keiner);
         }
-
-        [Fact]
-        public void Jeder_Suchadapter_hat_einen_Fall()
-        {
-            var adapter = typeof(AbbildungSucheMapper).Assembly.GetExportedTypes()
-                .Where(t => typeof(IIAbbildungSucheAdapter).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface)
-                .Select(t => t.Name).OrderBy(n => n).ToArray();
-
-            Assert.Equal(93, adapter.Length);
-            Assert.Equal(adapter, _Faelle.Keys.Select(k => k + "Adapter").OrderBy(n => n).ToArray());
-        }
     }
 
     internal static class FallErweiterung

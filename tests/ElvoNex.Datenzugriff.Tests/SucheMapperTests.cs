@@ -277,6 +277,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { 119.5m, 99.5m }, belege.Select(b => b.kabp_vkist_gesamt.Value));
             Assert.Equal(new System.DateTime(2026, 12, 1, 10, 0, 0), belege[0].kabp_editdat);
             Assert.Single(new BelegSucheMapper().HoleSuchergebnis(TestDatenbank.Parameter, "471*", 1));
+            Assert.Equal(jacken.Select(p => p.kabp_bonnr), new KabpSucheEncMapper().HoleAlleFuerSuchText(TestDatenbank.Parameter, "Jack*").Select(p => p.kabp_bonnr));
+            Assert.Equal(belege.Select(b => b.kabp_vkist_gesamt), new BelegSucheEncMapper().HoleSuchergebnis(TestDatenbank.Parameter, "471*", 10).Select(b => b.kabp_vkist_gesamt));
         }
     }
 }

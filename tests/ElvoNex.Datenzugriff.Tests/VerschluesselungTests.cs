@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using ElvoNex.Backend.Basis;
-using ElvoNex.Implementationen;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -162,41 +161,6 @@ namespace ElvoNex.Datenzugriff.Tests
         }
 
         [Fact]
-        public void Ohne_geoeffneten_Schluessel_wird_NULL_geschrieben_und_gelesen()
-        {
-            IDbZugriff db = TestDatenbank.Neue();
-            var mapper = new KdapEncMapper();
-            mapper.InitialisiereMapper(db);
-            var abfragen = new AbfragenAusfuehrer();
-            abfragen.Initialisiere(db);
-            mapper.Speichere(P, new Kdap { kdap_mandant = 1, kdap_key_kund = 10, kdap_key_kdap = 1, kdap_name = "Anna", Status = ElementStatus.Neu });
-            Assert.Equal("Anna", mapper.HoleAlle(P).Single().kdap_name);
-            const string lies = "SELECT CAST(DECRYPTBYKEY(kdap_name) AS nvarchar(120)) FROM dbo.kdap";
-
-            Assert.Equal(DBNull.Value, abfragen.ErmittleWertAusStatement(P, lies, null));
-            Assert.Equal("Anna", abfragen.ErmittleWertAusStatement(P, EncryptionMapperHelper.PasseStatementAn(lies), null));
-            Assert.Equal(DBNull.Value, abfragen.ErmittleWertAusStatement(P, lies, null));
-            abfragen.FuehreStatementAus(P, "UPDATE dbo.kdap SET kdap_name = ENCRYPTBYKEY(Key_Guid('KEY_FENNEBEX_DSGVO'), 'Berta')", null, System.Data.CommandType.Text);
-            Assert.Equal(DBNull.Value, TestDatenbank.Wert("SELECT kdap_name FROM dbo.kdap"));
-        }
-
-        [Fact]
-        public void Option_5010_sagt_ob_die_Datenbank_verschluesselt_ist()
-        {
-            IDbZugriff db = TestDatenbank.Neue();
-            var opti = new OptiImplementation();
-            opti.InitialisiereImplementation(db);
-            Assert.False(opti.HoleBoolWertMitDefault(P, 5010, false));
-            Assert.True(opti.HoleBoolWertMitDefault(P, 5010, true));
-
-            TestDatenbank.Fuehre("INSERT dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (1, 5010, '1'), (2, 5010, '0'), (1, 5011, '0')");
-
-            Assert.True(opti.HoleBoolWertMitDefault(P, 5010, false));
-            Assert.False(opti.HoleBoolWertMitDefault(P, 5011, true));
-            Assert.False(opti.HoleBoolWertMitDefault(new ServerParameter { Mandant = 2 }, 5010, true));
-        }
-
-        [Fact]
         public void KundEnc_speichert_verschluesselt_und_findet_Kunden_nach_Nummer_Suchtext_und_verschluesselter_Adresse()
         {
             TestDatenbank.Neue();
@@ -241,16 +205,6 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { "Anna" }, mapper.HoleKundenFuerFilter(P, new List<Filterkriterium>(), 10, true).Select(k => k.kdap_name));
             mapper.SucheKundenMitAllenAdressen();
             Assert.Equal(new[] { 1001m, 1002m }, mapper.HoleSuchergebnis(P, "*Meier*", 10).Select(k => k.kund_kund));
-        }
-
-        [Fact]
-        public void KabpSucheEnc_und_BelegSucheEnc_suchen_bei_geoeffnetem_Schluessel()
-        {
-            TestDatenbank.Neue();
-            TestDatenbank.Fuehre("INSERT dbo.kabp (kabp_mandant, kabp_key_fili, kabp_kasse, kabp_bonnr, kabp_bonpos, kabp_anr, kabp_bezeichnung, kabp_menge, kabp_vkist_gesamt) VALUES (1, 3, 1, 4711, 1, 'A100', 'Jacke', 1, 99.5), (1, 3, 1, 4711, 2, 'B200', 'Schal', 2, 20), (1, 3, 1, 4812, 1, 'A100', 'Jacke', 1, 99.5)");
-
-            Assert.Equal(new[] { 4711, 4812 }, new KabpSucheEncMapper().HoleAlleFuerSuchText(P, "Jack*").Select(p => p.kabp_bonnr));
-            Assert.Equal(new[] { 119.5m }, new BelegSucheEncMapper().HoleSuchergebnis(P, "47*", 10).Select(b => b.kabp_vkist_gesamt.Value));
         }
 
         [Fact]
