@@ -37,7 +37,7 @@ namespace SqlServerStandIn
             {
                 throw new InvalidOperationException("CommandText ist nicht gesetzt.");
             }
-            if (CommandType == CommandType.StoredProcedure || _ExecText.IsMatch(CommandText ?? string.Empty))
+            if (CommandType == CommandType.StoredProcedure || _ExecText.IsMatch(CommandText))
             {
                 using (var leser = _FuehreProzedurAus()) { }
                 return -1;
@@ -87,7 +87,7 @@ namespace SqlServerStandIn
             {
                 throw new InvalidOperationException("CommandText ist nicht gesetzt.");
             }
-            if (CommandType == CommandType.StoredProcedure || _ExecText.IsMatch(CommandText ?? string.Empty))
+            if (CommandType == CommandType.StoredProcedure || _ExecText.IsMatch(CommandText))
             {
                 return _FuehreProzedurAus();
             }

@@ -1,4 +1,5 @@
 // Stand-in für SQL Server: Verbindung auf die gemeinsame SQLite-Datenbank der Verbindungszeichenfolge.
+using System;
 using System.Data;
 using System.Data.Common;
 using System.Threading;
@@ -39,7 +40,7 @@ namespace SqlServerStandIn
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
-            throw new System.NotSupportedException("Transaktionen");
+            throw new NotSupportedException("Transaktionen");
         }
 
         protected override DbCommand CreateDbCommand() => new StandInBefehl { Connection = this };

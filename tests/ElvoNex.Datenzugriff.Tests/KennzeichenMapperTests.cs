@@ -80,7 +80,7 @@ namespace ElvoNex.Datenzugriff.Tests
             return new object[] { typeof(T).Name, (Action)(() =>
             {
                 DatenMapper<T> mapper = erzeuge();
-                _PruefeMapper(mapper, kennzeichenSpalte.Substring(0, kennzeichenSpalte.IndexOf('_')), kennzeichenSpalte, mitKey, () => ((dynamic)mapper).HoleNeuesKennzeichen(P));
+                _PruefeMapper(mapper, kennzeichenSpalte, mitKey);
                 danach?.Invoke(mapper);
             }) };
         }
@@ -119,9 +119,11 @@ namespace ElvoNex.Datenzugriff.Tests
         /// <summary>
         /// Speichert die Kennzeichen 1, 2, 5 und A1, prüft Lesen, Filter, nächstes Kennzeichen, Ändern und Löschen.
         /// </summary>
-        private static void _PruefeMapper<T>(DatenMapper<T> mapper, string k, string kennzeichenSpalte, bool mitKey, Func<string> neuesKennzeichen) where T : class, IAbbildung, new()
+        private static void _PruefeMapper<T>(DatenMapper<T> mapper, string kennzeichenSpalte, bool mitKey) where T : class, IAbbildung, new()
         {
             ServerParameter p = TestDatenbank.Parameter;
+            string k = kennzeichenSpalte.Substring(0, kennzeichenSpalte.IndexOf('_'));
+            Func<string> neuesKennzeichen = () => ((dynamic)mapper).HoleNeuesKennzeichen(p);
             var kennzeichen = new[] { "1", "2", "5", "A1" };
             for (int i = 0; i < kennzeichen.Length; i++)
             {
