@@ -59,8 +59,7 @@ namespace ElvoNex.Datenzugriff
   "   SET ampl_key_mapl = @AmplKeyMapl " +
 "WHERE ampl_mandant = @AmplMandant " +
   "  AND ampl_key_agru = @AmplKeyAgru " +
-  "  AND ampl_key_aaus = @AmplKeyAaus " +
-  "  AND ampl_key_mapl = @AmplKeyMapl";
+  "  AND ampl_key_aaus = @AmplKeyAaus";
             _SqlInsert =
   "INSERT dbo.ampl (" +
   "ampl_mandant, ampl_key_agru, ampl_key_aaus, ampl_key_mapl) " +
