@@ -114,6 +114,11 @@ ORDER BY ampl_key_agru";
         /// <returns>Die aktiven <see cref="Mapl"/>s</returns>
         public IList<Mapl> HoleAktiveMarktplaetzeFuerDieArtikel(ServerParameter parameter, string kontext, string spaltenDefinition, IList<int> keyAgruListe)
         {
+            if (keyAgruListe.Count == 0)
+            {
+                return new List<Mapl>();
+            }
+
             string keyAuebergabe = String.Join(",", keyAgruListe);
 
             var sql = _SqlHoleMarkplaetzeFuerArtikel.Replace("<<PlatzhalterKeyAgru>>", keyAuebergabe);
