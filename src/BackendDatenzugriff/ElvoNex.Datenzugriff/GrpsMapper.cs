@@ -22,7 +22,7 @@ namespace ElvoNex.Datenzugriff
 
             _SqlSelectPassendeGroessengaenge = "\r\nSELECT grps_gg, COUNT(*) FROM dbo.grps\r\nWHERE grps_mandant = @Mandant \r\n<<PlatzhalterWhere>>\r\nGROUP BY grps_gg Having COUNT(*) = {0}\r\nORDER BY grps_gg\r\n";
 
-            _SqlSelectGroessteGroessePerGroessenGang = "SELECT grps_gg,  MAX(grps_pos_ref) AS grps_pos_ref\r\nFROM dbo.grps\r\nGROUP BY grps_gg";
+            _SqlSelectGroessteGroessePerGroessenGang = "SELECT grps_gg,  MAX(grps_pos_ref) AS grps_pos_ref\r\nFROM dbo.grps\r\nWHERE grps_mandant = @Mandant\r\nGROUP BY grps_gg";
         }
 
         public ObservableCollection<Grps> LadeArtikelgroessen(ServerParameter serverParameter, int keyAgru)
