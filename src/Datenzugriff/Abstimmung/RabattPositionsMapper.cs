@@ -100,14 +100,14 @@ SELECT p1.prap_key_prak, COUNT(*) AS Anzahl
                                               AND r1.bez = p1.prap_bez 
                                               AND r1.rabatt = p1.prap_rabatt 
                                               AND r1.additiv = p1.prap_additiv 
-                                              AND r1.aktiv = p1.prap_aktiv 
+                                              AND (r1.aktiv = p1.prap_aktiv OR (r1.aktiv IS NULL AND p1.prap_aktiv IS NULL)) 
  WHERE r1.posnr IS NOT NULL
    AND p1.prap_key_prak NOT IN (SELECT p2.prap_key_prak 
  								  FROM dbo.prap p2 LEFT OUTER JOIN #rabatte r2 ON r2.posnr = p2.prap_posnr 
 																	  AND r2.bez = p2.prap_bez 
 																	  AND r2.rabatt = p2.prap_rabatt 
 																	  AND r2.additiv = p2.prap_additiv 
-																	  AND r2.aktiv = p2.prap_aktiv
+																	  AND (r2.aktiv = p2.prap_aktiv OR (r2.aktiv IS NULL AND p2.prap_aktiv IS NULL))
 							     WHERE r2.posnr IS NULL)
 GROUP BY p1.prap_key_prak
  HAVING COUNT(*) = @AnzahlRabatte							     
