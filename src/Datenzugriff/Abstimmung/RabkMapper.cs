@@ -19,7 +19,7 @@ namespace ElvoNex.Datenzugriff
             _SqlSelectAlle = "SELECT * FROM dbo.rabk WHERE rabk_mandant = @Mandant";
             _SqlSelectEinen = "SELECT * FROM dbo.rabk WHERE rabk_typ = @RabkTyp   AND rabk_key_aaus = @RabkKeyAaus   AND rabk_key_rabk = @RabkKeyRabk   AND rabk_mandant = @RabkMandant";
             _SqlDelete = "DELETE FROM dbo.rabk WHERE rabk_typ = @RabkTyp   AND rabk_key_aaus = @RabkKeyAaus   AND rabk_key_rabk = @RabkKeyRabk   AND rabk_mandant = @RabkMandant";
-            _SqlUpdate = " UPDATE dbo.rabk WHERE rabk_typ = @RabkTyp   AND rabk_key_aaus = @RabkKeyAaus   AND rabk_key_rabk = @RabkKeyRabk   AND rabk_mandant = @RabkMandant";
+            _SqlUpdate = " UPDATE dbo.rabk SET rabk_typ = @RabkTyp, rabk_key_aaus = @RabkKeyAaus, rabk_key_rabk = @RabkKeyRabk, rabk_mandant = @RabkMandant WHERE rabk_typ = @RabkTyp   AND rabk_key_aaus = @RabkKeyAaus   AND rabk_key_rabk = @RabkKeyRabk   AND rabk_mandant = @RabkMandant";
             _SqlInsert = "INSERT dbo.rabk (rabk_typ, rabk_key_aaus, rabk_key_rabk, rabk_mandant) VALUES (@RabkTyp, @RabkKeyAaus, @RabkKeyRabk, @RabkMandant)";
             _SqlDeleteFuerFilter = "DELETE FROM dbo.rabk WHERE rabk_mandant = @Mandant";
         }
