@@ -25,8 +25,10 @@ namespace ElvoNex.Datenzugriff
         public IList<T1> ErmittleAuswertungsdaten(ServerParameter serverParameter, string selectStatement, Dictionary<string, object> parameter)
         {
             _ServerParameter = serverParameter;
-            var reader = _AbfragenAusfuehrer.ErstelleReader(serverParameter, selectStatement, parameter, CommandType.Text);
-            return _ErmittleDaten(reader);
+            using (var reader = _AbfragenAusfuehrer.ErstelleReader(serverParameter, selectStatement, parameter, CommandType.Text))
+            {
+                return _ErmittleDaten(reader);
+            }
         }
 
         public IList<T1> ErmittleAuswertungsdaten(ServerParameter serverParameter,
