@@ -198,17 +198,17 @@ namespace ElvoNex.Datenzugriff
 
             if (daten.Kennzeichen3 != null)
             {
-                daten.Kennzeichen4 = monat + jahr;
+                daten.Kennzeichen4 = jahr * 100 + monat;
                 daten.Bezeichnung4 = bez;
             }
             else if (daten.Kennzeichen2 != null)
             {
-                daten.Kennzeichen3 = monat + jahr;
+                daten.Kennzeichen3 = jahr * 100 + monat;
                 daten.Bezeichnung3 = bez;
             }
             else
             {
-                daten.Kennzeichen2 = monat + jahr;
+                daten.Kennzeichen2 = jahr * 100 + monat;
                 daten.Bezeichnung2 = bez;
             }
         }
