@@ -27,7 +27,7 @@ namespace ElvoNex.Datenzugriff
         protected override void _DefiniereGenerierteSqlStatements()
         {
             _SqlSelectAlle = @"SELECT * FROM dbo.bero WHERE bero_mandant = @Mandant";
-            _SqlInsert = @"INSERT INTO dbo.bero (bero_key_bero,bero_mandant,bero_bez,bero_ist_standard,bero_darf_alles,bero_editor,bero_edidat) VALUES (@BeroKeyBero,@BeroMandant,@BeroBez,@BeroIstStandard,0,@BeroEditor,@BeroEdidat)";
+            _SqlInsert = @"INSERT INTO dbo.bero (bero_key_bero,bero_mandant,bero_bez,bero_ist_standard,bero_darf_alles,bero_darf_merkmale_bearbeiten,bero_editor,bero_edidat) VALUES (@BeroKeyBero,@BeroMandant,@BeroBez,@BeroIstStandard,0,@BeroDarfMerkmaleBearbeiten,@BeroEditor,@BeroEdidat)";
             _SqlUpdate = @"UPDATE dbo.bero SET bero_bez = @BeroBez, bero_ist_standard = @BeroIstStandard, bero_darf_alles = 0, bero_darf_merkmale_bearbeiten = @BeroDarfMerkmaleBearbeiten, bero_editor = @BeroEditor, bero_edidat = @BeroEdidat WHERE bero_key_bero = @BeroKeyBero AND bero_mandant = @BeroMandant";
       SqlSelectAlleRollenFuerFilter = @"SELECT * FROM dbo.bero INNER JOIN dbo.robe ON dbo.bero.bero_key_bero = dbo.robe.robe_key_bero AND dbo.bero.bero_mandant=dbo.robe.robe_mandant WHERE dbo.robe.robe_mandant=@Mandant";
       _SqlDelete = "DELETE FROM dbo.bero WHERE bero_key_bero=@BeroKeyBero AND bero_mandant=@BeroMandant";
