@@ -19,7 +19,8 @@ namespace ElvoNex.Datenzugriff
             _SqlDelete = "DELETE FROM dbo.bldi WHERE bldi_mandant = @BldiMandant " +
                          "  AND bldi_key_diku = @BldiKeyDiku " +
                          "  AND bldi_key_blgk = @BldiKeyBlgk";
-            _SqlUpdate = " UPDATE dbo.bldi WHERE bldi_mandant = @BldiMandant " +
+            _SqlUpdate = " UPDATE dbo.bldi SET bldi_mandant = @BldiMandant, bldi_key_diku = @BldiKeyDiku, bldi_key_blgk = @BldiKeyBlgk " +
+                         " WHERE bldi_mandant = @BldiMandant " +
                          "  AND bldi_key_diku = @BldiKeyDiku " +
                          "  AND bldi_key_blgk = @BldiKeyBlgk";
             _SqlInsert = @"INSERT dbo.bldi (bldi_mandant, bldi_key_diku, bldi_key_blgk) VALUES (@BldiMandant, @BldiKeyDiku, @BldiKeyBlgk)";
