@@ -29,7 +29,7 @@ namespace ElvoNex.Datenzugriff
             + "SELECT COUNT(*) as jobs_lfdnr, CONVERT(DATE, jobs_startdatum) as jobs_startdatum "
             + "FROM dbo.jobs "
             + "WHERE jobs_mandant = @Mandant AND jobs_startdatum > GETDATE() "
-            + "GROUP BY jobs_startdatum";
+            + "GROUP BY CONVERT(DATE, jobs_startdatum)";
 
         #endregion
 
