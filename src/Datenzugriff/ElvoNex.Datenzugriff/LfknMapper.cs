@@ -29,7 +29,7 @@ namespace ElvoNex.Datenzugriff
 SELECT ISNULL(lfkn_key_lief, @LfknKeyLief) lfkn_key_lief, ISNULL(lfkn_key_fili, fili_key_fili) lfkn_key_fili, lfkn_kundennummer, lfkn_mandant, lfkn_editor, lfkn_editdat, lfkn_anlagedatum, fili_key_fili, fili_fili, fili_kurz 
 FROM dbo.fili 
 LEFT JOIN dbo.lfkn ON lfkn_mandant = fili_mandant AND lfkn_key_fili = fili_key_fili AND lfkn_key_lief = @LfknKeyLief
-WHERE fili_mandant = 1 AND fili_key_fili > 0 
+WHERE fili_mandant = @Mandant AND fili_key_fili > 0 
 ";
         }
 
