@@ -92,7 +92,7 @@ namespace ElvoNex.Datenzugriff.Tests
 
             Assert.Equal(new[] { (9001, 11), (9002, 0) }, zeilen.Select(z => (z.Identnr, z.KeyFili)));
             WeArtikeldaten sneaker = zeilen[0];
-            Assert.Equal(("ANR-1", "Sneaker", "4711 Adler", "12 Falke", "L-100", 7m, 0m, "40", new DateTime(2020, 1, 1)), (sneaker.Artikelnummer, sneaker.Modell, sneaker.Hersteller, sneaker.Handelsmarke, sneaker.Herstellerartnr, sneaker.Bestand, sneaker.Dispo, sneaker.Groesse, sneaker.Liefertermin));
+            Assert.Equal(("ANR-1", "Sneaker", "4711 Adler", "12 Falke", "L-100", 7m, 0m, "40", DateTime.Today.AddDays(1)), (sneaker.Artikelnummer, sneaker.Modell, sneaker.Hersteller, sneaker.Handelsmarke, sneaker.Herstellerartnr, sneaker.Bestand, sneaker.Dispo, sneaker.Groesse, sneaker.Liefertermin));
         }
     }
 }

@@ -30,7 +30,8 @@ SELECT agru_matchcode Identnr, agru_anr Artikelnummer, agru_libez Modell,
                           AND bpag_key_aaus = aaus_key_aaus
                           AND bpag_statusWE < 4 
                           AND bpag_menge - bpag_eing_menge > 0
-                        GROUP BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END),
+                        GROUP BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END
+                        ORDER BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END DESC),
 	   LetzterWe = aaus_war_eing_dat, 
        abes_m_dispo, abes_m_bestand, grps_groesse, abes_key_agru, abes_key_aaus, abes_pos_ref, abes_key_fili
   FROM dbo.agru
