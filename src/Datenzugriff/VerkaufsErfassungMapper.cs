@@ -37,7 +37,8 @@ SELECT agru_matchcode Identnr, agru_libez Modell, LetzterWe = aaus_war_eing_dat,
                           AND bpag_key_aaus = aaus_key_aaus
                           AND bpag_statusWE < 4 
                           AND bpag_menge - bpag_eing_menge > 0
-                        GROUP BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END),
+                        GROUP BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END
+                        ORDER BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END DESC),
        abes_m_dispo, abes_m_verkauft, abes_m_bestand, grps_groesse, abes_key_agru, abes_key_aaus, abes_pos_ref, abes_key_fili, attr_ohne_bestand 
   FROM dbo.agru
   LEFT JOIN dbo.aaus ON aaus_mandant = agru_mandant AND aaus_key_agru = agru_key_agru
@@ -46,7 +47,7 @@ SELECT agru_matchcode Identnr, agru_libez Modell, LetzterWe = aaus_war_eing_dat,
   LEFT JOIN dbo.abes ON abes_mandant = agru_mandant AND abes_key_agru = agru_key_agru AND abes_key_aaus = aaus_key_aaus AND abes_key_fili = @vnAbesKeyFili
   LEFT JOIN dbo.grps ON grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_pos_ref = abes_pos_ref
   LEFT JOIN dbo.attr ON attr_mandant = agru_mandant AND attr_key_agru = agru_key_agru AND attr_key_aaus = aaus_key_aaus
-  WHERE (abes_m_dispo <> 0 
+  WHERE agru_mandant = @Mandant AND (abes_m_dispo <> 0 
    OR abes_m_verkauft <> 0 
    OR abes_m_bestand <> 0)
  <<PlatzhalterWhere>>
@@ -78,7 +79,8 @@ SELECT agru_matchcode Identnr, agru_libez Modell, LetzterWe = aaus_war_eing_dat,
                           AND bpag_key_aaus = aaus_key_aaus
                           AND bpag_statusWE < 4 
                           AND bpag_menge - bpag_eing_menge > 0
-                        GROUP BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END),
+                        GROUP BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END
+                        ORDER BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END DESC),
        grps_groesse, abes_key_agru, abes_key_aaus, abes_pos_ref, abes_key_fili, attr_ohne_bestand 
   FROM dbo.agru
   LEFT JOIN dbo.aaus ON aaus_mandant = agru_mandant AND aaus_key_agru = agru_key_agru
@@ -87,7 +89,8 @@ SELECT agru_matchcode Identnr, agru_libez Modell, LetzterWe = aaus_war_eing_dat,
   LEFT JOIN dbo.abes ON abes_mandant = agru_mandant AND abes_key_agru = agru_key_agru AND abes_key_aaus = aaus_key_aaus AND abes_key_fili = @AbesKeyFili
   LEFT JOIN dbo.grps ON grps_mandant = agru_mandant AND grps_gg = agru_gg AND grps_pos_ref = abes_pos_ref
   LEFT JOIN dbo.attr ON attr_mandant = agru_mandant AND attr_key_agru = agru_key_agru AND attr_key_aaus = aaus_key_aaus
-  WHERE agru_key_agru = @KeyAgru
+  WHERE agru_mandant = @Mandant
+    AND agru_key_agru = @KeyAgru
     AND aaus_key_aaus = @KeyAaus
  ORDER BY agru_matchcode, abes_pos_ref";
         }

@@ -50,7 +50,7 @@ namespace ElvoNex.Datenzugriff.Tests
             VerkaufArtikeldaten sneaker = zeilen[0];
             Assert.Equal(("Sneaker", "4711 Adler", "12 Falke", "L-100", new DateTime(2026, 2, 3), "40"), (sneaker.Modell, sneaker.Hersteller, sneaker.Handelsmarke, sneaker.Herstellerartnr, sneaker.LetzterWe, sneaker.Groesse));
             Assert.Equal((3m, 2m, 1m, 100, (byte)1, 10, false), (sneaker.Bestand, sneaker.Umsatz, sneaker.Dispo, sneaker.KeyAgru, sneaker.KeyAaus, sneaker.KeyFili, sneaker.AttrOhneBestand));
-            Assert.Equal(new DateTime(2020, 1, 1), sneaker.Liefertermin);
+            Assert.Equal(DateTime.Today.AddDays(1), sneaker.Liefertermin);
             Assert.True(zeilen[1].AttrOhneBestand);
             Assert.Equal(("Stiefel", default(DateTime)), (zeilen[1].Modell, zeilen[1].Liefertermin));
 
