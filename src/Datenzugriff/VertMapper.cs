@@ -15,7 +15,7 @@ namespace ElvoNex.Datenzugriff
     {
       _SqlSelectKurzliste = @"SELECT vert_mandant FROM dbo.vert WHERE vert_mandant = @Mandant";
 
-      _SqlSelectLetzteVerteilungsnummer = @"SELECT TOP 1 * FROM dbo.vert ORDER BY vert_vert DESC";
+      _SqlSelectLetzteVerteilungsnummer = @"SELECT TOP 1 * FROM dbo.vert WHERE vert_mandant = @Mandant ORDER BY vert_vert DESC";
     }
 
     public int HoleLetzteVerteilungsnummer(ServerParameter parameter)
