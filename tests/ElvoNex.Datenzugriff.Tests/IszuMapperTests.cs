@@ -11,10 +11,9 @@ namespace ElvoNex.Datenzugriff.Tests
         public void Zugangsdaten_verschluesselt_gespeichert_und_entschluesselt_gelesen()
         {
             TestDatenbank.Neue();
-            var krypto = new ElvoNexCryptoProvider();
             var mapper = new IszuMapper();
-            mapper.Speichere(TestDatenbank.Parameter, new Iszu { iszu_id = 1, iszu_benutzer = krypto.Encrypt("shop-user"), iszu_passwort = krypto.Encrypt("geheim!"), iszu_url1 = "https://a.example", Status = ElementStatus.Neu });
-            mapper.Speichere(TestDatenbank.Parameter, new Iszu { iszu_id = 2, iszu_benutzer = krypto.Encrypt("zweiter"), iszu_passwort = null, Status = ElementStatus.Neu });
+            mapper.Speichere(TestDatenbank.Parameter, new Iszu { iszu_id = 1, iszu_benutzer = "shop-user", iszu_passwort = "geheim!", iszu_url1 = "https://a.example", Status = ElementStatus.Neu });
+            mapper.Speichere(TestDatenbank.Parameter, new Iszu { iszu_id = 2, iszu_benutzer = "zweiter", iszu_passwort = null, Status = ElementStatus.Neu });
 
             var gespeichert = TestDatenbank.Lies("SELECT iszu_benutzer, iszu_passwort FROM dbo.iszu WHERE iszu_id = 1").Single();
             Assert.NotEqual("shop-user", gespeichert["iszu_benutzer"]);
@@ -24,8 +23,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { (1, "shop-user", "geheim!", "https://a.example"), (2, "zweiter", (string)null, (string)null) }, alle.Select(i => (i.iszu_id, i.iszu_benutzer, i.iszu_passwort, i.iszu_url1)));
 
             var erste = alle[0];
-            erste.iszu_passwort = krypto.Encrypt("neu");
-            erste.iszu_benutzer = krypto.Encrypt(erste.iszu_benutzer);
+            erste.iszu_passwort = "neu";
             erste.iszu_url2 = "https://b.example";
             mapper.Speichere(TestDatenbank.Parameter, erste);
             mapper.LoescheFuerFilter(TestDatenbank.Parameter, new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "iszu_id", 2) });

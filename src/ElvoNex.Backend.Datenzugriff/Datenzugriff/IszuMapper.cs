@@ -83,8 +83,8 @@ VALUES (@IszuId, @IszuBenutzer, @IszuPasswort, @IszuUrl1,
             return new IDataParameter[]
             {
                 Abfragen.ErzeugeParameter("@IszuId", element.iszu_id),
-                Abfragen.ErzeugeParameter("@IszuBenutzer", element.iszu_benutzer),
-                Abfragen.ErzeugeParameter("@IszuPasswort", element.iszu_passwort),
+                Abfragen.ErzeugeParameter("@IszuBenutzer", _ElvoNexCryptoProvider.Encrypt(element.iszu_benutzer)),
+                Abfragen.ErzeugeParameter("@IszuPasswort", _ElvoNexCryptoProvider.Encrypt(element.iszu_passwort)),
                 Abfragen.ErzeugeParameter("@IszuUrl1", element.iszu_url1),
                 Abfragen.ErzeugeParameter("@IszuUrl2", element.iszu_url2),
                 Abfragen.ErzeugeParameter("@IszuUrl3", element.iszu_url3),
