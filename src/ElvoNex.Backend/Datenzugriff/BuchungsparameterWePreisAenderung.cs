@@ -43,7 +43,7 @@ namespace ElvoNex.Datenzugriff
                 var hashCode = KeyAgru;
                 hashCode = (hashCode * 397) ^ KeyAaus.GetHashCode();
                 hashCode = (hashCode * 397) ^ KeyWkop;
-                hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.Distinct().Aggregate(0, (h, p) => h ^ (p != null ? p.GetHashCode() : 0)) : 0);
                 return hashCode;
             }
         }
