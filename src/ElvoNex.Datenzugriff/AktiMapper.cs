@@ -17,7 +17,7 @@ namespace ElvoNex.Datenzugriff
             }
 
             var sqlInsertMitIsNullUnseremAktiAktionParameter = _SqlInsert.Replace("@AktiAktion,", "ISNULL (@Akti,1),");
-            this._SqlInsertMitMaxAktiAktion = "DECLARE  @Akti int\r\nSELECT @Akti = MAX(akti_aktion)+ 1 FROM dbo.akti WHERE akti_mandant = @AktiMandant\r\n\r\n{0}\r\n\r\nSELECT (ISNULL (@Akti,1)) as akti_aktion";
+            this._SqlInsertMitMaxAktiAktion = "SET XACT_ABORT ON\r\nDECLARE  @Akti int\r\nBEGIN TRAN\r\nSELECT @Akti = MAX(akti_aktion)+ 1 FROM dbo.akti WITH (UPDLOCK, HOLDLOCK) WHERE akti_mandant = @AktiMandant\r\n\r\n{0}\r\n\r\nCOMMIT TRAN\r\nSELECT (ISNULL (@Akti,1)) as akti_aktion";
             this._SqlInsertMitMaxAktiAktion = string.Format(_SqlInsertMitMaxAktiAktion, sqlInsertMitIsNullUnseremAktiAktionParameter);
         }
 

@@ -20,10 +20,11 @@ namespace SqlServerStandIn
             code = Regex.Replace(code, @"\bBEGIN\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "SAVEPOINT tsql_transaktion", _Optionen);
             code = Regex.Replace(code, @"\bCOMMIT\s+TRAN(?:SACTION)?\b(?:[ \t]+[@\w]+)?", "RELEASE tsql_transaktion", _Optionen);
             code = Regex.Replace(code, @"\b(?:NON)?CLUSTERED\b", "", _Optionen);
+            code = Regex.Replace(code, @"\bSET\s+XACT_ABORT\s+ON\b", "", _Optionen);
             code = _SchreibeVariablenUm(code);
             code = Regex.Replace(code, @"\b(ENCRYPTBYKEY|DECRYPTBYKEY)\s*\(", m => "TSQL_" + m.Groups[1].Value.ToUpperInvariant() + "(" + sitzung + ", ", _Optionen);
 
-            code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
+            code = Regex.Replace(code, @"\bWITH\s*\(\s*(?:NOLOCK|UPDLOCK|HOLDLOCK)(?:\s*,\s*(?:NOLOCK|UPDLOCK|HOLDLOCK))*\s*\)|\(\s*NOLOCK\s*\)", " ", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\)\s*DROP\s+TABLE\s+([^\s;]+);?", "DROP TABLE IF EXISTS $1;", _Optionen);
             code = Regex.Replace(code, @"\bIF\s+OBJECT_ID\s*\([^)]*\)\s+IS\s+NOT\s+NULL\s+DROP\s+TABLE\s+", "DROP TABLE IF EXISTS ", _Optionen);
             code = Regex.Replace(code, @"^\s*IF\s+(EXISTS\s*\((?:[^()]|\((?:[^()]|\([^()]*\))*\))*\))\s*BEGIN\s+(SELECT\b.*?);?\s*END\s*;?\s*$", "SELECT * FROM ($2) WHERE $1", _Optionen | RegexOptions.Singleline);
