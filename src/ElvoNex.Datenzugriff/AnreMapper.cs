@@ -155,6 +155,10 @@ SELECT anre_Anre,
                 platzhalter.Add(name);
                 parameterListe.Add(Abfragen.ErzeugeParameter(name, wert));
             }
+            if (platzhalter.Count == 0)
+            {
+                return new ObservableCollection<GlobaleDefinitionen.Anre>();
+            }
             IDataParameter[] parameter = parameterListe.ToArray();
             string sql = _SqlSelectSchluesselFuerDieAnrede.Replace("<<PlatzhalterAnRede>>", string.Join(", ", platzhalter));
 
