@@ -279,8 +279,12 @@ LEFT JOIN dbo.ambm WITH (NOLOCK)
                 {"arvk", new List<string>{"arek"}},
                 {"nose", new List<string>{"lief h"}},
                 {"nosm", new List<string>{"lief h"}},
+                {"lief b", new List<string>{"lief h"}},
+                {"ambm", new List<string>{"lief h"}},
                 {"stkz", new List<string>{"attr"}},
-                {"kond", new List<string>{"attr"}}
+                {"kond", new List<string>{"attr"}},
+                {"ages", new List<string>{"attr"}},
+                {"okat", new List<string>{"attr"}}
             };
         }
 
