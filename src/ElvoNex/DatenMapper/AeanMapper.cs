@@ -73,12 +73,15 @@ SELECT agru_key_agru AS aean_key_agru,
 			_LoescheEanBeiGeloeschtenArtikeln =
 				@"
 DELETE FROM dbo.aean 
- WHERE aean_key_agru IN (SELECT agru_key_agru 
+ WHERE aean_mandant = @Mandant
+   AND aean_key_agru IN (SELECT agru_key_agru 
                            FROM dbo.agru 
-						  WHERE agru_deldat IS NOT NULL
+						  WHERE agru_mandant = @Mandant
+						    AND agru_deldat IS NOT NULL
 						    AND agru_key_agru IN (SELECT DISTINCT aean_key_agru 
 						                            FROM dbo.aean 
-													WHERE aean_ean13_bereinigt IN (<<EANLISTE>>))) 
+													WHERE aean_mandant = @Mandant
+													  AND aean_ean13_bereinigt IN (<<EANLISTE>>))) 
 ";
 		}
 
@@ -121,7 +124,9 @@ DELETE FROM dbo.aean
 
 				var sql = _LoescheEanBeiGeloeschtenArtikeln.Replace("<<EANLISTE>>", eanListeMitQuotes);
 
-				Abfragen.FuehreStatementAus(serverParameter, sql, null, CommandType.Text);
+				var parameter = new IDataParameter[] { Abfragen.ErzeugeParameter("@Mandant", serverParameter.Mandant) };
+
+				Abfragen.FuehreStatementAus(serverParameter, sql, parameter, CommandType.Text);
 			}
 			catch (Exception exception)
 			{
