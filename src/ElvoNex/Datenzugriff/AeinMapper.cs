@@ -62,7 +62,7 @@ namespace ElvoNex.Datenzugriff
                                                     WHERE aeik_mandant = @Mandant
                                                     AND aein_kontext = 'Merkmalsbearbeitung'
                                                     AND aeik_Bezeichnung = @Bezeichnung";
-            _SelectFuerMarktplaetzeAnzeigen = @"SELECT * FROM dbo.aein WHERE aein_attribut = 'OnlineFiliale' OR  aein_attribut = 'OnlineKu13' OR  aein_attribut = 'OnlinePos'";
+            _SelectFuerMarktplaetzeAnzeigen = @"SELECT * FROM dbo.aein WHERE aein_mandant = @Mandant AND (aein_attribut = 'OnlineFiliale' OR  aein_attribut = 'OnlineKu13' OR  aein_attribut = 'OnlinePos')";
         }
 
         protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(Aein element)
