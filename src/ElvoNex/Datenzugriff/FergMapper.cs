@@ -161,6 +161,7 @@ namespace ElvoNex.Datenzugriff
         /// <param name="keyFerg">der Schlüssel</param>
         public ObservableCollection<Ferg> HolleAlleFuer(ServerParameter parameter, string listenTyp, int keyFerg)
         {
+            var sqlOhneFilter = this._SqlHoleSpaltenDefinitionenZumKeyFerg;
             if (!parameter.IposNl)
             {
                 this._FiltereTorUndProfFelderAus();
@@ -172,7 +173,14 @@ namespace ElvoNex.Datenzugriff
                                          this.Abfragen.ErzeugeParameter("@ListenTyp", listenTyp),
                                          this.Abfragen.ErzeugeParameter("@KeyFerg", keyFerg)
                                      };
-            return this._FuehreSqlStatementAus(parameter, parameterListe, this._SqlHoleSpaltenDefinitionenZumKeyFerg);
+            try
+            {
+                return this._FuehreSqlStatementAus(parameter, parameterListe, this._SqlHoleSpaltenDefinitionenZumKeyFerg);
+            }
+            finally
+            {
+                this._SqlHoleSpaltenDefinitionenZumKeyFerg = sqlOhneFilter;
+            }
         }
 
         /// <summary>
