@@ -28,7 +28,7 @@ namespace ElvoNex.Datenzugriff
         protected override void _DefiniereZusaetzlicheSqlStatements()
         {
             _SqlSelectSammeldruckArtikel = @"
-SELECT DISTINCT agru_key_agru AS key_agru, aaus_key_aaus AS key_aaus
+SELECT DISTINCT agru_mandant AS mandant, agru_key_agru AS key_agru, aaus_key_aaus AS key_aaus
   FROM dbo.agru 
   JOIN dbo.abes 
     ON agru.agru_mandant = abes.abes_mandant
