@@ -18,7 +18,7 @@ namespace ElvoNex.Datenzugriff
 LEFT JOIN dbo.robe ON robe_mandant = @Mandant AND robe_userid = @Editor
 LEFT JOIN dbo.bero ON bero_mandant = @Mandant AND bero_key_bero = robe_key_bero
 LEFT JOIN dbo.mebe ON mebe_mandant = @Mandant AND mebe_key_aeik = aeik_key_aeik AND mebe_key_bero = bero_key_bero
-WHERE (bero_darf_alles = 1 or bero_darf_merkmale_bearbeiten = 1 OR mebe_key_bero IS NOT NULL)";
+WHERE aeik_mandant = @Mandant AND (bero_darf_alles = 1 or bero_darf_merkmale_bearbeiten = 1 OR mebe_key_bero IS NOT NULL)";
         }
 
         public ObservableCollection<Aeik> HoleAlleMitBerechtigung(ServerParameter parameter)
