@@ -282,9 +282,9 @@ namespace ElvoNex.Datenzugriff
                     {
                         _ZeitraumStatement = _ZeitraumStatement + zeitraum.LiesStatementTeil() + " OR ";
                     }
-                    else if(zeitraum.Art == ZeitraumArt.Hilf_Kalenderjahr 
+                    else if((zeitraum.Art == ZeitraumArt.Hilf_Kalenderjahr 
                             || zeitraum.Art == ZeitraumArt.Monatsfreqzeitraeum_Monat 
-                            || zeitraum.Art == ZeitraumArt.DynamischesZeitrauminterval
+                            || zeitraum.Art == ZeitraumArt.DynamischesZeitrauminterval)
                             && _VorgangMonatsFrequenz)
                     {
                         _ZeitraumStatement = _ZeitraumStatement + zeitraum.LiesStatementTeil() + " OR ";
@@ -299,7 +299,7 @@ namespace ElvoNex.Datenzugriff
             }
 
 
-            if (zeitraumNummer > 0)
+            if (_ZeitraumStatement.Length > 0)
             {
                 _ZeitraumStatement = _ZeitraumStatement.Substring(0, _ZeitraumStatement.Length - " OR ".Length);
                 _ZeitraumStatement = "(" + _ZeitraumStatement + ")";
