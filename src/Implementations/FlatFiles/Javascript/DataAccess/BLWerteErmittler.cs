@@ -138,9 +138,9 @@ namespace ElvoNex.Datenzugriff
                 case "REDUWERT":
                     return _BerechneReduWert();
                 case "BESTANDMENGE":
-                    return Bestand.Menge;
+                    return Bestand?.Menge ?? 0;
                 case "DISPOMENGE":
-                    return OffeneDispo.Menge;
+                    return OffeneDispo?.Menge ?? 0;
                 case "VkIstDurchschnittNetto":
                     return _BerechneVkIstDurchschnitt(true);
                 case "VkIstDurchschnittBrutto":
@@ -367,15 +367,19 @@ namespace ElvoNex.Datenzugriff
 
         public decimal BerechneIstAbschlag(decimal ekNetto, decimal ekBrutto, decimal vkIst)
         {
-            _ErstelleNeuAuswertungdatenFuer(AuswertungsvorgangTyp.Umsatz);
-            Umsatz.EkNetto = ekNetto;
-            Umsatz.EkBrutto = ekBrutto;
-            Umsatz.VkIstBrutto = vkIst;
-            return _BerechneIstAbschlag();
+            _ErzeugeKalkulationsBerechner();
+            var ist = _RundeAufZweiStellen(_KalkulationsBerechner.BerechneKalkulation(ekNetto, ekBrutto, vkIst));
+            var abschlag = _KalkulationsBerechner.BerechneAbschlagInProzentAusKalkulation(ist);
+            return _RundeAufZweiStellen(abschlag);
         }
 
         private decimal _BerechneIstAbschlag()
         {
+            if (Umsatz == null)
+            {
+                return 0;
+            }
+
             var ist = _BerechneIstKalkulation();
             var abschlag = _KalkulationsBerechner.BerechneAbschlagInProzentAusKalkulation(ist);
             return _RundeAufZweiStellen(abschlag);
@@ -409,6 +413,11 @@ namespace ElvoNex.Datenzugriff
 
         private decimal _BerechneRohertrag()
         {
+            if (Umsatz == null)
+            {
+                return 0;
+            }
+
             var ekWert = _AuswertungsOptionen.WirdDerEkNettoBenutzt ? Umsatz.EkNetto : Umsatz.EkBrutto;
 
             return _KennzahlenBerechner.BerechneRohertrag(ekWert, Umsatz.VkIstNetto);
@@ -416,6 +425,11 @@ namespace ElvoNex.Datenzugriff
 
         private decimal _BerechneRohertragProzent()
         {
+            if (Umsatz == null)
+            {
+                return 0;
+            }
+
             var rohertrag = _BerechneRohertrag();
             var vkIstWert = _ErmittleVkIstFuerDieBerechnungDesRohertragsInProzent();
 
