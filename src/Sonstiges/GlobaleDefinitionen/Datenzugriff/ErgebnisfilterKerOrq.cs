@@ -25,7 +25,8 @@ namespace ElvoNex.Datenzugriff
                 Von = Convert.ToDecimal(filter.Wert);
             }
 
-            if (filter.Operator == Operator.KleinerGleich)
+            if (filter.Operator == Operator.KleinerGleich ||
+                filter.Operator == Operator.Gleich)
             {
                 Bis = Convert.ToDecimal(filter.Wert);
             }
