@@ -175,7 +175,7 @@ namespace ElvoNex.Datenzugriff
             : this(abfrage, new ErrorCodeUebersetzerFilialverschiebung(), new TabellenerstellerFilialverschiebung())
         { }
 
-        protected AusfuehrerFilialverschiebungbasis(IDbZugriff dbZugriff) : this(dbZugriff, new ErrorCodeUebersetzer(), new TabellenerstellerFilialverschiebung())
+        protected AusfuehrerFilialverschiebungbasis(IDbZugriff dbZugriff) : this(dbZugriff, new ErrorCodeUebersetzerFilialverschiebung(), new TabellenerstellerFilialverschiebung())
         { }
 
         protected AusfuehrerFilialverschiebungbasis(IDbZugriff dbZugriff, IErrorCodeUebersetzer uebersetzer, ITabellenerstellerFilialverschiebung tabellenersteller)
