@@ -51,7 +51,7 @@ namespace ElvoNex.Datenzugriff
                 hashCode = (hashCode*397) ^ KeyAaus.GetHashCode();
                 hashCode = (hashCode*397) ^ KeyAgru;
                 hashCode = (hashCode*397) ^ LfdNr;
-                hashCode = (hashCode*397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
+                hashCode = (hashCode*397) ^ (Positionen != null ? Positionen.Distinct().Aggregate(0, (h, p) => h ^ (p != null ? p.GetHashCode() : 0)) : 0);
                 hashCode = (hashCode*397) ^ (Waehrung != null ? Waehrung.GetHashCode() : 0);
                 return hashCode;
             }
