@@ -127,10 +127,12 @@ SELECT 'retk' AS cTabelle, 'FiliRetouren' AS cTyp, COUNT(retk_key_retk) AS nWert
 
         public IList<FilialVorkommen> Ermittle(ServerParameter serverParameter, int keyFili)
         {
-            var reader  = this._ErstelleReaderFuerFilialVorkommen(serverParameter,keyFili);
-            IList<FilialVorkommen> ergebnis = new List<FilialVorkommen>();
-            this._LiesDatenInListeAus(reader, ergebnis);
-            return ergebnis;
+            using (var reader  = this._ErstelleReaderFuerFilialVorkommen(serverParameter,keyFili))
+            {
+                IList<FilialVorkommen> ergebnis = new List<FilialVorkommen>();
+                this._LiesDatenInListeAus(reader, ergebnis);
+                return ergebnis;
+            }
         }
 
         private IDataReader _ErstelleReaderFuerFilialVorkommen(ServerParameter serverParameter, int keyFili)

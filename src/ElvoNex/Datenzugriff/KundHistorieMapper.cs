@@ -45,10 +45,12 @@ namespace ElvoNex.Datenzugriff
 
         public IList<KundHistorie> HoleHistorie(ServerParameter parameter, int keyKund)
         {
-            IDataReader reader = _ErstelleReaderFuerKundenhistorie(parameter, keyKund);
-            IList<KundHistorie> kundenhistorie = new List<KundHistorie>();
-            _LiesDatenInListeAus(reader, kundenhistorie);
-            return kundenhistorie;
+            using (IDataReader reader = _ErstelleReaderFuerKundenhistorie(parameter, keyKund))
+            {
+                IList<KundHistorie> kundenhistorie = new List<KundHistorie>();
+                _LiesDatenInListeAus(reader, kundenhistorie);
+                return kundenhistorie;
+            }
         }
 
         private IDataReader _ErstelleReaderFuerKundenhistorie(ServerParameter serverParameter, int keyKund)
