@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
 
@@ -92,7 +93,7 @@ namespace ElvoNex.Datenzugriff
             hashCode = (hashCode*397) ^ WeDatum.GetHashCode();
             hashCode = (hashCode*397) ^ Anlagedatum.GetHashCode();
             hashCode = (hashCode*397) ^ Erledigungsdatum.GetHashCode();
-            hashCode = (hashCode*397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
+            hashCode = (hashCode*397) ^ (Positionen != null ? Positionen.Distinct().Aggregate(0, (h, p) => h ^ (p != null ? p.GetHashCode() : 0)) : 0);
             hashCode = (hashCode*397) ^ IstRetoure.GetHashCode();
             hashCode = (hashCode*397) ^ IstReklamation.GetHashCode();
             return hashCode;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
 
@@ -38,7 +39,7 @@ namespace ElvoNex.Datenzugriff
             {
                 var hashCode = Mandant;
                 hashCode = (hashCode * 397) ^ Editor.GetHashCode();
-                hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.Distinct().Aggregate(0, (h, p) => h ^ (p != null ? p.GetHashCode() : 0)) : 0);
                 return hashCode;
             }
         }

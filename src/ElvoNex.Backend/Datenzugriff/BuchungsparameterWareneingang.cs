@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GlobaleDefinitionen.Extensions;
 
 namespace ElvoNex.Datenzugriff
@@ -87,7 +88,7 @@ namespace ElvoNex.Datenzugriff
                 hashCode = (hashCode * 397) ^ (Beig != null ? Beig.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ Valuta;
                 hashCode = (hashCode * 397) ^ WeMengeGroesserDispoMengeErlaubt.GetHashCode();
-                hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Positionen != null ? Positionen.Distinct().Aggregate(0, (h, p) => h ^ (p != null ? p.GetHashCode() : 0)) : 0);
                 return hashCode;
             }
         }
