@@ -55,6 +55,15 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new Dictionary<int, long> { { 1, 9 }, { 2, 2 } }, _MengeJeFiliale("data_a_Menge"));
             Assert.Equal(new Dictionary<int, long> { { 1, 4 }, { 2, 0 } }, _MengeJeFiliale("data_m_Menge"));
             Assert.Equal(4, beide.LiesZeitraumParameter().Count);
+
+            IAuswertungsvorgang mitHilfszeitraum = Vorgang(SpaltenlistenTyp.Verkaufswerte, AuswertungsvorgangTyp.Verkaufswerte, "h_", Zeitraum);
+            mitHilfszeitraum.FuegeZeitraumHinzu(new TestZeitraum("2025-01-01", "2025-12-31", ZeitraumArt.Hilf_Kalenderjahr));
+            mitHilfszeitraum.SetzeZeitraumFilter();
+            Assert.Equal("(bkor_budat BETWEEN @Von0 AND @Bis0)", mitHilfszeitraum.LiesZeitraumStatement());
+            IAuswertungsvorgang ohneMonatszeitraum = Vorgang(SpaltenlistenTyp.Verkaufswerte, AuswertungsvorgangTyp.Verkaufswerte, "o_", Zeitraum);
+            ohneMonatszeitraum.VorgangMonatsfrequenz = true;
+            ohneMonatszeitraum.SetzeZeitraumFilter();
+            Assert.Equal(string.Empty, ohneMonatszeitraum.LiesZeitraumStatement());
         }
 
         [Fact]

@@ -29,6 +29,10 @@ namespace ElvoNex.Datenzugriff.Tests
             var behalten = new[] { 4, 5, 10, 11 }.Where(menge => filter.MussInsErgebnis(new BLKurzPosition { BestandMenge = menge }));
 
             Assert.Equal(new[] { 5, 10 }, behalten);
+
+            var genau = new AuswertungsergebnisFilter();
+            genau.SetzeFilter(new List<Filterkriterium> { new Filterkriterium { Tabellenfeld = "Bestand", Operator = Operator.Gleich, Wert = 5 } });
+            Assert.Equal(new[] { 5 }, new[] { 4, 5, 6 }.Where(menge => genau.MussInsErgebnis(new BLKurzPosition { BestandMenge = menge })));
         }
 
         [Fact]
@@ -69,6 +73,10 @@ namespace ElvoNex.Datenzugriff.Tests
                 .Where(z => filter.MussInsErgebnis(new KerKompaktAbbildung { OnlineVerkaufsMenge = z.Item1, OnlineRetourenMenge = z.Item2 }));
 
             Assert.Equal(new[] { (3, 1), (5, 2) }, behalten);
+
+            var genau = new KerAuswertungsergebnisFilter { Berechner = new KennzahlenBerechner() };
+            genau.SetzeFilter(new List<Filterkriterium> { new Filterkriterium { Tabellenfeld = "OnlineRetourenquote", Operator = Operator.Gleich, Wert = 40 } });
+            Assert.Equal(new[] { (5, 2) }, new[] { (3, 1), (5, 2), (2, 1) }.Where(z => genau.MussInsErgebnis(new KerKompaktAbbildung { OnlineVerkaufsMenge = z.Item1, OnlineRetourenMenge = z.Item2 })));
         }
 
         [Fact]
@@ -90,6 +98,12 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal((0.5m, 0.75m, 25m), (ermittler.Ermittle("TOR"), ermittler.Ermittle("PROF"), ermittler.BerechneOnlineRetourenquote()));
             Assert.Equal((8.11m, 486.6m, 40m), (ermittler.BerechneLug(), ermittler.BerechneRkz(), ermittler.BerechneDbInProzent(100, 250, 50)));
             Assert.Equal(0m, ermittler.Ermittle("UNBEKANNT"));
+
+            ermittler.BerechneIstAbschlag(50, 60, 100);
+            Assert.Equal((100m, 297.5m, 66.44m), (ermittler.Umsatz.EkNetto, ermittler.Umsatz.VkIstBrutto, ermittler.Ermittle("ISTABSCHLAG")));
+            var ohneDaten = new BLWerteErmittler();
+            ohneDaten.Initialisiere(TestDatenbank.Parameter, optionen);
+            Assert.All(new[] { "BESTANDMENGE", "DISPOMENGE", "ROH", "ROH%", "ISTABSCHLAG" }, wert => Assert.Equal(0m, ohneDaten.Ermittle(wert)));
         }
 
         [Fact]

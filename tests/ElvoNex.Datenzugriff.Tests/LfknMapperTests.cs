@@ -20,6 +20,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(new[] { (5, 1, "K-100", 11m, "Kiel"), (5, 2, (string)null, 12m, "Lübeck") },
                 filialen.Select(f => (f.lfkn_key_lief, f.lfkn_key_fili, f.lfkn_kundennummer, f.lfkn_filialnummer, f.lfkn_filialbezeichnung)));
             Assert.Equal(new DateTime(2026, 1, 5), filialen[0].lfkn_anlagedatum);
+            TestDatenbank.Fuehre("INSERT dbo.fili (fili_mandant, fili_key_fili, fili_fili, fili_kurz) VALUES (2, 3, 21, 'Oslo')");
+            Assert.Equal("Oslo", mapper.HoleFilialenFuerLieferant(new ServerParameter { Mandant = 2, UserId = "test" }, 5).Single().lfkn_filialbezeichnung);
 
             Lfkn kiel = mapper.HoleAlle(TestDatenbank.Parameter).Single(l => l.lfkn_key_lief == 5);
             kiel.lfkn_kundennummer = "K-200";

@@ -57,6 +57,8 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.True(rabk.AktuelleFehlermeldungen.HatFehler());
             Rabk artikel = rabk.HoleAlleFuerFilter(_P, TestDatenbank.Filter("rabk_typ", "A")).Single();
             Assert.Equal(((byte)1, 10), (artikel.rabk_key_aaus, artikel.rabk_key_rabk));
+            rabk.Speichere(_P, artikel);
+            Assert.False(rabk.AktuelleFehlermeldungen.HatFehler());
             rabk.Loesche(_P, artikel);
             Assert.Equal(20, rabk.HoleAlle(_P).Single().rabk_key_rabk);
 
@@ -112,6 +114,11 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(5, mapper.SpeichereRabatte(_P, anders));
             Assert.Equal(4, mapper.SpeichereRabatte(_P, liste()));
             Assert.Equal(2, new PrakMapper().HoleAlle(_P).Count);
+
+            List<Prap> ohneAktiv = liste();
+            ohneAktiv.ForEach(p => p.prap_aktiv = null);
+            Assert.Equal(6, mapper.SpeichereRabatte(_P, ohneAktiv));
+            Assert.Equal(6, mapper.SpeichereRabatte(_P, ohneAktiv));
         }
     }
 }

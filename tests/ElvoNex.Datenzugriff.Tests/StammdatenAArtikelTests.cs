@@ -137,8 +137,10 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal((10, (byte)1, "4001234567"), (ohneBild.aean_key_agru, ohneBild.aean_key_aaus, ohneBild.aean_ean13));
 
             agru.SetzeLoeschkennzeichenFuer(P, 11);
+            TestDatenbank.Fuehre("INSERT dbo.aean (aean_mandant, aean_key_agru, aean_key_aaus, aean_pos_ref, aean_counter, aean_ean13) VALUES (2, 11, 1, 1, 1, '4008888888888')");
             Assert.False(mapper.EntferneEanBeiGeloeschtenArtikeln(P, mapper.HoleAlle(P)).HatFehler());
             Assert.Equal(new[] { 10, 10 }, mapper.HoleAlle(P).Select(a => a.aean_key_agru));
+            Assert.Equal(1, Convert.ToInt32(TestDatenbank.Wert("SELECT COUNT(*) FROM dbo.aean WHERE aean_mandant = 2")));
 
             var zweiter = mapper.HoleBarcodesFuer(P, 10, 1)[1];
             zweiter.aean_ean13 = "0001";

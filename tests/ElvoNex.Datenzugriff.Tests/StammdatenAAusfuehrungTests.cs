@@ -55,6 +55,10 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.True(ampl.AktuelleFehlermeldungen.HatFehler());
             Ampl platz = ampl.HoleAlle(P).Single();
             Assert.Equal(3, platz.ampl_key_mapl);
+            platz.ampl_key_mapl = 4;
+            ampl.Speichere(P, platz);
+            platz = ampl.HoleAlle(P).Single();
+            Assert.Equal(4, platz.ampl_key_mapl);
             ampl.Loesche(P, platz);
             Assert.Empty(ampl.HoleAlle(P));
         }

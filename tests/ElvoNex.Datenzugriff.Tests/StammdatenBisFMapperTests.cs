@@ -88,14 +88,14 @@ namespace ElvoNex.Datenzugriff.Tests
             var mapper = new BeroMapper();
             Assert.False(mapper.SindRollenDefiniert(P));
             mapper.Speichere(P, new Bero { bero_mandant = 1, bero_key_bero = 1, bero_bez = "Kasse", bero_ist_standard = true, bero_darf_alles = true, bero_editor = 7, bero_edidat = DateTime.Today, Status = ElementStatus.Neu });
-            mapper.Speichere(P, new Bero { bero_mandant = 1, bero_key_bero = 2, bero_bez = "Einkauf", bero_edidat = DateTime.Today, Status = ElementStatus.Neu });
+            mapper.Speichere(P, new Bero { bero_mandant = 1, bero_key_bero = 2, bero_bez = "Einkauf", bero_darf_merkmale_bearbeiten = true, bero_edidat = DateTime.Today, Status = ElementStatus.Neu });
             TestDatenbank.Fuehre("INSERT dbo.robe (robe_key_bero, robe_mandant, robe_userid) VALUES (2, 1, 11), (2, 1, 12)");
 
             Assert.True(mapper.SindRollenDefiniert(P));
             Bero kasse = mapper.HoleAlle(P).Single(b => b.bero_key_bero == 1);
             Assert.Equal(("Kasse", true, false), (kasse.bero_bez, kasse.bero_ist_standard, kasse.bero_darf_alles));
             var zugeordnet = mapper.HoleAlleRollenFuerFilter(P, new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "robe_userid", 12) });
-            Assert.Equal("Einkauf", zugeordnet.Single().bero_bez);
+            Assert.Equal(("Einkauf", true), (zugeordnet.Single().bero_bez, zugeordnet.Single().bero_darf_merkmale_bearbeiten));
 
             kasse.bero_bez = "Kassierer";
             kasse.bero_darf_merkmale_bearbeiten = true;
@@ -118,6 +118,8 @@ namespace ElvoNex.Datenzugriff.Tests
             var alle = mapper.HoleAlle(P);
             Assert.Equal(new[] { (5, 1), (5, 2), (6, 1) }, alle.Select(b => (b.bldi_key_diku, b.bldi_key_blgk)).OrderBy(b => b));
             Assert.Equal(3, mapper.HoleKurzliste(P).Count);
+            mapper.Speichere(P, alle[0]);
+            Assert.False(mapper.AktuelleFehlermeldungen.HatFehler());
             mapper.Loesche(P, alle.Single(b => b.bldi_key_diku == 6));
             var kurve5 = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "bldi_key_diku", 5) };
             Assert.Equal(2, mapper.HoleAlleFuerFilter(P, kurve5).Count);

@@ -33,6 +33,9 @@ namespace ElvoNex.Datenzugriff.Tests
             TestDatenbank.Fuehre("INSERT dbo.grps (grps_mandant, grps_gg, grps_pos_ref, grps_groesse) VALUES (1, 'G1', 1, '40'), (1, 'G1', 2, '41')");
             TestDatenbank.Fuehre("INSERT dbo.abes (abes_mandant, abes_key_agru, abes_key_aaus, abes_pos_ref, abes_key_fili, abes_m_bestand, abes_m_dispo, abes_m_verkauft) VALUES (1, 100, 1, 1, 10, 3, 1, 2), (1, 100, 1, 2, 10, 0, 0, 0), (1, 200, 1, 1, 10, 0, 2, 0), (1, 100, 1, 1, 11, 7, 0, 1)");
             TestDatenbank.Fuehre("INSERT dbo.attr (attr_mandant, attr_key_agru, attr_key_aaus, attr_ohne_bestand) VALUES (1, 200, 1, 1)");
+            TestDatenbank.Fuehre("INSERT dbo.agru (agru_mandant, agru_key_agru, agru_matchcode, agru_anr, agru_libez) VALUES (2, 100, 9101, 'ANR-9', 'Fremd')");
+            TestDatenbank.Fuehre("INSERT dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus) VALUES (2, 100, 1)");
+            TestDatenbank.Fuehre("INSERT dbo.abes (abes_mandant, abes_key_agru, abes_key_aaus, abes_pos_ref, abes_key_fili, abes_m_bestand, abes_m_dispo, abes_m_verkauft) VALUES (2, 100, 1, 1, 10, 4, 0, 0)");
             TestDatenbank.Fuehre("INSERT dbo.bpag (bpag_mandant, bpag_key_agru, bpag_key_aaus, bpag_liefzeit, bpag_statusWE, bpag_menge, bpag_eing_menge) VALUES (1, 100, 1, '" + uebermorgen + "', 1, 5, 0), (1, 100, 1, '" + morgen + "', 1, 5, 1), (1, 100, 1, '2020-01-01 00:00:00.000', 1, 5, 0), (1, 100, 1, '2020-01-01 00:00:00.000', 4, 5, 0), (1, 200, 1, '" + morgen + "', 1, 2, 2)");
         }
 
