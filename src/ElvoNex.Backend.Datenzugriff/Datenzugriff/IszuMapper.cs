@@ -68,7 +68,7 @@ VALUES (@IszuId, @IszuBenutzer, @IszuPasswort, @IszuUrl1,
         public override Iszu ErzeugeDatenObjektAus(IDataRecord datensatz)
         {
             var iszu = new Iszu();
-            iszu.iszu_id = (int)_ErmittleWert<byte>(datensatz, "iszu_id");
+            iszu.iszu_id = _ErmittleWert<byte>(datensatz, "iszu_id");
             iszu.iszu_benutzer = _ErmittleWert<string>(datensatz, "iszu_benutzer");
             iszu.iszu_passwort = _ErmittleWert<string>(datensatz, "iszu_passwort");
             iszu.iszu_url1 = _ErmittleWert<string>(datensatz, "iszu_url1");

@@ -32,7 +32,7 @@ namespace ElvoNex.Datenzugriff
                 Filiale = _ErmittleWert<string>(datensatz, "fili_kurz"),
                 VerkaeuferNr = (int)_ErmittleWert<decimal>(datensatz, "pers_pers"),
                 Verkaeufer = _ErmittleWert<string>(datensatz, "pers_kurz"),
-                Buchart = (int)_ErmittleWert<byte>(datensatz, "bkor_buchart"),
+                Buchart = _ErmittleWert<byte>(datensatz, "bkor_buchart"),
                 Herstellerartnr = _ErmittleWert<string>(datensatz, "bkor_lianr"),
             };
 
