@@ -367,8 +367,7 @@ namespace ElvoNex.Datenzugriff
 
         public decimal BerechneIstAbschlag(decimal ekNetto, decimal ekBrutto, decimal vkIst)
         {
-            _ErzeugeKalkulationsBerechner();
-            var ist = _RundeAufZweiStellen(_KalkulationsBerechner.BerechneKalkulation(ekNetto, ekBrutto, vkIst));
+            var ist = BerechneKalkulation(ekNetto, ekBrutto, vkIst);
             var abschlag = _KalkulationsBerechner.BerechneAbschlagInProzentAusKalkulation(ist);
             return _RundeAufZweiStellen(abschlag);
         }
