@@ -80,6 +80,8 @@ AND bank_deldat IS NULL";
             _VerschlueselleFelderIn(element);
 
             base.Speichere(serverParameter, element);
+
+            _EntschluesseleVerschluesselteFelderIn(element);
         }
 
         private void _VerschlueselleFelderIn(Bank element)
@@ -97,6 +99,10 @@ AND bank_deldat IS NULL";
                 _VerschlueselleFelderIn(bank);
             }
             base.SpeichereListe(serverParameter, elemente);
+            foreach (var bank in elemente)
+            {
+                _EntschluesseleVerschluesselteFelderIn(bank);
+            }
         }
         
         public ObservableCollection<GlobaleDefinitionen.Bank> HoleBankdatenFuer(

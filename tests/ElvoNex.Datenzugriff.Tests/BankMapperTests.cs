@@ -19,8 +19,13 @@ namespace ElvoNex.Datenzugriff.Tests
         {
             TestDatenbank.Neue();
             var mapper = new BankMapper();
-            mapper.Speichere(P, _Bank(10, 1, 2, "DE02210501700012345678"));
-            mapper.SpeichereListe(P, new[] { _Bank(10, 2, 2, "DE02120300000000202051"), _Bank(11, 1, 1, "DE88100900001234567892") });
+            Bank erste = _Bank(10, 1, 2, "DE02210501700012345678");
+            Bank[] liste = { _Bank(10, 2, 2, "DE02120300000000202051"), _Bank(11, 1, 1, "DE88100900001234567892") };
+            mapper.Speichere(P, erste);
+            mapper.SpeichereListe(P, liste);
+            mapper.Speichere(P, erste);
+            mapper.SpeichereListe(P, liste);
+            Assert.Equal(("DE02210501700012345678", "123456", "DE88100900001234567892"), (erste.bank_iban, erste.bank_konto, liste[1].bank_iban));
 
             var gespeichert = TestDatenbank.Lies("SELECT bank_iban, bank_konto, bank_swift_bic, bank_editor FROM dbo.bank WHERE bank_key_bank = 10 AND bank_bank = 1").Single();
             Assert.NotEqual("DE02210501700012345678", gespeichert["bank_iban"]);
