@@ -29,7 +29,9 @@ namespace ElvoNex.Datenzugriff.Tests
             var mapper = new MktoMapper();
             mapper.Speichere(_P, _Konto(1, "1", MkTo_Mailserververbindungsart.Smtp, null));
             Assert.Equal("1", mapper.AktuelleFehlermeldungen.EingefuegterSchluessel);
-            mapper.SpeichereListe(_P, new List<Mkto> { _Konto(2, "2", MkTo_Mailserververbindungsart.Imap, "EML"), _Konto(3, "4", MkTo_Mailserververbindungsart.GoogleGmail, "PDF") });
+            var liste = new List<Mkto> { _Konto(2, "2", MkTo_Mailserververbindungsart.Imap, "EML"), _Konto(3, "4", MkTo_Mailserververbindungsart.GoogleGmail, "PDF") };
+            mapper.SpeichereListe(_P, liste);
+            mapper.SpeichereListe(_P, liste);
 
             Dictionary<string, object> gespeichert = TestDatenbank.Lies("SELECT * FROM dbo.mkto WHERE mkto_key_mkto = 1").Single();
             var klartexte = new Dictionary<string, string> { ["mkto_login"] = "login1", ["mkto_adresse"] = "konto1@example.org", ["mkto_client_id"] = "client", ["mkto_passwort"] = "geheim1", ["mkto_kopie_adresse"] = "kopie@example.org", ["mkto_token"] = "token1" };
@@ -44,6 +46,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(("login1", "konto1@example.org", "client", "kopie@example.org", 587), (gelesen.mkto_login, gelesen.mkto_adresse, gelesen.mkto_client_id, gelesen.mkto_kopie_adresse, gelesen.mkto_port));
             Assert.Null(gelesen.mkto_passwort_entschluesselt);
             Assert.Null(mapper.HoleEmailKontodatenFuer(_P, 9));
+            mapper.Speichere(_P, gelesen);
 
             Mkto mitKennwort = mapper.HoleEmailKontodatenMitEntschluesseltemKennwortFuer(_P, 1);
             Assert.Equal(("login1", "geheim1", "token1"), (mitKennwort.mkto_login, mitKennwort.mkto_passwort_entschluesselt, mitKennwort.mkto_token));
@@ -61,9 +64,10 @@ namespace ElvoNex.Datenzugriff.Tests
             mitKennwort.mkto_bez = "Versandkonto";
             mitKennwort.mkto_passwort_entschluesselt = "neu";
             mapper.Speichere(_P, mitKennwort);
+            mapper.Speichere(_P, mitKennwort);
             mapper.Loesche(_P, abruf);
             Mkto geaendert = mapper.HoleEmailKontodatenMitEntschluesseltemKennwortFuer(_P, 1);
-            Assert.Equal(("Versandkonto", "neu", "login1"), (geaendert.mkto_bez, geaendert.mkto_passwort_entschluesselt, geaendert.mkto_login));
+            Assert.Equal(("Versandkonto", "neu", "login1", "token1"), (geaendert.mkto_bez, geaendert.mkto_passwort_entschluesselt, geaendert.mkto_login, geaendert.mkto_token));
             Assert.Equal(new[] { 1, 3 }, mapper.HoleAlle(_P).Select(m => m.mkto_key_mkto).OrderBy(k => k));
         }
     }

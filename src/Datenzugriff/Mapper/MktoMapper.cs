@@ -98,6 +98,8 @@ SELECT ISNULL(MIN(CONVERT(INT, mkto_mkto)), 0)
             _VerschlueselleFelderIn(element);
 
             base.Speichere(serverParameter, element);
+
+            _EntschluesseleVerschluesselteFelder(element);
         }
 
         public override void SpeichereListe(ServerParameter serverParameter, IList<Mkto> elemente)
@@ -105,6 +107,8 @@ SELECT ISNULL(MIN(CONVERT(INT, mkto_mkto)), 0)
             elemente.Each(_VerschlueselleFelderIn);
 
             base.SpeichereListe(serverParameter, elemente);
+
+            elemente.Each(element => _EntschluesseleVerschluesselteFelder(element));
         }
 
         public string HoleNeuesKennzeichen(ServerParameter serverParameter)
@@ -141,6 +145,7 @@ SELECT ISNULL(MIN(CONVERT(INT, mkto_mkto)), 0)
             element.mkto_adresse = _ElvoNexCryptoProvider.Decrypt(element.mkto_adresse);
             element.mkto_client_id = _ElvoNexCryptoProvider.Decrypt(element.mkto_client_id);
             element.mkto_kopie_adresse = _ElvoNexCryptoProvider.Decrypt(element.mkto_kopie_adresse);
+            element.mkto_token = _ElvoNexCryptoProvider.Decrypt(element.mkto_token);
             return element;
         }
 
@@ -148,7 +153,6 @@ SELECT ISNULL(MIN(CONVERT(INT, mkto_mkto)), 0)
         {
 
             element.mkto_passwort_entschluesselt = _ElvoNexCryptoProvider.Decrypt(element.mkto_passwort);
-            element.mkto_token = _ElvoNexCryptoProvider.Decrypt(element.mkto_token);
 
             return element;
         }
@@ -248,7 +252,6 @@ SELECT ISNULL(MIN(CONVERT(INT, mkto_mkto)), 0)
         private void _EntschluesselePasswortUndToken(Mkto element)
         {
             element.mkto_passwort_entschluesselt = _ElvoNexCryptoProvider.Decrypt(element.mkto_passwort);
-            element.mkto_token = _ElvoNexCryptoProvider.Decrypt(element.mkto_token);
         }
 
         protected override void _DefiniereGenerierteSqlStatements()
