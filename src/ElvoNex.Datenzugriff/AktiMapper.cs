@@ -84,7 +84,7 @@ namespace ElvoNex.Datenzugriff
             akti.akti_abzug = base._ErmittleWert<decimal?>(datensatz, "akti_abzug");
             akti.akti_buchstatus = base._ErmittleWert<byte>(datensatz, "akti_BuchStatus");
             akti.akti_artikel_ohne_bestand = base._ErmittleWert<bool>(datensatz, "akti_artikel_ohne_bestand");
-            akti.Status = ElementStatus.Neu;
+            akti.Status = ElementStatus.Aktuell;
             return akti;
         }
 

@@ -36,7 +36,7 @@ namespace ElvoNex.Datenzugriff
             akzu.akzu_etikett = base._ErmittleWert<string>(datensatz, "akzu_etikett");
             akzu.akzu_editor = base._ErmittleWert<short>(datensatz, "akzu_editor");
             akzu.akzu_editdat = base._ErmittleWert<DateTime>(datensatz, "akzu_editdat");
-            akzu.Status = ElementStatus.Neu;
+            akzu.Status = ElementStatus.Aktuell;
             return akzu;
         }
 

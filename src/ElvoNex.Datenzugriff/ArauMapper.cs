@@ -34,7 +34,7 @@ namespace ElvoNex.Datenzugriff
             arau.arau_key_gebe = base._ErmittleWert<byte>(datensatz, "arau_key_gebe");
             arau.arau_element = base._ErmittleWert<byte>(datensatz, "arau_element");
             arau.arau_spalte = base._ErmittleWert<byte>(datensatz, "arau_spalte");
-            arau.Status = ElementStatus.Neu;
+            arau.Status = ElementStatus.Aktuell;
             return arau;
         }
 

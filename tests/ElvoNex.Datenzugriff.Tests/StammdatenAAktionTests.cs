@@ -28,7 +28,6 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(2, mapper.HoleKurzliste(P).Count);
 
             aktionen[1].akti_bez = "Herbst";
-            aktionen[1].Status = ElementStatus.Geaendert;
             mapper.Speichere(P, aktionen[1]);
             mapper.Loesche(P, aktionen[0]);
             Assert.Equal("Herbst", mapper.HoleAlle(P).Single().akti_bez);

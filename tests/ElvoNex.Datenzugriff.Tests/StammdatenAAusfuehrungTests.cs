@@ -120,7 +120,6 @@ namespace ElvoNex.Datenzugriff.Tests
             Akzu zugabe = akzu.HoleAlle(P).Single();
             Assert.Equal(((decimal?)100, (decimal?)5, "Z"), (zugabe.akzu_ab_vksoll, zugabe.akzu_zugabewert, zugabe.akzu_etikett));
             zugabe.akzu_zugabewert = 7;
-            zugabe.Status = ElementStatus.Geaendert;
             akzu.Speichere(P, zugabe);
             Assert.Equal((decimal?)7, akzu.HoleAlle(P).Single().akzu_zugabewert);
             akzu.Loesche(P, zugabe);
@@ -150,7 +149,6 @@ namespace ElvoNex.Datenzugriff.Tests
             Arau raster = arau.HoleAlle(P).Single();
             Assert.Equal(((byte)3, (byte)4), (raster.arau_element, raster.arau_spalte));
             raster.arau_spalte = 5;
-            raster.Status = ElementStatus.Geaendert;
             arau.Speichere(P, raster);
             Assert.Equal((byte)5, arau.HoleAlle(P).Single().arau_spalte);
             arau.Loesche(P, raster);
