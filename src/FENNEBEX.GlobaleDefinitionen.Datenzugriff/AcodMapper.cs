@@ -39,7 +39,7 @@ SELECT ISNULL(MIN(acod_Aktionscode), 0)
         /// </summary>
         protected override void _DefiniereGenerierteSqlStatements()
         {
-            this._SqlSelectAlle = "SELECT * FROM dbo.acod ";
+            this._SqlSelectAlle = "SELECT * FROM dbo.acod WHERE acod_Mandant = @Mandant";
             this._SqlSelectEinen = "SELECT * FROM dbo.acod WHERE acod_Aktionscode = @AcodAktionscode   AND acod_Mandant = @AcodMandant";
             this._SqlDelete = "DELETE FROM dbo.acod WHERE acod_Aktionscode = @AcodAktionscode   AND acod_Mandant = @AcodMandant";
             this._SqlUpdate = " UPDATE dbo.acod    SET acod_bez = @AcodBez,        acod_editor = @AcodEditor,        acod_editdat = @AcodEditdat WHERE acod_Aktionscode = @AcodAktionscode   AND acod_Mandant = @AcodMandant";

@@ -21,6 +21,7 @@ namespace ElvoNex.Datenzugriff.Tests
                 mapper.Speichere(P, new Acod { acod_mandant = 1, acod_aktionscode = code, acod_bez = "Code " + code + " ", acod_editor = 7, acod_editdat = new DateTime(2026, 2, 1), Status = ElementStatus.Neu });
             }
             Assert.Equal(4, mapper.HoleNeuesKennzeichen(P));
+            TestDatenbank.Fuehre("INSERT dbo.acod (acod_Aktionscode, acod_Mandant, acod_bez) VALUES (3, 2, 'Fremd')");
 
             Acod drei = mapper.HoleAlle(P).Single(a => a.acod_aktionscode == 3);
             Assert.Equal(("Code 3", (short)7), (drei.acod_bez, drei.acod_editor));
