@@ -86,7 +86,7 @@ namespace ElvoNex.Datenzugriff.Tests
             Assert.Equal(("Nord", 7, 2.92m, 5, 0), (alle[0].Bezeichnung1, alle[0].Bestand.Menge, alle[0].WareneinsatzKalkulation, alle[0].OnlineVerkaufsMenge, alle[0].OnlineRetourenMenge));
             Assert.Equal((3, 1, 36m), (alle[3].OnlineVerkaufsMenge, alle[3].OnlineRetourenMenge, alle[5].Umsatz.Rohertrag));
 
-            var gefiltert = new KerKompaktMapper(ReduzierungsBerechnung.VkIstZuVkSoll, new AuswertungsdatenBerechner(), optionen);
+            var gefiltert = new KerKompaktMapper(ReduzierungsBerechnung.VkIstZuVkSoll, new AbfragenAusfuehrer(), new AuswertungsdatenBerechner(), optionen);
             gefiltert.SetzeFilter(new List<Filterkriterium> { new Filterkriterium { Tabellenfeld = "OnlineRetourenquote", Operator = Operator.GroesserGleich, Wert = 20 } });
             IList<KerKompaktAbbildung> sued = gefiltert.ErmittleAuswertungsdaten(TestDatenbank.Parameter, select, MandantParameter(), _NachFiliale, null);
 

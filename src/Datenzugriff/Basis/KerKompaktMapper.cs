@@ -18,9 +18,10 @@ namespace ElvoNex.Datenzugriff
 
         #region Konstruktoren
 
-        public KerKompaktMapper(ReduzierungsBerechnung reduzierungsBerechnung, IAbfragenAusfuehrer abfragenAusfuehrer, IAuswertungsdatenBerechner auswertungsdatenBerechner)
+        public KerKompaktMapper(ReduzierungsBerechnung reduzierungsBerechnung, IAbfragenAusfuehrer abfragenAusfuehrer, IAuswertungsdatenBerechner auswertungsdatenBerechner, IAuswertungsOptionen auswertungsOptionen)
             : base(reduzierungsBerechnung, abfragenAusfuehrer, auswertungsdatenBerechner)
         {
+            _AuswertungsOptionen = auswertungsOptionen;
             _Berechner = new KennzahlenBerechner();
             _Filter = new KerAuswertungsergebnisFilter();
         }
