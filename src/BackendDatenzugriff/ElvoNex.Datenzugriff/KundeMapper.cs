@@ -77,7 +77,7 @@ namespace ElvoNex.Datenzugriff
         protected IList<Adre> _HoleAdressenNachAnschriftart(int anschriftsart)
         {
             var ergebnis = new List<Adre>();
-            foreach (var adre in ergebnis.Where(adre => adre.adre_ansart == anschriftsart))
+            foreach (var adre in _AdreMapper.HoleAlle(_ServerParameter).Where(adre => adre.adre_ansart == anschriftsart))
             {
                 ergebnis.Add(adre);
             }
